@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DevToDev
+{
+    /// <summary>
+    /// Declares no members, so it holds no state or behaviour.
+    /// </summary>
+    public class MacOSHelperNative
+    {
+    }
+}
