@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using data;
 
 public class AnalyticsBaseManager : MonoBehaviour
 {

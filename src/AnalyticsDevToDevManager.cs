@@ -3,7 +3,6 @@ using data;
 using manager;
 using UnityEngine;
 using DevToDev;
-using Analytics;
 using util;
 using Firebase.Analytics;
 

@@ -115,7 +115,7 @@ public class AnalyticsUnityManager : AnalyticsBaseManager
         AnalyticsParameterData[] eventParameters = null;
         try
         {
-            eventParameters = InitBaseParamsAndMerge(eventName);
+            eventParameters = InitBaseParamsAndMerge(eventName, 0f);
             Analytics.CustomEvent(eventName, CreateUnityParametrs(eventParameters));
             return eventParameters;
         }
@@ -620,7 +620,7 @@ public class AnalyticsUnityManager : AnalyticsBaseManager
         AnalyticsParameterData[] eventParameters = null;
         try
         {
-            eventParameters = InitBaseParamsAndMerge(EVENT_LEVEL_UP);
+            eventParameters = InitBaseParamsAndMerge(EVENT_LEVEL_UP, 0f);
             Analytics.CustomEvent(EVENT_LEVEL_UP, CreateUnityParametrs(eventParameters));
         }
         catch (Exception e)

@@ -330,7 +330,7 @@ public class BirdBuyDialog : Dialog
 			}
 
 			// The bird goes into the first cage, so the user needs at least one cage here.
-			HttpClientManager.getInstance().BuyBirdAsync((int)DataManager.GetInstanse().userData.id, shopBirdData.birdId, name, genderRand, BirdData.egg, behaviour, Global.sizeString,Global.animQualityString,	  			                                   0, 0, DataManager.GetInstanse().userData.cages[0].userCageId,requestObject);
+			HttpClientManager.getInstance().BuyBirdAsync(int.Parse(DataManager.GetInstanse().userData.id), shopBirdData.birdId, name, genderRand, BirdData.egg, behaviour, Global.sizeString,Global.animQualityString,	  			                                   0, 0, DataManager.GetInstanse().userData.cages[0].userCageId,requestObject);
 		}
 		else {
 			Util.ShowToastMassage(StringsConstants.nursery_is_occupied , Color.white, UtilConstants.TOAST_TIME);

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using manager;
 
 /// <summary>
 /// Diamonds are called feathers in config and actions. Each paymentPackagesFeathers row is read as

@@ -3,6 +3,7 @@ using data;
 using DataEntities;
 using DG.Tweening;
 using util;
+using manager;
 
 /// <summary>
 /// A per-pet wallet that grows by moneyPerTime on each timer tick while the pet is free. It is

@@ -4,6 +4,7 @@ using UnityEngine;
 using util;
 using System;
 using data;
+using manager;
 
 /// <summary>
 /// Singleton for the current room. It sums the room's wallets against cageUpgrade.coinCap and

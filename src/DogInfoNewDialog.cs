@@ -554,12 +554,12 @@ public class DogInfoNewDialog : SemiDialog
 	
 
 	public void Info() {
-		DialogManager.GetInstance().ShowAboutDogDialog(petData);
+		DialogManager.GetInstance().ShowAboutDogDialog(petData, true);
 	}
 
 	
 	public void Move() {
-		DialogManager.GetInstance().ShowAlertDialog(StringsConstants.move_dog, StringsConstants.move_bird, StringsConstants.move, StringsConstants.cancel, false, initSwitch, DialogManager.GetInstance().HideAlertDialog, blur: true);
+		DialogManager.GetInstance().ShowAlertDialog(StringsConstants.move_dog, StringsConstants.move_bird, StringsConstants.move, StringsConstants.cancel, false, initSwitch, DialogManager.GetInstance().HideAlertDialog);
     }
 	
 	

@@ -7,7 +7,6 @@ using util;
 using manager;
 using manager.analytics;
 using texturePacker;
-using StringsConstants = strings.StringsConstants;
 using System;
 using UnityEngine.UI;
 

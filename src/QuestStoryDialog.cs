@@ -581,7 +581,7 @@ public class QuestStoryDialog : Dialog {
     /// A null requirement list hides the next-quest button; an empty list still shows it with no
     /// items.
     /// </summary>
-    private void InitNextQuestList(List<QuestData.QuestInputReqData> questInputRequirments)
+    private void InitNextQuestList(IList<QuestData.QuestInputReqData> questInputRequirments)
     {
         if (questInputRequirments != null)
         {

@@ -47,7 +47,7 @@ public class SemiDialog : MonoBehaviour
 
     }
 
-	virtual public void Show(bool isStationary)
+	virtual public void Show(bool isStationary = false)
     {
 		// A stationary dialog that is already open blocks any other dialog from showing. A
 		// non-stationary one is closed first.

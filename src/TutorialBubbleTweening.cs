@@ -1,4 +1,5 @@
 using UnityEngine;
+using manager;
 
 /// <summary>
 /// Must sit directly under a TutorialBubble, which Start reads from the parent.

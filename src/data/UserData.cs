@@ -94,7 +94,7 @@ namespace data {
 
         public Dictionary<string, int> userItemsCount = new Dictionary<string, int>();
         
-        public IDictionary<String, data.RewardData> dailyRewards = new Dictionary<string, RewardData>(); 
+        public IDictionary<String, RewardData> dailyRewards = new Dictionary<string, RewardData>(); 
         public List<RewardData> dailyRewardsList = new List<RewardData>();
 
 		public List<int> rewardedAdIds;

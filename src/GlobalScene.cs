@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Kept across scenes. Runs on the main thread the work that other threads hand it (the server's
+/// answers), and quits or restarts the game.
+/// </summary>
+public class GlobalScene : MonoBehaviour
+{
+	public delegate void Runnable();
+
+	public static GlobalScene instance;
+
+	private readonly List<Runnable> runnables = new List<Runnable>();
+
+	private void Awake()
+	{
+		instance = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
+	private void Update()
+	{
+		Runnable[] pending;
+		lock (runnables)
+		{
+			pending = runnables.ToArray();
+			runnables.Clear();
+		}
+		foreach (Runnable runnable in pending)
+		{
+			runnable();
+		}
+	}
+
+	public void RunOnMainThread(Runnable runnable)
+	{
+		lock (runnables)
+		{
+			runnables.Add(runnable);
+		}
+	}
+
+	public void CleareRunnables()
+	{
+		lock (runnables)
+		{
+			runnables.Clear();
+		}
+	}
+
+	public void QuitApplication()
+	{
+		Application.Quit();
+	}
+
+	public static void RestartGame()
+	{
+		SceneManager.LoadScene("LoadingScene");
+	}
+}

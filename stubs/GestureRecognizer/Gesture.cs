@@ -1,0 +1,7 @@
+// Stand-in for the gesture recognizer asset's drawn gesture.
+namespace GestureRecognizer
+{
+	public class Gesture
+	{
+	}
+}

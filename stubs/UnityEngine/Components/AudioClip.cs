@@ -1,0 +1,7 @@
+// Stand-in for Unity's AudioClip asset (engine stand-in).
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+	}
+}

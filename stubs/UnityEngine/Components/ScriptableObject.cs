@@ -1,0 +1,7 @@
+// Stand-in for Unity's ScriptableObject asset (engine stand-in).
+namespace UnityEngine
+{
+	public class ScriptableObject : Object
+	{
+	}
+}

@@ -1,0 +1,247 @@
+// The engine stand-in's own player loop (not Unity's API): frames, taps, scene roots; the host and the tests drive it.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class EngineLoop
+	{
+		public const float FrameTime = 1f / 30f;
+		internal static readonly List<GameObject> objects = new List<GameObject>();
+		internal static readonly List<Object> doomed = new List<Object>();
+		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal static readonly List<Call> invokes = new List<Call>();
+		internal static int hold, pointer;
+		internal static string nextScene;
+
+		internal sealed class Call
+		{
+			internal MonoBehaviour owner;
+			internal string method;
+			internal double at;
+		}
+
+		public static GameObject PointerTarget { get; private set; }
+
+		public static bool QuitRequested { get; internal set; }
+
+		public static void Frame(float deltaTime = FrameTime)
+		{
+			Time.deltaTime = deltaTime;
+			Time.now += deltaTime;
+			Time.frames++;
+			List<Component> live = new List<Component>();
+			foreach (GameObject g in objects.ToArray())
+			{
+				if (g.activeInHierarchy)
+				{
+					live.AddRange(g.comps.FindAll(c => c.live));
+				}
+			}
+			foreach (Component c in live)
+			{
+				if (c.live && !c.started)
+				{
+					c.started = true;
+					Messages.Call(c, "Start");
+				}
+			}
+			Each(live, "Update");
+			foreach (Call i in invokes.ToArray())
+			{
+				if (i.at <= Time.now + 1e-5 && invokes.Remove(i) && i.owner)
+				{
+					Messages.Call(i.owner, i.method);
+				}
+			}
+			foreach (Coroutine co in coroutines.ToArray())
+			{
+				if (!co.owner || !co.owner.gameObject.activeInHierarchy)
+				{
+					co.done = true;
+				}
+				else if (!co.done && co.Ready)
+				{
+					co.Step();
+				}
+			}
+			coroutines.RemoveAll(co => co.done);
+			Each(live, "LateUpdate");
+			while (doomed.Count > 0)
+			{
+				Object[] now = doomed.ToArray();
+				doomed.Clear();
+				Array.ForEach(now, Kill);
+			}
+			if (nextScene != null)
+			{
+				string scene = nextScene;
+				nextScene = null;
+				foreach (GameObject g in objects.ToArray())
+				{
+					if (g.transform.parent == null && !g.keep)
+					{
+						Kill(g);
+					}
+				}
+				Type type = null;
+				foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					Type t = a.IsDynamic ? null : Array.Find(a.GetExportedTypes(), x => x.Name == scene && x.IsSubclassOf(typeof(MonoBehaviour)));
+					if (t != null && (type == null || t.Namespace == null))
+					{
+						type = t;
+					}
+				}
+				Root(scene, "MainCamera", type == null ? new[] { typeof(Camera) } : new[] { typeof(Camera), type });
+			}
+		}
+
+		static void Each(List<Component> list, string message)
+		{
+			foreach (Component c in list)
+			{
+				if (c.live && c.started)
+				{
+					Messages.Call(c, message);
+				}
+			}
+		}
+
+		public static void Run(float seconds)
+		{
+			for (double end = Time.now + seconds - 1e-6; Time.now < end;)
+			{
+				Frame();
+			}
+		}
+
+		public static void Tap(GameObject target)
+		{
+			PointerTarget = target;
+			pointer = 1;
+			Send("OnPress", true);
+			Frame();
+			pointer = 2;
+			Send("OnPress", false);
+			Send("OnClick", null);
+			Frame();
+			pointer = 0;
+			Frame();
+		}
+
+		static void Send(string message, object value)
+		{
+			if (PointerTarget)
+			{
+				PointerTarget.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+
+		internal static T Hit<T>() where T : Component
+		{
+			T c = pointer > 0 && PointerTarget && PointerTarget.activeInHierarchy ? (T)PointerTarget.Own(typeof(T)) : null;
+			return c is Collider x && !x.enabled || c is Behaviour b && !b.enabled ? null : c;
+		}
+
+		public static GameObject CreateRoot(string name, params Type[] components) => Root(name, "Untagged", components);
+
+		static GameObject Root(string name, string tag, Type[] components)
+		{
+			hold++;
+			GameObject g = new GameObject(name) { tag = tag };
+			foreach (Type t in components)
+			{
+				Filling.Fill(g.AddComponent(t));
+			}
+			hold--;
+			g.Refresh();
+			return g;
+		}
+
+		internal static void StopCoroutines(Component owner) => coroutines.ForEach(c => c.done |= c.owner == owner);
+
+		internal static void Kill(Object o)
+		{
+			if (!o)
+			{
+				return;
+			}
+			if (o is Transform)
+			{
+				Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+			}
+			else if (o is GameObject g)
+			{
+				FarewellTree(g);
+				Mark(g);
+				g.transform.parent?.children.Remove(g.transform);
+				objects.RemoveAll(x => x.destroyed);
+			}
+			else if (o is Component c)
+			{
+				Farewell(c);
+				c.go.comps.Remove(c);
+				c.destroyed = true;
+			}
+			else
+			{
+				o.destroyed = true;
+			}
+		}
+
+		static void Farewell(Component c)
+		{
+			if (c.live)
+			{
+				c.live = false;
+				Messages.Call(c, "OnDisable");
+			}
+			if (c.awoken)
+			{
+				c.awoken = false;
+				Messages.Call(c, "OnDestroy");
+			}
+			StopCoroutines(c);
+			invokes.RemoveAll(i => i.owner == c);
+		}
+
+		static void FarewellTree(GameObject g)
+		{
+			Array.ForEach(g.comps.ToArray(), Farewell);
+			Array.ForEach(g.transform.children.ToArray(), t => FarewellTree(t.gameObject));
+		}
+
+		static void Mark(GameObject g)
+		{
+			g.destroyed = true;
+			g.comps.ForEach(c => c.destroyed = true);
+			g.transform.children.ForEach(t => Mark(t.gameObject));
+		}
+
+		public static void Reset()
+		{
+			hold = 0;
+			foreach (GameObject g in objects.ToArray())
+			{
+				if (g.transform.parent == null)
+				{
+					Kill(g);
+				}
+			}
+			objects.Clear();
+			doomed.Clear();
+			coroutines.Clear();
+			invokes.Clear();
+			Time.now = 0;
+			Time.deltaTime = 0;
+			Time.frames = 0;
+			PointerTarget = null;
+			pointer = 0;
+			nextScene = null;
+			QuitRequested = false;
+			PlayerPrefs.prefs = null;
+			Resources.loaded.Clear();
+		}
+	}
+}
