@@ -26,7 +26,8 @@ public static class Host
 	// Runs one command; false once the game or the command asks to end.
 	public static bool Execute(string line)
 	{
-		string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		// PATH is the rest of the line, but for type, whose PATH ends at the first space.
+		string[] words = line.Trim().Split(' ', line.TrimStart().StartsWith("type ") ? 3 : 2, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 		{
 			return true;

@@ -518,7 +518,7 @@ public class AnalyticsBaseManager : MonoBehaviour
             {
                 new data.AnalyticsParameterData("dialog_name", dialogName),
                 new data.AnalyticsParameterData("action_name", actionName),
-                new data.AnalyticsParameterData("extension", AnalyticsEventsSender.DIALOG_PARAMETER_EXTENSION)
+                new data.AnalyticsParameterData("extension", AnalyticsManager.DIALOG_PARAMETER_EXTENSION)
             };
 
             eventParrams = InitBaseParamsAndMerge(EVENT_DIALOG, 0f, secondParrams);

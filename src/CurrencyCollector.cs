@@ -1,6 +1,5 @@
 using UnityEngine;
 using data;
-using DataEntities;
 using DG.Tweening;
 using util;
 using manager;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using manager;
 
 /// <summary>
 /// Base popup: handles open and close, scale tweens, open sounds, the dark background fade and the

@@ -5,7 +5,6 @@ using UnityEngine;
 using data;
 using util;
 using manager;
-using manager.analytics;
 using texturePacker;
 using System;
 using UnityEngine.UI;

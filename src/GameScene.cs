@@ -1,14 +1,422 @@
+using System.Collections;
+using System.Collections.Generic;
+using data;
+using manager;
+using MiniJSON;
 using UnityEngine;
+using util;
 
 /// <summary>
 /// The game scene's script, on its main camera: the rooms, the dogs and the HUD.
 /// </summary>
+[RequireComponent(typeof(InputController))]
+[RequireComponent(typeof(DialogQueueManager))]
+[RequireComponent(typeof(TutorialManager))]
+[RequireComponent(typeof(Camera))]
 public class GameScene : MonoBehaviour
 {
 	public static GameScene instance;
 
+	// HUD
+	public UILabel coinsLabel;
+	public UILabel feathersLabel;
+	public UILabel foodLabel;
+	public UILabel boneLabel;
+	public UILabel levelLabel;
+	public UILabel expLabel;
+	public UILabel cageNameLabel;
+	public UISprite shopInfoSprite;
+	public UILabel shopInfoSpriteLabel;
+	public GameObject questsBtn;
+	public GameObject specialOfferBtn;
+	public GameObject chatButton;
+	public UIButton settingsBtn;
+	public OvenButton ovenButton;
+	public DogMoodProgress dogMoodProgress;
+
+	// Sounds
+	public AudioSource musicSource;
+	public AudioSource clickSoundSource;
+	public AudioSource cleanSoundSource;
+	public AudioSource eggHatchSoundSource;
+	public AudioSource wheelSource;
+	public AudioSource dialogSoundSource;
+
+	// Dialogs
+	public AlertDialog alertDialogScript;
+	public ShopDialog ShopDialogScript;
+	public DogInfoNewDialog dogInfoNewDialog;
+	public MenuDialog menuDialogScript;
+	public RoomMenuDialog roomMenuDialogScript;
+	public QuestStoryDialog questStoryDialog;
+	public QuestCompleteDialog questCompleteDialogScript;
+	public TutorialBubble tutorialBubbleScript;
+	public SemiDialog tutorialDialogScript;
+	public BirdListDialog birdListDialog;
+	public BirdInfoDialog birdInfoDialog;
+	public BirdBuyDialog birdBuyDialogScript;
+	public BuyFeathersDialog buyFeathersDialog;
+	public BuyCoinsDialog buyCoinsDialogScript;
+	public LevelUpDialog levelUpDialogScript;
+	public RateDialog rateDialogScript;
+	public RenameBird renameBirdScript;
+	public RenameCage renameCageScript;
+	public Rename renameUserScript;
+	public DogNewDialog dogNewDialog;
+	public LanguagesSelectDialog languagesSelectDialog;
+	public SupportDialog supportDialog;
+	public DogCollectedDialog dogCollectedDialog;
+	public FriendInfoDialog friendInfoDialog;
+	public SettingsDialog settingsDialog;
+	public FoodDeliveryDialog foodDeliveryDialog;
+	public AlmanacDialog almanacDialog;
+	public PrologueDialog prologueDialog;
+	public AvatarSelectDialog avatarSelectDialog;
+	public SpecialBundlesDialog specialBundlesDialogScript;
+	public FacebookInviteDialog facebookInviteDialog;
+	public Dialog newsDialog;
+	public RoomUpgradeDialog roomUpgradeDialog;
+	public GiftClaimDialog giftClaimDialog;
+	public CagesDialog cagesDialogScript;
+	public CagesSwitchDialog cagesSwitchDialogScript;
+	public CarouselDialog carouselDialog;
+	public PossibleContentDialog possibleContentDialog;
+	public BreedingTipPopupDialog breedingTipPopupDialog;
+	public ItemBuyDialog itemBuyDialogScript;
+	public ItemPropertiesDialog itemPropertiesDialogScript;
+	public ItemConfirmDialog itemConfirmDialogScript;
+	public FriendsDialog friendsDialogScript;
+	public ChatDialog chatScript;
+	public BirdDialog birdDialogScript;
+	public GiftInfoDialog giftInfoDialog;
+	public GiftDialog giftDialogScript;
+	public GoalCompleteDialog goalCompleteDialogScript;
+	public CardDialog cardDialog;
+	public NestControlProperties nestPropetiesDialogScript;
+	public Dialog packDialog;
+	public Dialog helpDialog;
+	public Dialog goalsDialogScript;
+	public Dialog breedCompletedScript;
+	public Dialog allCleanDialogScript;
+	public Dialog producerItemDialog;
+	public Loading loadingDialog;
+	public Loading loadingDialogDynamic;
+	public LoadingBlack loadingBlackDialog;
+
+	public CurrencyCollectorFactory currencyCollectorFactory;
+
+	/// <summary>
+	/// Stands for a dog's model; each dog of the room is a copy of it.
+	/// </summary>
+	public GameObject dogPrefab;
+	public RuntimeAnimatorController dogRunTimeAnimatorController;
+
+	public Dialog lastDialog { get; set; }
+	public bool isExpPopupOpened { get; set; }
+	public bool isTutorialGuideOpen { get; set; }
+	public int birdcounter { get; set; }
+
+	private readonly List<Timer> updateables = new List<Timer>();
+
 	private void Awake()
 	{
 		instance = this;
+		// The scene keeps its dialogs closed until they are shown.
+		foreach (MonoBehaviour dialog in GetComponentsInChildren<MonoBehaviour>(true))
+		{
+			if (dialog is Dialog || dialog is SemiDialog)
+			{
+				dialog.gameObject.SetActive(false);
+			}
+		}
+	}
+
+	private void Start()
+	{
+		UserData userData = DataManager.GetInstanse().userData;
+		SetCoins(userData.coin);
+		SetFeathers(userData.feather);
+		SetFood(userData.food);
+		SetBone(userData.bone);
+		setExp(userData.experience, userData.configData.leveling[userData.level], userData.configData.leveling[userData.level - 1], userData.level);
+		PlaceDogs();
+		QuestsManager.GetInstance().GetUserQuests();
+	}
+
+	private void Update()
+	{
+		foreach (Timer timer in updateables.ToArray())
+		{
+			timer.Update();
+		}
+	}
+
+	public void SetCoins(int coins)
+	{
+		coinsLabel.text = coins.ToString();
+	}
+
+	public void SetFeathers(int feathers)
+	{
+		feathersLabel.text = feathers.ToString();
+	}
+
+	public void SetFood(int food)
+	{
+		foodLabel.text = food.ToString();
+	}
+
+	public void SetBone(int bones)
+	{
+		boneLabel.text = bones.ToString();
+	}
+
+	/// <summary>
+	/// Shows the level and the experience gained within it, e.g. "40/100".
+	/// </summary>
+	public void setExp(long experience, int nextLevelExp, int prevLevelExp, int level)
+	{
+		levelLabel.text = level.ToString();
+		expLabel.text = (experience - prevLevelExp) + "/" + (nextLevelExp - prevLevelExp);
+	}
+
+	public void AddUpdateable(Timer timer)
+	{
+		if (!updateables.Contains(timer))
+		{
+			updateables.Add(timer);
+		}
+	}
+
+	public void RemoveUpdateable(Timer timer)
+	{
+		updateables.Remove(timer);
+	}
+
+	public void RunOnMainThread(GlobalScene.Runnable runnable)
+	{
+		GlobalScene.instance.RunOnMainThread(runnable);
+	}
+
+	public void QuitApplication()
+	{
+		GlobalScene.instance.QuitApplication();
+	}
+
+	/// <summary>
+	/// Puts a dog object in the room for each of the current cage's dogs that is at home.
+	/// </summary>
+	private void PlaceDogs()
+	{
+		CageData cage = DataManager.GetInstanse().GetUserCurCage();
+		cageNameLabel.text = cage.name;
+		HttpClientManager.getInstance().userCageId = cage.userCageId;
+		currencyCollectorFactory.InitFactory();
+		foreach (BirdData dogData in cage.birdDataList)
+		{
+			if (!dogData.inQuest && !dogData.inDailyQuest && !dogData.isBusket)
+			{
+				AddDog(dogData);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Puts a dog the player just got in the current room and its cage, then hands it on.
+	/// </summary>
+	public void AddBirdByDataWithResourceDownload(BirdData dogData, System.Action<GameObject> onDogReady, bool saveUserData)
+	{
+		DataManager.GetInstanse().GetUserCurCage().birdDataList.Add(dogData);
+		GameObject dog = AddDog(dogData);
+		if (saveUserData)
+		{
+			PreferenceManager.getInstance().saveUserData(true, true, true, true, true);
+		}
+		onDogReady(dog);
+	}
+
+	private GameObject AddDog(BirdData dogData)
+	{
+		GameObject dog = Instantiate(dogPrefab);
+		// The dog's model and animation clips are art this project does not have: a blank model
+		// with the skin that DogAI dresses, and no clips of its own.
+		GameObject model = new GameObject("model");
+		model.transform.SetParent(dog.transform);
+		new GameObject("skin").transform.SetParent(model.transform);
+		if (!DataManager.GetInstanse().anim.ContainsKey(dogData.animationBase))
+		{
+			DataManager.GetInstanse().anim[dogData.animationBase] = new Object[0];
+		}
+		DogAI dogAI = dog.GetComponent<DogAI>();
+		dog.GetComponent<CurrencyCollector>().globalData = dogData;
+		dogAI.InitDog(dogData, new Object[0], new Dictionary<string, Material>());
+		dog.AddComponent<PetLevelUpFood>();
+		DataManager.GetInstanse().birdObjects.Add(dog);
+		dogAI.WaitForSceneNavmeshComplete();
+		return dog;
+	}
+
+	private void ClearDogs()
+	{
+		foreach (GameObject dog in DataManager.GetInstanse().birdObjects)
+		{
+			Destroy(dog);
+		}
+		DataManager.GetInstanse().birdObjects.Clear();
+	}
+
+	public GameObject getBirdById(string userBirdId)
+	{
+		return DataManager.GetInstanse().birdObjects.Find(dog => dog.GetComponent<DogAI>().dogData.userBirdId == userBirdId);
+	}
+
+	/// <summary>
+	/// Takes a sold dog out of the room and out of its cage.
+	/// </summary>
+	public void RemoveBirdById(string userBirdId)
+	{
+		GameObject dog = getBirdById(userBirdId);
+		if (dog != null)
+		{
+			DataManager.GetInstanse().birdObjects.Remove(dog);
+			Destroy(dog);
+		}
+		foreach (CageData cage in DataManager.GetInstanse().userData.cages)
+		{
+			for (int i = cage.birdDataList.Count - 1; i >= 0; i--)
+			{
+				if (cage.birdDataList[i].userBirdId == userBirdId)
+				{
+					cage.birdDataList.RemoveAt(i);
+				}
+			}
+		}
+	}
+
+	public void ChangeBirdAge(GameObject dog, string age)
+	{
+		DogAI dogAI = dog.GetComponent<DogAI>();
+		dogAI.dogData.age = age;
+		dogAI.ChangeAge();
+	}
+
+	/// <summary>
+	/// Switches the room to another of the player's cages and puts its dogs in it.
+	/// </summary>
+	public void setCage(GameObject cageCell, string userCageId)
+	{
+		UserData userData = DataManager.GetInstanse().userData;
+		for (int i = 0; i < userData.cages.Count; i++)
+		{
+			if (userData.cages[i].userCageId == userCageId)
+			{
+				callSyncCage();
+				ClearDogs();
+				userData.curCage = i;
+				PlaceDogs();
+				return;
+			}
+		}
+	}
+
+	public void HomeBtnPressed()
+	{
+		Global.currentViewMode = Global.ViewMode.viewModeUser;
+		setCage(null, DataManager.GetInstanse().GetUserCurCage().userCageId);
+	}
+
+	public void InitCageCells()
+	{
+		DialogManager.GetInstance().ShowCageDialog();
+	}
+
+	public void ShowNewsDialog()
+	{
+		DialogQueueManager.instance.PrepareDialog(newsDialog, Dialog.MODE_TYPE_FORCE_SHOW);
+	}
+
+	public void initClanDialog(ClanData clanData)
+	{
+		chatScript.Open();
+	}
+
+	public void PlayCoinShine()
+	{
+		Util.PunchScaleGO(coinsLabel.gameObject);
+	}
+
+	public void InitFoodUpgradeDoneView()
+	{
+		ovenButton.StartIconAnimation();
+	}
+
+	public void HideOvenDoneView()
+	{
+		ovenButton.StopIconAnimation();
+	}
+
+	public void CloseExpPopup()
+	{
+		isExpPopupOpened = false;
+	}
+
+	/// <summary>
+	/// Dogs are never kept away in this game, so opening a dialog has none to let out.
+	/// </summary>
+	public void ReleaseBirdsFromFishHouse()
+	{
+	}
+
+	public void GoogleAuthenticate()
+	{
+		Debug.Log("Google Play sign-in is not available on this platform");
+	}
+
+	public void GooglePlusSignOut()
+	{
+		Debug.Log("Google Play sign-in is not available on this platform");
+	}
+
+	public void callSyncCage()
+	{
+		CallSyncCageById(DataManager.GetInstanse().GetUserCurCage().userCageId);
+	}
+
+	/// <summary>
+	/// Sends the state of a cage's dogs (mood and the coins they hold) to the server and refreshes
+	/// the HUD from the answer's player values.
+	/// </summary>
+	public void CallSyncCageById(string userCageId)
+	{
+		CageData cage = DataManager.GetInstanse().GetCageByUserCageId(userCageId);
+		if (cage == null)
+		{
+			return;
+		}
+		List<object> dogs = new List<object>();
+		foreach (BirdData dog in cage.birdDataList)
+		{
+			dogs.Add(new Dictionary<string, object> { { "user_parrot_id", dog.userBirdId }, { "hunger", dog.hunger }, { "happy", dog.happy }, { "collected_amount", dog.collectedAmount } });
+		}
+		HttpClientManager.RequestObject request = new HttpClientManager.RequestObject();
+		request.onSuccess += (object json) => RunOnMainThread(() => OnCageSynced(json as IDictionary));
+		HttpClientManager.getInstance().SyncCage(userCageId, Json.Serialize(dogs), request);
+	}
+
+	private void OnCageSynced(IDictionary json)
+	{
+		UserData userData = DataManager.GetInstanse().userData;
+		if (json == null || instance != this)
+		{
+			return;
+		}
+		userData.coin = Util.OptInt(json, "coin", userData.coin);
+		userData.feather = Util.OptInt(json, "feather", userData.feather);
+		userData.food = Util.OptInt(json, "food", userData.food);
+		userData.bone = Util.OptInt(json, "bone", userData.bone);
+		SetCoins(userData.coin);
+		SetFeathers(userData.feather);
+		SetFood(userData.food);
+		SetBone(userData.bone);
 	}
 }

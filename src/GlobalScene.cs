@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using manager;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -6,6 +7,7 @@ using UnityEngine.SceneManagement;
 /// Kept across scenes. Runs on the main thread the work that other threads hand it (the server's
 /// answers), and quits or restarts the game.
 /// </summary>
+[RequireComponent(typeof(LocalizationManager))]
 public class GlobalScene : MonoBehaviour
 {
 	public delegate void Runnable();

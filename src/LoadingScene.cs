@@ -1,13 +1,67 @@
+using System.Collections;
+using manager;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The first scene's script, on its main camera: the loading screen, the player's sign-in and the
-/// way into the game scene.
+/// The first scene's script, on its main camera: loads the texts, signs the player in (a new
+/// player is asked age and gender first, by the age dialog) and opens the game scene.
 /// </summary>
+[RequireComponent(typeof(DialogQueueManager))]
+[RequireComponent(typeof(Camera))]
 public class LoadingScene : MonoBehaviour
 {
+	public AlertDialog alertDialogScript;
+
+	public AgeDialog ageDialog;
+
+	private void Awake()
+	{
+		// The scene keeps its dialogs closed until they are shown.
+		foreach (Dialog dialog in GetComponentsInChildren<Dialog>(true))
+		{
+			dialog.gameObject.SetActive(false);
+		}
+	}
+
 	private void Start()
 	{
-		Debug.Log("LoadingScene started");
+		if (!HttpClientManager.CheckForInternetConnection())
+		{
+			DialogManager.GetInstance().ShowSomethingWentWrong();
+			return;
+		}
+		LocalizationManager.instance.GetSupportedLanguageTexts(OnTextsLoaded);
+	}
+
+	private void OnTextsLoaded()
+	{
+		if (PreferenceManager.CheckUserId())
+		{
+			// The stored id goes with every request, so the server answers with that player.
+			HttpClientManager.RequestObject requestObject = new HttpClientManager.RequestObject();
+			requestObject.onSuccess += GetUserInfoSuccess;
+			requestObject.onError += GetUserInfoError;
+			HttpClientManager.getInstance().getUserInfo(null, PreferenceManager.getInstance().GetLocalizationLanguage(), "-1", null, -1, -1, -1L, new int[2] { 800, 480 }, null, false, 1, 0, requestObject);
+		}
+		else
+		{
+			DialogManager.GetInstance().ShowAgeDialog();
+		}
+	}
+
+	public void GetUserInfoSuccess(object json)
+	{
+		GlobalScene.instance.RunOnMainThread(delegate
+		{
+			DataManager.GetInstanse().userData = new data.UserData((IDictionary)json);
+			PreferenceManager.SetUserId(DataManager.GetInstanse().userData.id);
+			SceneManager.LoadScene("GameScene");
+		});
+	}
+
+	private void GetUserInfoError(string errorMessage)
+	{
+		GlobalScene.instance.RunOnMainThread(DialogManager.GetInstance().ShowSomethingWentWrong);
 	}
 }

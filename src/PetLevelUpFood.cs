@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using util;
 using data;
 using manager;
-using social;
 
 /// <summary>
 /// Feeds a pet toward its next level in STEP_DIV portions, or levels it with cards when the level

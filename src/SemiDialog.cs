@@ -1,7 +1,6 @@
 using UnityEngine;
 using loader;
 using manager;
-using dialog;
 using util;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using manager;
 using data;
-using helper;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using manager;
 using data;
 using loader;
-using model;
 using UnityEngine;
 using util;
 

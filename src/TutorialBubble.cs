@@ -1,6 +1,5 @@
 using System;
 using manager;
-using service;
 using UnityEngine;
 
 /// <summary>

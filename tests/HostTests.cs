@@ -11,12 +11,18 @@ public class HostTests
 	public static string Play(params string[] commands)
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Directory.CreateTempSubdirectory("game-data").FullName);
+		Host.Start();
+		return Run(commands);
+	}
+
+	// Runs more commands on the game as it stands.
+	public static string Run(params string[] commands)
+	{
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		try
 		{
-			Host.Start();
 			foreach (string command in commands)
 			{
 				if (!Host.Execute(command))
@@ -33,10 +39,15 @@ public class HostTests
 	}
 
 	[Fact]
-	public void TheFirstSceneStartsAndRuns()
+	public void TheFirstSceneStartsAndWithoutTheServerOffersQuitAndRestart()
 	{
-		string output = Play("wait 1", "show LoadingScene", "quit");
-		Assert.Contains("LoadingScene started", output);
-		Assert.Contains("LoadingScene", output);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + GameStartTests.FreePort() + "/");
+		string alert = Play("wait 1", "show LoadingScene/alertDialogScript");
+		Assert.Contains("description \"Something went wrong. Please restart the game.\"", alert);
+		Assert.Contains("okLabel \"Quit\"", alert);
+		Assert.Contains("cancelLabel \"Restart\"", alert);
+
+		Assert.Contains("action_name=open, extension=Something_went_wrong", Run("tap LoadingScene/alertDialogScript/cancelButton", "wait 1"));
+		Assert.False(Host.Execute("tap LoadingScene/alertDialogScript/okButton"));
 	}
 }

@@ -173,6 +173,8 @@ public class QuestData : ObjectData
 
 		public long TimeRemaining { get; set; }
 
+		public long durationBeforeSpeedUp;
+
 		public string QuestRairityID { get; set; }
 
 		public string QuestRairityName { get; set; }

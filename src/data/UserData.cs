@@ -52,6 +52,7 @@ namespace data {
 	    public string registrationDate;
 	    public int age;
 	    public string gender;
+	    public bool isCheater;
         
 		public List<FriendData> friendsDataList = new List<FriendData>();
         public FriendData userFriendData;

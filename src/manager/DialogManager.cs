@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using data;
-using item;
 using UnityEngine;
 
 namespace manager

@@ -6,7 +6,7 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		public override Bounds bounds
+		public Bounds bounds
 		{
 			get
 			{

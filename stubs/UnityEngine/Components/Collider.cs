@@ -5,7 +5,5 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-
-		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 	}
 }

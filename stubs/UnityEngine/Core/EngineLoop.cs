@@ -25,8 +25,18 @@ namespace UnityEngine
 
 		public static bool QuitRequested { get; internal set; }
 
+		static readonly System.Diagnostics.Stopwatch sinceFrame = System.Diagnostics.Stopwatch.StartNew();
+
 		public static void Frame(float deltaTime = FrameTime)
 		{
+			// A frame lasts at least its length in real time, as in Unity, so that work handed in by
+			// other threads (the server's answers) arrives within the game time that waits for it.
+			int early = (int)(deltaTime * 1000 - sinceFrame.ElapsedMilliseconds);
+			if (early > 0)
+			{
+				System.Threading.Thread.Sleep(early);
+			}
+			sinceFrame.Restart();
 			Time.deltaTime = deltaTime;
 			Time.now += deltaTime;
 			Time.frames++;

@@ -72,7 +72,8 @@ namespace UnityEngine
 					return found;
 				}
 			}
-			return depth > 8 ? null : Child(at, name).AddComponent(t);
+			// A script that needs the camera belongs to a scene's main camera: no prefab holds one.
+			return depth > 8 || Array.Exists((RequireComponent[])t.GetCustomAttributes(typeof(RequireComponent), true), r => r.type == typeof(Camera)) ? null : Child(at, name).AddComponent(t);
 		}
 
 		internal static GameObject Child(GameObject parent, string name)

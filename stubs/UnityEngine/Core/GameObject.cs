@@ -78,6 +78,17 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				if (Own(r.type) == null)
+				{
+					Component required = AddComponent(r.type);
+					if (EngineLoop.hold > 0 && !placeholder)
+					{
+						Filling.Fill(required);
+					}
+				}
+			}
 			Component c = Attach((Component)Activator.CreateInstance(type, true));
 			if (placeholder)
 			{

@@ -26,10 +26,15 @@ namespace UnityEngine
 	{
 	}
 
+	// AddComponent adds the required component first, as Unity does.
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public class RequireComponent : Attribute
 	{
+		internal Type type;
+
 		public RequireComponent(Type type)
 		{
+			this.type = type;
 		}
 	}
 

@@ -47,6 +47,7 @@ namespace UnityEngine
 				}
 				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
 			}
+			set { this = Euler(value); }
 		}
 
 		static float Deg(double r)

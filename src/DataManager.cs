@@ -1,0 +1,138 @@
+using System.Collections.Generic;
+using data;
+using manager;
+using UnityEngine;
+
+/// <summary>
+/// Holds the signed-in player's data and the loaded dog objects, with lookups over the player's
+/// cages and the game config.
+/// </summary>
+public class DataManager
+{
+	private static DataManager instance;
+
+	public UserData userData;
+
+	public List<GameObject> birdObjects = new List<GameObject>();
+
+	/// <summary>
+	/// Animation clips of each animation base, applied to every dog of that base.
+	/// </summary>
+	public Dictionary<string, Object[]> anim = new Dictionary<string, Object[]>();
+
+	public string birdPackPath = Application.persistentDataPath + "/birds";
+
+	public static DataManager GetInstanse()
+	{
+		if (instance == null)
+		{
+			instance = new DataManager();
+		}
+		return instance;
+	}
+
+	public CageData GetUserCurCage()
+	{
+		return userData.cages[userData.curCage];
+	}
+
+	public CageData GetCageByUserCageId(string userCageId)
+	{
+		return userData.getCageDataByUserCageId(userCageId);
+	}
+
+	public List<BirdData> GetAllDogs()
+	{
+		List<BirdData> dogs = new List<BirdData>();
+		for (int i = 0; i < userData.cages.Count; i++)
+		{
+			dogs.AddRange(userData.cages[i].birdDataList);
+		}
+		return dogs;
+	}
+
+	public int GetDogsCountByID(string birdId)
+	{
+		int count = 0;
+		foreach (BirdData dog in GetAllDogs())
+		{
+			if (dog.birdId.Equals(birdId))
+			{
+				count++;
+			}
+		}
+		return count;
+	}
+
+	public BirdData GetDogDataByUserBirdIdFromAllList(string userBirdId)
+	{
+		foreach (BirdData dog in GetAllDogs())
+		{
+			if (dog.userBirdId.Equals(userBirdId))
+			{
+				return dog;
+			}
+		}
+		return null;
+	}
+
+	public CageLevelData GetCageLevelData(int cageId)
+	{
+		foreach (CageLevelData cageLevelData in userData.configData.cageLevelsList)
+		{
+			if (cageLevelData.cageId == cageId)
+			{
+				return cageLevelData;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The upgrade step of a cage kind at a level, or null past its last level.
+	/// </summary>
+	public CageUpgrade GetCageUpgradeData(int level, int cageId)
+	{
+		CageLevelData cageLevelData = GetCageLevelData(cageId);
+		if (cageLevelData != null)
+		{
+			foreach (CageUpgrade cageUpgrade in cageLevelData.cageUpgradeList)
+			{
+				if (cageUpgrade.level == level)
+				{
+					return cageUpgrade;
+				}
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// What unlocking a dog gives: its card.
+	/// </summary>
+	public List<RewardData> GetCardUnlockReward(FlingerItemData petData)
+	{
+		List<RewardData> rewards = new List<RewardData>();
+		CardData card = ShopDataManager.GetInstance().GetCardById(petData.cardId);
+		if (card != null)
+		{
+			rewards.Add(new RewardData(card));
+		}
+		return rewards;
+	}
+
+	/// <summary>
+	/// Gives today's reward (the day in lastClaimedRewardDay) when it is an ordinary one, and marks
+	/// the day claimed.
+	/// </summary>
+	public void GiveDailyReward()
+	{
+		RewardData reward;
+		if (userData.dailyRewards.TryGetValue(userData.lastClaimedRewardDay, out reward) && ((DailyRewardData)reward).rewardType.Equals(DailyRewardData.ORDINARY))
+		{
+			RewardManager.GetInstance().AddAllRewardsAndSync(new List<RewardData> { reward });
+			HttpClientManager.getInstance().ClaimDailyReward(new HttpClientManager.RequestObject());
+		}
+		userData.lastClaimedRewardDay = "0";
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's profile and friends, one tab at a time.
+/// </summary>
+public class FriendsDialog : Dialog
+{
+	public ProfileTab profileTabScript;
+	public FriendsTab friendsTabScript;
+
+	public void ProfileTabSelected()
+	{
+		profileTabScript.gameObject.SetActive(true);
+		friendsTabScript.gameObject.SetActive(false);
+	}
+
+	public void CommunityTabSelected(string name)
+	{
+		profileTabScript.gameObject.SetActive(false);
+		friendsTabScript.gameObject.SetActive(true);
+	}
+}

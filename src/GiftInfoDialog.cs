@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Explains sending gifts to friends.
+/// </summary>
+public class GiftInfoDialog : Dialog
+{
+	public UILabel descriptionLabel;
+
+	public void Init()
+	{
+		descriptionLabel.text = StringsConstants.gift_message;
+	}
+}

@@ -1,0 +1,92 @@
+using data;
+using manager;
+using UnityEngine;
+
+/// <summary>
+/// The room's nest: breeding dogs sit in it, and its basket holds one new puppy until it is
+/// claimed.
+/// </summary>
+public class Nest : MonoBehaviour
+{
+	public static readonly int FREE_NEST = 0;
+	public static readonly int FULL_NEST = 1;
+	public static readonly int FULL_BASKET = 2;
+	public static readonly int FULL_NEST_BASKET = 3;
+
+	public BirdData firstDogData { get; set; }
+	public BirdData secondDogData { get; set; }
+	public BirdData basketParrot { get; set; }
+	public bool resourcesForBasketParrot { get; set; }
+	public int dogsInNest { get; set; }
+
+	/// <summary>
+	/// Whether the nest holds a breeding couple and whether the basket holds a puppy.
+	/// </summary>
+	public int nestState
+	{
+		get
+		{
+			bool fullNest = firstDogData != null && secondDogData != null;
+			return basketParrot != null ? (fullNest ? FULL_NEST_BASKET : FULL_BASKET) : (fullNest ? FULL_NEST : FREE_NEST);
+		}
+	}
+
+	public void InNest()
+	{
+		dogsInNest++;
+	}
+
+	/// <summary>
+	/// The puppy leaves the basket for the room.
+	/// </summary>
+	public void ClaimBusket()
+	{
+		basketParrot.isBusket = false;
+		basketParrot = null;
+		resourcesForBasketParrot = false;
+	}
+
+	/// <summary>
+	/// The puppy grows up at once (paid for by the caller).
+	/// </summary>
+	public void SpeedUpBusket()
+	{
+		basketParrot.ageChangeTimeSeconds = 0;
+	}
+
+	/// <summary>
+	/// The nest is ready for the next breeding at once (paid for by the caller).
+	/// </summary>
+	public void SpeedUpCoolDown()
+	{
+		foreach (var item in QuestsBreedManager.GetInstance().nestsDatas)
+		{
+			item.Value.remainingCoolDownTime = 0;
+		}
+	}
+
+	/// <summary>
+	/// Whether the basket has room for another puppy.
+	/// </summary>
+	public bool CheckBucketFullness()
+	{
+		if (basketParrot != null)
+		{
+			util.Util.ShowToastMassage(StringsConstants.nest_blocked, Color.white, util.UtilConstants.TOAST_TIME);
+			return false;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// A puppy bought in the shop is in the room: it waits in the basket.
+	/// </summary>
+	public void BirdFromShopDownloadSuccess(GameObject dog)
+	{
+		basketParrot = dog.GetComponent<DogAI>().dogData;
+		basketParrot.isBusket = true;
+		resourcesForBasketParrot = true;
+		dog.transform.position = transform.position;
+		DialogManager.GetInstance().HideLoadingScreen();
+	}
+}

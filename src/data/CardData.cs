@@ -1,0 +1,31 @@
+using System.Collections;
+using util;
+
+namespace data
+{
+	/// <summary>
+	/// A stack of one dog card: the id and how many the user has (or a reward adds).
+	/// </summary>
+	public class CardData : ObjectData
+	{
+		public int id;
+		public int count;
+		public string cardName;
+
+		public CardData()
+		{
+		}
+
+		public CardData(IDictionary json)
+		{
+			id = Util.OptInt(json, "card_id", 0);
+			count = Util.OptInt(json, "count", 0);
+			cardName = Util.OptString(json, "card_name", string.Empty);
+		}
+
+		public CardData Clone()
+		{
+			return new CardData { id = id, count = count, cardName = cardName };
+		}
+	}
+}

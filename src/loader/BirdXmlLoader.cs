@@ -1,0 +1,9 @@
+namespace loader
+{
+	/// <summary>
+	/// Reads a dog's sprite pack description.
+	/// </summary>
+	public class BirdXmlLoader
+	{
+	}
+}

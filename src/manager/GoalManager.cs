@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using data;
+
+namespace manager
+{
+	/// <summary>
+	/// Counts the player's progress towards the goals: every goal-relevant action is reported with
+	/// its goal type, an amount and the value it concerns (a gene, a level, a rarity...).
+	/// </summary>
+	public class GoalManager
+	{
+		public static class TYPE
+		{
+			public const int CLAIM_COIN = 1;
+			public const int SPEND_COIN = 2;
+			public const int BUY_CARD = 3;
+			public const int USE_CARDS_FOR_UPGRADE = 4;
+			public const int CLAIM_FOOD_FROM_OVEN = 5;
+			public const int ADD_A_QUEST = 20;
+			public const int COMPLETE_A_QUEST = 21;
+			public const int COMPLETE_ALL_QUEST = 22;
+			public const int COMPLETE_A_CHAPTER = 23;
+			public const int COMPLETE_ALL_DAILY_QUESTS = 24;
+		}
+
+		public static bool isInitialized;
+
+		private static GoalManager instance;
+
+		public List<GoalData> currentGoals = new List<GoalData>();
+
+		private readonly Dictionary<string, long> progress = new Dictionary<string, long>();
+
+		private bool goalIconAnimating;
+
+		public static GoalManager getInstance()
+		{
+			if (instance == null)
+			{
+				instance = new GoalManager();
+				isInitialized = true;
+			}
+			return instance;
+		}
+
+		/// <summary>
+		/// Adds amount (at least one occurrence) to the progress of goal type for the given value
+		/// and parameter, and returns the new progress.
+		/// </summary>
+		public long HandleGoal(int type, int amount = 0, int value = 0, string parameter = "")
+		{
+			string key = type + ":" + value + ":" + parameter;
+			long current;
+			progress.TryGetValue(key, out current);
+			current += Math.Max(1, amount);
+			progress[key] = current;
+			return current;
+		}
+
+		public void ClaimCoin(int amount, int geneId)
+		{
+			HandleGoal(TYPE.CLAIM_COIN, amount, geneId);
+		}
+
+		public void SpendCoin(int amount)
+		{
+			HandleGoal(TYPE.SPEND_COIN, amount);
+		}
+
+		public void BuyCard(int count, int geneId)
+		{
+			HandleGoal(TYPE.BUY_CARD, count, geneId);
+		}
+
+		public void UseCardsForUpgrade(int count, int geneId)
+		{
+			HandleGoal(TYPE.USE_CARDS_FOR_UPGRADE, count, geneId);
+		}
+
+		public void ClaimFoodFromOven(int food)
+		{
+			HandleGoal(TYPE.CLAIM_FOOD_FROM_OVEN, food);
+		}
+
+		public int GetCurrentGoalsCount()
+		{
+			return currentGoals.Count;
+		}
+
+		public string GetCurrentGoalsAsString()
+		{
+			List<string> ids = new List<string>();
+			foreach (GoalData goal in currentGoals)
+			{
+				ids.Add(goal.Id.ToString());
+			}
+			return string.Join(",", ids);
+		}
+
+		public void StartGoalIconAnimation()
+		{
+			goalIconAnimating = true;
+		}
+
+		public void StopGoalIconAnimation()
+		{
+			goalIconAnimating = false;
+		}
+	}
+}

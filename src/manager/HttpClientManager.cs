@@ -1,0 +1,262 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Net.Http;
+using System.Threading.Tasks;
+using data;
+using MiniJSON;
+using UnityEngine;
+using util;
+
+namespace manager
+{
+	/// <summary>
+	/// The game server's client. Each call is one POST to the API address: the form field "action"
+	/// names the call, the other fields are its parameters, plus the stored user id. The answer is
+	/// parsed on a background task and handed to onSuccess (or onError) there, so handlers hop to the
+	/// main thread themselves.
+	/// </summary>
+	public class HttpClientManager
+	{
+		public delegate void RequestOnSuccess(object jsonObject);
+
+		public delegate void RequestOnError(string errorMessage);
+
+		public class RequestObject
+		{
+			public RequestOnSuccess onSuccess;
+			public RequestOnError onError;
+		}
+
+		private static HttpClientManager instance;
+
+		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+
+		public string userCageId;
+
+		public static HttpClientManager getInstance()
+		{
+			if (instance == null)
+			{
+				instance = new HttpClientManager();
+			}
+			return instance;
+		}
+
+		/// <summary>
+		/// When GAME_SERVER_URL is set (e.g. http://127.0.0.1:8750/), it replaces the scheme, host and
+		/// port of a game server or static-file address; the path is kept.
+		/// </summary>
+		public static string ServerUrl(string url)
+		{
+			string server = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+			if (string.IsNullOrEmpty(server))
+			{
+				return url;
+			}
+			return server.TrimEnd('/') + new Uri(url).PathAndQuery;
+		}
+
+		/// <summary>
+		/// Blocks until the game server answers anything, or gives up after a few seconds.
+		/// </summary>
+		public static bool CheckForInternetConnection()
+		{
+			try
+			{
+				using (HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Head, ServerUrl(UtilConstants.HOST_URL)))
+				{
+					return client.SendAsync(request).Wait(TimeSpan.FromSeconds(5));
+				}
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		public void getUserInfo(string fbId, string language, string inviterId, string googlePlusId, int cageIndex, int avatarId, long lastOnline, int[] screenSize, string deviceToken, bool firstLogin, int isMale, int age, RequestObject requestObject)
+		{
+			Send("getUserInfo", requestObject, "fb_id", fbId, "language", language, "inviter_id", inviterId, "google_plus_id", googlePlusId,
+				"cage_index", cageIndex, "avatar_id", avatarId, "last_online", lastOnline, "screen_size", Json.Serialize(screenSize),
+				"device_token", deviceToken, "first_login", firstLogin ? 1 : 0, "gender", isMale == 1 ? "male" : "female", "age", age);
+		}
+
+		public void GetSupportedLanguageTexts(string language, RequestObject requestObject)
+		{
+			Send("GetSupportedLanguageTexts", requestObject, "language", language);
+		}
+
+		public void getQuests(RequestObject requestObject)
+		{
+			Send("getQuests", requestObject);
+		}
+
+		public void StartQuest(int userQuestId, int successPercent, string questDogs, string type, RequestObject requestObject)
+		{
+			Send("StartQuest", requestObject, "user_quest_id", userQuestId, "success_percent", successPercent, "quest_dogs", questDogs, "type", type);
+		}
+
+		public void CompleteQuest(int userQuestId, string type, string rewardStatus, RequestObject requestObject)
+		{
+			Send("CompleteQuest", requestObject, "user_quest_id", userQuestId, "type", type, "reward_status", rewardStatus);
+		}
+
+		public void SellBird(string userBirdId, RequestObject requestObject)
+		{
+			Send("SellBird", requestObject, "user_parrot_id", userBirdId);
+		}
+
+		public void BuyBirdAsync(int userId, string birdId, string name, int gender, string age, int behaviour, string size, string animQuality, int x, int y, string userCageId, RequestObject requestObject)
+		{
+			Send("BuyBird", requestObject, "parrot_id", birdId, "name", name, "gender", gender, "age", age, "behaviour", behaviour,
+				"size", size, "anim_quality", animQuality, "x", x, "y", y, "user_cage_id", userCageId);
+		}
+
+		public void RenameUser(string name, RequestObject requestObject)
+		{
+			Send("RenameUser", requestObject, "first_name", name);
+		}
+
+		public void SetBirdName(string userBirdId, string name, RequestObject requestObject)
+		{
+			Send("SetBirdName", requestObject, "user_parrot_id", userBirdId, "name", name);
+		}
+
+		public void SetCageName(string userCageId, string name, RequestObject requestObject)
+		{
+			Send("SetCageName", requestObject, "user_cage_id", userCageId, "name", name);
+		}
+
+		public void SetUserAvatar(string avatar, RequestObject requestObject)
+		{
+			Send("SetUserAvatar", requestObject, "picture", avatar);
+		}
+
+		public void PetMoodUpdate(string userBirdId, RequestObject requestObject)
+		{
+			Send("PetMoodUpdate", requestObject, "user_parrot_id", userBirdId);
+		}
+
+		/// <summary>
+		/// Stores a room's dogs (mood, coins they hold) and the player's currencies as the game has
+		/// them now; the answer holds the player's values.
+		/// </summary>
+		public void SyncCage(string userCageId, string dogs, RequestObject requestObject)
+		{
+			UserData userData = DataManager.GetInstanse().userData;
+			Send("SyncCage", requestObject, "user_cage_id", userCageId, "user_parrots", dogs, "coin", userData.coin, "feather", userData.feather,
+				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level);
+		}
+
+		public void UnlockGood(string id, string type, RequestObject requestObject)
+		{
+			Send("UnlockGood", requestObject, "id", id, "type", type);
+		}
+
+		public void CheckReviewState(int state, RequestObject requestObject)
+		{
+			Send("CheckReviewState", requestObject, "app_review_state", state);
+		}
+
+		public void SetOfferEndDate(int userOfferId, RequestObject requestObject)
+		{
+			Send("SetOfferEndDate", requestObject, "user_offer_id", userOfferId);
+		}
+
+		public void AddFoodContract(string foodContractId, RequestObject requestObject)
+		{
+			Send("AddFoodContract", requestObject, "food_contract_id", foodContractId);
+		}
+
+		public void UpdateFoodContract(string userFoodContractId, string actionType, string foodContractId, RequestObject requestObject)
+		{
+			Send("UpdateFoodContract", requestObject, "user_food_contract_id", userFoodContractId, "action_type", actionType, "food_contract_id", foodContractId);
+		}
+
+		/// <summary>
+		/// Tells the server the player visited a social page ("fb_liked", "instagram", "twitter"); the
+		/// game gives the reward itself.
+		/// </summary>
+		public void MarkUserLiked(string socialMedia, RequestObject requestObject)
+		{
+			Send("MarkUserLiked", requestObject, "social_media", socialMedia);
+		}
+
+		public void ClaimDailyReward(RequestObject requestObject)
+		{
+			Send("ClaimDailyReward", requestObject);
+		}
+
+		public void SendMail(string email, string title, string detail, int rateStars, RequestObject requestObject)
+		{
+			Send("SendMail", requestObject, "email", email, "title", title, "detail", detail, "rate_stars", rateStars);
+		}
+
+		/// <summary>
+		/// Reports an exception to the server; nobody waits for the answer.
+		/// </summary>
+		public void SendLog(Exception e, string message = "")
+		{
+			Send("SendLog", new RequestObject(), "message", message, "exception", e.ToString());
+		}
+
+		/// <summary>
+		/// fields holds name, value pairs; null values are left out.
+		/// </summary>
+		private void Send(string action, RequestObject requestObject, params object[] fields)
+		{
+			Dictionary<string, string> form = new Dictionary<string, string>();
+			form["action"] = action;
+			if (PreferenceManager.CheckUserId())
+			{
+				form["uid"] = PreferenceManager.GetUserID();
+			}
+			for (int i = 0; i + 1 < fields.Length; i += 2)
+			{
+				if (fields[i + 1] != null)
+				{
+					form[(string)fields[i]] = Convert.ToString(fields[i + 1], CultureInfo.InvariantCulture);
+				}
+			}
+			string url = ServerUrl(UtilConstants.SERVER_URL);
+			Task.Run(async () =>
+			{
+				object answer = null;
+				string error = null;
+				try
+				{
+					using (HttpResponseMessage response = await client.PostAsync(url, new FormUrlEncodedContent(form)))
+					{
+						string text = await response.Content.ReadAsStringAsync();
+						answer = Json.Deserialize(text);
+						if (!response.IsSuccessStatusCode || answer == null)
+						{
+							error = action + ": " + (int)response.StatusCode + " " + text;
+						}
+					}
+				}
+				catch (Exception e)
+				{
+					error = action + ": " + e.Message;
+				}
+				try
+				{
+					if (error != null)
+					{
+						Debug.LogError(error);
+						requestObject.onError?.Invoke(error);
+					}
+					else
+					{
+						requestObject.onSuccess?.Invoke(answer);
+					}
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
+			});
+		}
+	}
+}

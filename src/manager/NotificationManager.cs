@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace manager
+{
+	/// <summary>
+	/// Schedules the local notifications that tell the player when something finished while the
+	/// game was closed. A notification id has at most one schedule: a new one replaces it.
+	/// </summary>
+	public class NotificationManager
+	{
+		public static readonly int FOOD_MAKING_COMPLETED_NOTIFICCATION = 1;
+		public static readonly int OVEN_UPGRADE_COMPLETED_NOTIFICCATION = 2;
+		public static readonly int DAILY_QUEST_REMAINING_TIME_COMPLETED_NOTIFICCATION = 3;
+		public static readonly int STORY_QUEST_COMPLETED_NOTIFICCATION = 4;
+
+		public static readonly NotificationManager instance = new NotificationManager();
+
+		private readonly Dictionary<int, float> fireTimes = new Dictionary<int, float>();
+
+		public void SendScheduleNotification(int delaySeconds, string title, string text, int id)
+		{
+			fireTimes[id] = Time.time + delaySeconds;
+			Debug.Log("Notification " + id + " in " + delaySeconds + "s: " + title + " " + text);
+		}
+	}
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using data;
+using UnityEngine;
+
+namespace manager
+{
+	/// <summary>
+	/// Credits rewards (quest, offer, chest and daily rewards) to the player by their type.
+	/// </summary>
+	public class RewardManager
+	{
+		public static readonly string TYPE_COIN = "coin";
+		public static readonly string TYPE_DIAMOND = "diamond";
+		public static readonly string TYPE_FOOD = "food";
+		public static readonly string TYPE_BONE = "bone";
+		public static readonly string TYPE_EXP = "exp";
+		public static readonly string TYPE_CARD = "card";
+		public static readonly string TYPE_CHEST = "chest";
+		public static readonly string TYPE_ITEM = "item";
+		public static readonly string TYPE_CREATURE = "creature";
+
+		private static RewardManager instance;
+
+		public static RewardManager GetInstance()
+		{
+			if (instance == null)
+			{
+				instance = new RewardManager();
+			}
+			return instance;
+		}
+
+		public void AddAllRewardsAndSync(List<RewardData> rewards)
+		{
+			GiveTrueReward(rewards, true, string.Empty);
+		}
+
+		/// <summary>
+		/// Credits every reward; with sync the room is saved to the server afterwards. onGiven runs
+		/// once all rewards are credited.
+		/// </summary>
+		public void GiveTrueReward(List<RewardData> rewards, bool sync, string rewardStatus, Action onGiven = null)
+		{
+			if (rewards != null)
+			{
+				foreach (RewardData reward in rewards)
+				{
+					GiveReward(reward);
+				}
+				Debug.Log("Rewards given (" + rewards.Count + ") " + rewardStatus);
+			}
+			if (sync && GameScene.instance != null)
+			{
+				GameScene.instance.callSyncCage();
+			}
+			if (onGiven != null)
+			{
+				onGiven();
+			}
+		}
+
+		private void GiveReward(RewardData reward)
+		{
+			int count = reward.valueObject.count;
+			if (reward.type == TYPE_COIN)
+			{
+				ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_COIN, count);
+			}
+			else if (reward.type == TYPE_DIAMOND)
+			{
+				ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_FEATHER, count);
+			}
+			else if (reward.type == TYPE_FOOD)
+			{
+				ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_FOOD, count);
+			}
+			else if (reward.type == TYPE_BONE)
+			{
+				ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_BONE, count);
+			}
+			else if (reward.type == TYPE_EXP)
+			{
+				DataManager.GetInstanse().userData.experience += count;
+			}
+			else if (reward.type == TYPE_CARD)
+			{
+				CardData card = ShopDataManager.GetInstance().GetCardById(reward.valueObject.id).Clone();
+				card.count = count;
+				ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_CARD, card);
+			}
+			else if (reward.type == TYPE_CHEST)
+			{
+				ChestData chest = ChestManager.GetInstance().GetChestDataById(reward.valueObject.id);
+				if (chest != null)
+				{
+					ChestManager.GetInstance().AddChest(chest, Math.Max(1, count), 0);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace texturePacker
+{
+	public class AtlasRegion
+	{
+	}
+}

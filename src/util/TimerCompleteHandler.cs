@@ -1,0 +1,4 @@
+namespace util
+{
+	public delegate void TimerCompleteHandler();
+}

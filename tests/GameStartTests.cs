@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+// The start into the game scene, with the game server's stand-in running on this machine.
+public class GameStartTests : IDisposable
+{
+	public static int FreePort()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return port;
+	}
+
+	public GameStartTests()
+	{
+		int port = FreePort();
+		Environment.SetEnvironmentVariable("GAME_SERVER_STATE", Directory.CreateTempSubdirectory("game-server").FullName);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port + "/");
+		GameServer.Start(port);
+	}
+
+	public void Dispose()
+	{
+		GameServer.Stop();
+	}
+
+	public static readonly string[] SignUp = { "wait 1", "type LoadingScene/ageDialog/input 12", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 2" };
+
+	[Fact]
+	public void ANewPlayerSignsUpAndTheDogsLiveInTheRoom()
+	{
+		string hud = HostTests.Play(SignUp) + HostTests.Run("show GameScene/coinsLabel", "show GameScene/feathersLabel", "show GameScene/foodLabel", "show GameScene/levelLabel", "show GameScene/expLabel");
+		Assert.Contains("coinsLabel \"500\"", hud);
+		Assert.Contains("feathersLabel \"20\"", hud);
+		Assert.Contains("foodLabel \"50\"", hud);
+		Assert.Contains("levelLabel \"1\"", hud);
+		Assert.Contains("expLabel \"0/100\"", hud);
+		Assert.Equal(2, DataManager.GetInstanse().birdObjects.Count);
+
+		// Each dog's body layer counts its action down and, when it ends, picks the next one.
+		DogAI dog = DataManager.GetInstanse().birdObjects[0].GetComponent<DogAI>();
+		int picks = 0;
+		for (int second = 0; second < 8; second++)
+		{
+			AnimAction action = dog.curAnimAction[0];
+			float left = action.curTime;
+			HostTests.Run("wait 1");
+			Assert.NotNull(dog.curAnimAction[0]);
+			if (dog.curAnimAction[0] != action || dog.curAnimAction[0].curTime > left)
+			{
+				picks++;
+			}
+			else
+			{
+				Assert.True(dog.curAnimAction[0].curTime < left);
+			}
+		}
+		Assert.True(picks > 0);
+	}
+}
