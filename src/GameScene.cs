@@ -139,6 +139,8 @@ public class GameScene : MonoBehaviour
 		SetFood(userData.food);
 		SetBone(userData.bone);
 		setExp(userData.experience, userData.configData.leveling[userData.level], userData.configData.leveling[userData.level - 1], userData.level);
+		// The dogs of an earlier game scene went with it.
+		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
 		QuestsManager.GetInstance().GetUserQuests();
 	}

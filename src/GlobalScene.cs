@@ -59,6 +59,13 @@ public class GlobalScene : MonoBehaviour
 
 	public static void RestartGame()
 	{
+		// The game's singletons start over with the scenes.
+		DialogManager.ClearInstance();
+		QuestsManager.ClearInstance();
+		SoundManager.ClearInstance();
+		PreferenceManager.ClearInstance();
+		FoodDelivery.ClearInstance();
+		CurrencyCollectorFactory.ClearInstance();
 		SceneManager.LoadScene("LoadingScene");
 	}
 }

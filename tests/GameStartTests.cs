@@ -63,4 +63,20 @@ public class GameStartTests : IDisposable
 		}
 		Assert.True(picks > 0);
 	}
+
+	[Fact]
+	public void AnAgeOfZeroIsRefusedAndAReturningPlayerIsNotAskedAgain()
+	{
+		string refused = HostTests.Play("wait 1", "type LoadingScene/ageDialog/input 0", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 1", "show LoadingScene/ageDialog/requiredAgeField");
+		Assert.Contains("requiredAgeField \"* Can not be 0\"", refused);
+		Assert.Null(GameScene.instance);
+
+		HostTests.Run("type LoadingScene/ageDialog/input 30", "tap LoadingScene/ageDialog/okBtn", "wait 2");
+		Assert.NotNull(GameScene.instance);
+		// The next start signs the stored player in without the age dialog.
+		Host.Start();
+		string returning = HostTests.Run("wait 2", "show GameScene/levelLabel");
+		Assert.DoesNotContain("action_name=open", returning);
+		Assert.Contains("levelLabel \"1\"", returning);
+	}
 }
