@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class Loading : MonoBehaviour {
 
-	public UILabel loadingLabel { get; set;}
+	public UILabel loadingLabel;
 	public event Dialog.DialogAction onHide;
 	public bool isOpen = false;
 

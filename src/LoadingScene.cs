@@ -4,8 +4,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The first scene's script, on its main camera: loads the texts, signs the player in (a new
-/// player is asked age and gender first, by the age dialog) and opens the game scene.
+/// The first scene's script, on its main camera: shows the loading screen, loads the texts, signs
+/// the player in (a new player is asked age and gender first, by the age dialog) and opens the
+/// game scene.
 /// </summary>
 [RequireComponent(typeof(DialogQueueManager))]
 [RequireComponent(typeof(Camera))]
@@ -14,6 +15,8 @@ public class LoadingScene : MonoBehaviour
 	public AlertDialog alertDialogScript;
 
 	public AgeDialog ageDialog;
+
+	public Loading loadingScreen;
 
 	private void Awake()
 	{
@@ -36,6 +39,7 @@ public class LoadingScene : MonoBehaviour
 
 	private void OnTextsLoaded()
 	{
+		loadingScreen.Init();
 		if (PreferenceManager.CheckUserId())
 		{
 			// The stored id goes with every request, so the server answers with that player.

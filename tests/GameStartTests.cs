@@ -35,7 +35,8 @@ public class GameStartTests : IDisposable
 	[Fact]
 	public void ANewPlayerSignsUpAndTheDogsLiveInTheRoom()
 	{
-		string hud = HostTests.Play(SignUp) + HostTests.Run("show GameScene/coinsLabel", "show GameScene/feathersLabel", "show GameScene/foodLabel", "show GameScene/levelLabel", "show GameScene/expLabel");
+		Assert.Contains("loadingLabel \"Loading\"", HostTests.Play("wait 1", "show LoadingScene/loadingScreen"));
+		string hud = HostTests.Run(SignUp) + HostTests.Run("show GameScene/coinsLabel", "show GameScene/feathersLabel", "show GameScene/foodLabel", "show GameScene/levelLabel", "show GameScene/expLabel");
 		Assert.Contains("coinsLabel \"500\"", hud);
 		Assert.Contains("feathersLabel \"20\"", hud);
 		Assert.Contains("foodLabel \"50\"", hud);
