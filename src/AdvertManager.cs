@@ -21,12 +21,16 @@ public class AdvertManager
 		return false;
 	}
 
-	/// <summary>onWatched runs only after an ad was watched to its end.</summary>
-	public void ShowAd(Action onWatched)
+	/// <summary>onWatched runs only after an ad was watched to its end; onFailed when none was.</summary>
+	public void ShowAd(Action onWatched, Action onFailed = null)
 	{
 		if (!AdExists())
 		{
 			UnityEngine.Debug.Log("No ad available");
+			if (onFailed != null)
+			{
+				onFailed();
+			}
 		}
 	}
 }

@@ -166,6 +166,19 @@ public class AnalyticsManager : AnalyticsBaseManager
 		return Send(s => s.LogEventCreatureUnlocked(cardId));
 	}
 
+	public override AnalyticsParameterData[] LogEventSpecialOfferPopUpDialog(string eventName, string type, string offerId)
+	{
+		return Send(s => s.LogEventSpecialOfferPopUpDialog(eventName, type, offerId));
+	}
+
+	/// <summary>
+	/// The oven's double-food offer: doublesFood says whether the food was doubled ("Yes"/"No").
+	/// </summary>
+	public AnalyticsParameterData[] LogEventDoubleFoodAfterAd(string doublesFood, int foodCount)
+	{
+		return Send(s => s.LogEventDoubleFoodAfterAd(EVENT_DOUBLE_FOOD_AFTER_AD, doublesFood, foodCount));
+	}
+
 	public override AnalyticsParameterData[] LogCreaturesBreedEvent(BirdData dogData1, BirdData dogData2, string breedPlace, string childGeneId)
 	{
 		return Send(s => s.LogCreaturesBreedEvent(dogData1, dogData2, breedPlace, childGeneId));

@@ -7,6 +7,7 @@ public class BirdDialog : MonoBehaviour
 {
 	public UILabel coinLabel;
 	public UISlider happinessBar;
+	public UISlider hungerBar;
 
 	public string userItemId { get; set; }
 
@@ -19,6 +20,11 @@ public class BirdDialog : MonoBehaviour
 		{
 			coinLabel.text = coins.ToString();
 		}
+	}
+
+	public void setHunger(float hunger)
+	{
+		hungerBar.value = hunger;
 	}
 
 	public void setHappyness(float happiness)

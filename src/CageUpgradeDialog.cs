@@ -1,3 +1,4 @@
+using data;
 using System.Collections.Generic;
 using UnityEngine;
 

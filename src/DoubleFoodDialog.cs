@@ -61,7 +61,7 @@ public class DoubleFoodDialog : Dialog
                     // base.Hide skips this class's Hide. Otherwise ClaimFood would also run and a
                     // second analytics event would be logged after ClaimDoubleFood.
                     base.Hide();
-                    AnalyticsEventsSender.instance.LogEventDoubleFoodAfterAd("No", (int)FoodDelivery.instance.userFoodContractData.producedFood);
+                    AnalyticsManager.instance.LogEventDoubleFoodAfterAd("No", (int)FoodDelivery.instance.userFoodContractData.producedFood);
                 }, () =>
                 {
                     // On ad failure the overridden Hide runs, so the normal, undoubled food is
@@ -84,7 +84,7 @@ public class DoubleFoodDialog : Dialog
     {
         base.Hide();
 
-        AnalyticsEventsSender.instance.LogEventDoubleFoodAfterAd("No", (int)FoodDelivery.instance.userFoodContractData.producedFood);
+        AnalyticsManager.instance.LogEventDoubleFoodAfterAd("No", (int)FoodDelivery.instance.userFoodContractData.producedFood);
         FoodDelivery.instance.ClaimFood();
     }
 }

@@ -374,6 +374,16 @@ public class FoodDelivery : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// ClaimFood after a watched ad: the whole units made are paid out once more.
+	/// </summary>
+	public void ClaimDoubleFood() {
+		if (userFoodContractData != null && userFoodContractData.producedFood > 0) {
+			ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_FOOD, (int) userFoodContractData.producedFood, false);
+			ClaimFood();
+		}
+	}
+
 	void ClaimFoodContractHandle(object jsonObject) {
 		gameScene.RunOnMainThread(() => {
 		});

@@ -7,6 +7,16 @@ public class FriendsDialog : Dialog
 {
 	public ProfileTab profileTabScript;
 	public FriendsTab friendsTabScript;
+	public RequestPanelScript requestPanelScript;
+	/// <summary>
+	/// The badge on the requests tab while a request waits for an answer.
+	/// </summary>
+	public GameObject requestNotificationSign;
+
+	public void HideRequestNotificationSign()
+	{
+		requestNotificationSign.SetActive(false);
+	}
 
 	public void ProfileTabSelected()
 	{

@@ -17,6 +17,14 @@ public class GameScene : MonoBehaviour
 {
 	public static GameScene instance;
 
+	/// <summary>
+	/// The HUD's buttons down the left side that come and go.
+	/// </summary>
+	public enum LeftButtons
+	{
+		NewDog
+	}
+
 	// HUD
 	public UILabel coinsLabel;
 	public UILabel feathersLabel;
@@ -27,7 +35,10 @@ public class GameScene : MonoBehaviour
 	public UILabel cageNameLabel;
 	public UISprite shopInfoSprite;
 	public UILabel shopInfoSpriteLabel;
+	public UISprite newsInfoBg;
 	public GameObject questsBtn;
+	public GameObject newDogBtn;
+	public UITable leftButtonsTable;
 	public GameObject specialOfferBtn;
 	public GameObject chatButton;
 	public UIButton settingsBtn;
@@ -74,7 +85,9 @@ public class GameScene : MonoBehaviour
 	public AvatarSelectDialog avatarSelectDialog;
 	public SpecialBundlesDialog specialBundlesDialogScript;
 	public FacebookInviteDialog facebookInviteDialog;
-	public Dialog newsDialog;
+	public NewsDialog newsDialog;
+	public TutorialDialogDynamic tutorialDialogDynamic;
+	public FriendsBirdDialog friendsBirdDialogScript;
 	public RoomUpgradeDialog roomUpgradeDialog;
 	public GiftClaimDialog giftClaimDialog;
 	public CagesDialog cagesDialogScript;
@@ -102,6 +115,29 @@ public class GameScene : MonoBehaviour
 	public Loading loadingDialog;
 	public Loading loadingDialogDynamic;
 	public LoadingBlack loadingBlackDialog;
+	public RouletteEggDialog rouletteEggDialogScript;
+
+	/// <summary>
+	/// The brown of the dialogs' texts.
+	/// </summary>
+	public Color textBrownColor = new Color(0.42f, 0.26f, 0.13f, 1f);
+
+	public CageUpgradeDialog cageUpgradeDialog;
+
+	// The main UI panel, and the HUD's coin and diamond icons that the flying currency lands on
+	public UIPanel mainUIPnael;
+	public UISprite currencyCoinImage;
+	public UISprite currencyDiamondImage;
+
+	/// <summary>
+	/// The index of the wall the pointer is over (set by Wall).
+	/// </summary>
+	public static int wallMouseOver;
+
+	/// <summary>
+	/// The items in the room that the dogs use (feeders, TVs, furniture).
+	/// </summary>
+	public readonly List<ItemController> roomItems = new List<ItemController>();
 
 	public CurrencyCollectorFactory currencyCollectorFactory;
 
@@ -180,6 +216,22 @@ public class GameScene : MonoBehaviour
 	{
 		levelLabel.text = level.ToString();
 		expLabel.text = (experience - prevLevelExp) + "/" + (nextLevelExp - prevLevelExp);
+	}
+
+	public void LeftButtonsUpdateState(LeftButtons button, bool visible)
+	{
+		if (button == LeftButtons.NewDog)
+		{
+			newDogBtn.SetActive(visible);
+		}
+	}
+
+	/// <summary>
+	/// Lines the HUD's buttons up again after one came or went.
+	/// </summary>
+	public void RepositionTables()
+	{
+		leftButtonsTable.Reposition();
 	}
 
 	public void AddUpdateable(Timer timer)
@@ -267,6 +319,14 @@ public class GameScene : MonoBehaviour
 		DataManager.GetInstanse().birdObjects.Clear();
 	}
 
+	/// <summary>
+	/// The objects placed in the room: its dogs.
+	/// </summary>
+	public List<GameObject> allObjects
+	{
+		get { return DataManager.GetInstanse().birdObjects; }
+	}
+
 	public GameObject getBirdById(string userBirdId)
 	{
 		return DataManager.GetInstanse().birdObjects.Find(dog => dog.GetComponent<DogAI>().dogData.userBirdId == userBirdId);
@@ -340,6 +400,51 @@ public class GameScene : MonoBehaviour
 	public void initClanDialog(ClanData clanData)
 	{
 		chatScript.Open();
+	}
+
+	/// <summary>
+	/// A random feeder of the room with a free point the dog can reach and a meal left in it.
+	/// </summary>
+	public item.FeederItem GetRandomFeeder(float eatValue, Vector3 dogPosition, int areaMask, float dogRadius)
+	{
+		List<item.FeederItem> feeders = new List<item.FeederItem>();
+		foreach (ItemController roomItem in roomItems)
+		{
+			item.FeederItem feeder = roomItem as item.FeederItem;
+			if (feeder != null && feeder.GetFreePoint(dogPosition, areaMask, dogRadius, eatValue) != null)
+			{
+				feeders.Add(feeder);
+			}
+		}
+		return feeders.Count == 0 ? null : feeders[Random.Range(0, feeders.Count)];
+	}
+
+	/// <summary>
+	/// A random watchable item of the type with a point for the dog (any point when forced); with
+	/// checkOn, only items that are on.
+	/// </summary>
+	public WatchableItem GetRandomWatchableItemByType(System.Type type, DogAI dog, bool force = false, bool checkOn = true)
+	{
+		List<WatchableItem> items = new List<WatchableItem>();
+		foreach (ItemController roomItem in roomItems)
+		{
+			WatchableItem watchable = roomItem as WatchableItem;
+			if (watchable != null && type.IsInstanceOfType(watchable) && (!checkOn || watchable.IsWatchableItemOn()) && watchable.GetFreeWatchPoint(dog, force) != null)
+			{
+				items.Add(watchable);
+			}
+		}
+		return items.Count == 0 ? null : items[Random.Range(0, items.Count)];
+	}
+
+	public void AnimateCurrencyCoinImage()
+	{
+		Util.PunchScaleGO(currencyCoinImage.gameObject);
+	}
+
+	public void AnimateCurrencyDiamondImage()
+	{
+		Util.PunchScaleGO(currencyDiamondImage.gameObject);
 	}
 
 	public void PlayCoinShine()

@@ -53,8 +53,8 @@ public class GetNewDogDialog : Dialog
             return;
         }
         string popUpView = "pop_up_view";
-        AnalyticsEventsSender.instance
-            .LogEventSpecialOfferPopUpDialog(AnalyticsEventsSender.EVENT_SPECIAL_OFFER_POP_UP
+        AnalyticsManager.instance
+            .LogEventSpecialOfferPopUpDialog(AnalyticsManager.EVENT_SPECIAL_OFFER_POP_UP
                 , popUpView, offer.OfferId);
 
         description.text = offer.Description;
@@ -210,8 +210,8 @@ public class GetNewDogDialog : Dialog
         else
         {
             string popUpView = "pop_up_bitton_push";
-            AnalyticsEventsSender.instance
-                .LogEventSpecialOfferPopUpDialog(AnalyticsEventsSender.EVENT_SPECIAL_OFFER_POP_UP
+            AnalyticsManager.instance
+                .LogEventSpecialOfferPopUpDialog(AnalyticsManager.EVENT_SPECIAL_OFFER_POP_UP
                     , popUpView, offer.OfferId);
 
             DialogManager.GetInstance().ShowAlmanacDialog(offer);

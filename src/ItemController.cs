@@ -2,4 +2,5 @@ using UnityEngine;
 
 public class ItemController : MonoBehaviour
 {
+	public data.ItemData itemData;
 }

@@ -20,6 +20,14 @@ public class Nest : MonoBehaviour
 	public int dogsInNest { get; set; }
 
 	/// <summary>
+	/// The breed-now bubble is offered only while the nest and its basket are both empty.
+	/// </summary>
+	public bool canShowBubble
+	{
+		get { return nestState == FREE_NEST; }
+	}
+
+	/// <summary>
 	/// Whether the nest holds a breeding couple and whether the basket holds a puppy.
 	/// </summary>
 	public int nestState

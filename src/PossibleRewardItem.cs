@@ -1,4 +1,3 @@
-using time;
 using util;
 using loader;
 using manager;

@@ -501,6 +501,13 @@ public class StringsConstants {
 	public static string new_dog;
 	public static string open_chest;
 	public static string pick_a_dog;
+	public static string select_wheel;
+	public static string your_points;
+	public static string double_it;
+	public static string double_food_title;
+	public static string watch_ad_and_get;
+	public static string you_earned_food;
+	public static string newDog_dialog_title;
 	public static string in_progress;
 	public static string completed;
 	public static string claim;
@@ -1175,6 +1182,14 @@ public class StringsConstants {
             new_dog = Util.OptString(languageJson, "new_dog", "New Dog");
             open_chest = Util.OptString(languageJson, "open_chest", "Open pack");
             pick_a_dog = Util.OptString(languageJson, "pick_a_dog", "Pick a dog");
+            select_wheel = Util.OptString(languageJson, "select_wheel", "Select a wheel");
+            your_points = Util.OptString(languageJson, "your_points", "Your points");
+            double_it = Util.OptString(languageJson, "double_it", "Double it!");
+            double_food_title = Util.OptString(languageJson, "double_food_title", "Double food");
+            watch_ad_and_get = Util.OptString(languageJson, "watch_ad_and_get", "Watch a video and get");
+            // {0} is the food just made, e.g. "You earned 15 food".
+            you_earned_food = Util.OptString(languageJson, "you_earned_food", "You earned {0} food");
+            newDog_dialog_title = Util.OptString(languageJson, "newDog_dialog_title", "New dog");
             in_progress = Util.OptString(languageJson, "in_progress", "In progress");
             completed = Util.OptString(languageJson, "completed", "Completed");
             claim = Util.OptString(languageJson, "claim", "Claim");

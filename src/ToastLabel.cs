@@ -1,6 +1,5 @@
 using System;
 using data;
-using helper;
 using loader;
 using UnityEngine;
 using util;

@@ -38,6 +38,10 @@ namespace data
 		public string animationBase;
 		public string dogTextureName;
 		public float hunger;
+		/// <summary>
+		/// The food a meal of this dog takes from a feeder.
+		/// </summary>
+		public float eatValue;
 		public float happy;
 		public int maxValue;
 		public int maxValueHappy;
@@ -108,6 +112,7 @@ namespace data
 			maxValue = Util.OptInt(json, "max_value", 100);
 			maxValueHappy = Util.OptInt(json, "max_value_happy", 100);
 			hunger = Util.OptFloat(json, "hunger", maxValue);
+			eatValue = Util.OptFloat(json, "eat_value", maxValue);
 			happy = Util.OptFloat(json, "happy", maxValueHappy);
 			hasMood = Util.OptInt(json, "has_mood", 1) == 1;
 			currentLevelFood = Util.OptInt(json, "current_level_food", 0);

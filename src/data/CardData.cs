@@ -11,6 +11,7 @@ namespace data
 		public int id;
 		public int count;
 		public string cardName;
+		public bool rewardsClaimd;
 
 		public CardData()
 		{
@@ -21,6 +22,7 @@ namespace data
 			id = Util.OptInt(json, "card_id", 0);
 			count = Util.OptInt(json, "count", 0);
 			cardName = Util.OptString(json, "card_name", string.Empty);
+			rewardsClaimd = Util.OptInt(json, "rewards_claimed", 0) == 1;
 		}
 
 		public CardData Clone()

@@ -11,6 +11,10 @@ namespace data
 	public class ChestData : FlingerItemData
 	{
 		public static readonly string TYPE_WATCH = "watch";
+		/// <summary>
+		/// A pack of one currency (its first reward), shown by its amount.
+		/// </summary>
+		public static readonly string TYPE_RESOURCE = "resource";
 		public static readonly string CURRENCY_DIMOND = "diamond";
 
 		public int id;

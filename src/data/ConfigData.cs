@@ -23,6 +23,14 @@ namespace data
 		public Dictionary<string, PetFoodData> petFoodProperties = new Dictionary<string, PetFoodData>();
 		public Dictionary<int, SpecieData> specie = new Dictionary<int, SpecieData>();
 		public List<ElixirData> elixirDataList = new List<ElixirData>();
+		/// <summary>
+		/// The breeding roulette's tiers, from the fewest points needed to the most.
+		/// </summary>
+		public List<RouletteData> rouletteDataList = new List<RouletteData>();
+		/// <summary>
+		/// Gene id -> its name, for when no localized name exists.
+		/// </summary>
+		public Dictionary<int, string> geneIdNames = new Dictionary<int, string>();
 		public List<CageLevelData> cageLevelsList = new List<CageLevelData>();
 		public List<FoodContractData> foodContracts = new List<FoodContractData>();
 		public Dictionary<string, SupportedLanguageData> supportedLanguages = new Dictionary<string, SupportedLanguageData>();
@@ -66,6 +74,17 @@ namespace data
 		/// Behaviour number -> behaviour name (a key of the dog behaviour config), numbered from 1.
 		/// </summary>
 		public Dictionary<int, string> behaviours = new Dictionary<int, string>();
+		public int friendsLimit;
+		public bool enableGifts;
+		/// <summary>
+		/// How many friends may get a gift in one gifting period, and the period's length in seconds.
+		/// </summary>
+		public int sentGiftsLimit;
+		public int sentGiftsTimer;
+		/// <summary>
+		/// The gifts a friend may get; each gift sent is one of them at random.
+		/// </summary>
+		public List<RewardData> giftsRewardList = new List<RewardData>();
 
 		public ConfigData(IDictionary json)
 		{
@@ -99,6 +118,15 @@ namespace data
 			foreach (IDictionary item in ListOf(json, "elixirs"))
 			{
 				elixirDataList.Add(new ElixirData(item));
+			}
+			foreach (IDictionary item in ListOf(json, "roulette"))
+			{
+				rouletteDataList.Add(new RouletteData(item));
+			}
+			IDictionary geneNames = json["gene_id_names"] as IDictionary ?? new Hashtable();
+			foreach (DictionaryEntry entry in geneNames)
+			{
+				geneIdNames.Add(int.Parse(entry.Key.ToString()), entry.Value.ToString());
 			}
 			foreach (IDictionary item in ListOf(json, "cage_levels"))
 			{
@@ -169,6 +197,14 @@ namespace data
 			foreach (DictionaryEntry entry in behaviourNames)
 			{
 				behaviours.Add(int.Parse(entry.Key.ToString()), entry.Value.ToString());
+			}
+			friendsLimit = Util.OptInt(json, "friends_limit", 0);
+			enableGifts = Util.OptInt(json, "enable_gifts", 0) == 1;
+			sentGiftsLimit = Util.OptInt(json, "sent_gifts_limit", 0);
+			sentGiftsTimer = Util.OptInt(json, "sent_gifts_timer", 0);
+			foreach (IDictionary item in ListOf(json, "gifts_rewards"))
+			{
+				giftsRewardList.Add(new RewardData(item));
 			}
 		}
 

@@ -11,6 +11,10 @@ namespace data
 	{
 		public string userItemId;
 		public string itemId;
+		/// <summary>
+		/// The food left in a feeder.
+		/// </summary>
+		public float currentFullness;
 		public string name;
 		public int price;
 		public int buyPriceFeather;
@@ -29,6 +33,7 @@ namespace data
 		{
 			userItemId = Util.OptString(json, "user_item_id", string.Empty);
 			itemId = Util.OptString(json, "item_id", string.Empty);
+			currentFullness = Util.OptFloat(json, "current_fullness", 0);
 			name = LocalizationManager.instance.GetItemNameById(itemId);
 			if (name == string.Empty)
 			{

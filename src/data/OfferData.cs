@@ -22,6 +22,28 @@ namespace data
 		/// Seconds left.
 		/// </summary>
 		public long EndDate;
+		/// <summary>
+		/// The kind of offer ("pick_dog": the player picks a dog from the almanac).
+		/// </summary>
+		public string OfferType;
+		/// <summary>
+		/// 0 for an offer shown to the player; SpecialOfferManager.HIDDEN_VALUE_FOR_RESPIN_FLOW for
+		/// one given again to a player who bought it before.
+		/// </summary>
+		public int IsHidden;
+		/// <summary>
+		/// Seconds until a bought offer may be had again.
+		/// </summary>
+		public long RepeatCoolDown;
+		/// <summary>
+		/// When the offer was last bought (server time in seconds), 0 if never.
+		/// </summary>
+		public long boughtDate;
+		/// <summary>
+		/// Seconds the offer lasts from CreateDate (server time); negative when EndDate rules.
+		/// </summary>
+		public long Duration;
+		public long CreateDate;
 		public List<RewardData> rewardsList = new List<RewardData>();
 
 		public OfferData(IDictionary json)
@@ -35,6 +57,12 @@ namespace data
 			isDiamondCurrency = Util.OptString(json, "currency", string.Empty).Equals("diamond");
 			Sku = Util.OptString(json, "sku", string.Empty);
 			EndDate = Util.OptLong(json, "end_date", 0);
+			OfferType = Util.OptString(json, "offer_type", string.Empty);
+			IsHidden = Util.OptInt(json, "is_hidden", 0);
+			RepeatCoolDown = Util.OptLong(json, "repeat_cool_down", 0);
+			boughtDate = Util.OptLong(json, "bought_date", 0);
+			Duration = Util.OptLong(json, "duration", -1);
+			CreateDate = Util.OptLong(json, "create_date", 0);
 			IList rewards = json["rewards"] as IList;
 			if (rewards != null)
 			{

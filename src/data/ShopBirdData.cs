@@ -68,6 +68,11 @@ namespace data
 
 				public int SellPriceFeather { get; private set; }
 
+				/// <summary>
+				/// Seconds left while the dog is offered as a new dog (NewDogDialog counts it down).
+				/// </summary>
+				public long sellEndDate;
+
 				public int SalePercent { get; private set; }
 
 				public bool IsReleased { get; private set; }
@@ -149,6 +154,7 @@ namespace data
 						BreedPriceTokens = Util.OptInt (jsonBirdData, "breed_price_tokens", 0);
 						BuyPriceFeather = Util.OptInt (jsonBirdData, "buy_price_feather", 0);
 						SellPriceFeather = Util.OptInt (jsonBirdData, "sell_price_feather", 0);
+						sellEndDate = Util.OptLong (jsonBirdData, "sell_end_date", 0);
 						this.cardId = Util.OptInt (jsonBirdData, "card_id", 0);
 						CardCount = Util.OptInt (jsonBirdData, "card_count", 0);		
 						RarityId = Util.OptInt (jsonBirdData, "rarity_id", 0);

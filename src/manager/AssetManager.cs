@@ -50,7 +50,7 @@ namespace manager
 			Download(url, folder, forceDownload, path => downloadCompleted(path, param));
 		}
 
-		private void Download(string url, string folder, bool forceDownload, DownloadCompleted downloadCompleted)
+		public void Download(string url, string folder, bool forceDownload, DownloadCompleted downloadCompleted)
 		{
 			string path = folder + url.Substring(url.LastIndexOf("/"));
 			if (!forceDownload && File.Exists(path))

@@ -569,6 +569,15 @@ namespace manager
             }
         }
 
+        /// <summary>
+        /// The shop with its diamond packages open over it.
+        /// </summary>
+        public void OpenShopDiamondCategory()
+        {
+            ShowShopDialog();
+            ShowBuyFeatherDialog();
+        }
+
         public void ShowAlmanacDialog(OfferData offerData = null)
         {
             if (gameScene.almanacDialog != null)

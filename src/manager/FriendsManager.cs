@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using data;
@@ -5,13 +6,16 @@ using data;
 namespace manager
 {
 	/// <summary>
-	/// Holds the friend requests the player received, as sent with the user info.
+	/// Holds the friend requests the player received, as sent with the user info, and answers them.
 	/// </summary>
 	public class FriendsManager
 	{
 		private static FriendsManager instance;
 
-		public List<FriendData> friendRequests = new List<FriendData>();
+		/// <summary>
+		/// The requests other users sent to the player and the player hasn't answered yet.
+		/// </summary>
+		public List<FriendRequestData> receivedRequestsList = new List<FriendRequestData>();
 
 		public static FriendsManager GetInstance()
 		{
@@ -24,15 +28,44 @@ namespace manager
 
 		public void InitFriendRequestLists(IList<object> requestsJson)
 		{
-			friendRequests.Clear();
+			receivedRequestsList.Clear();
 			if (requestsJson == null)
 			{
 				return;
 			}
 			foreach (object request in requestsJson)
 			{
-				friendRequests.Add(new FriendData((IDictionary)request));
+				FriendRequestData requestData = new FriendRequestData((IDictionary)request);
+				if (requestData.FromTo == FriendRequestData.REQUEST_STATE_FROM)
+				{
+					receivedRequestsList.Add(requestData);
+				}
 			}
+		}
+
+		/// <summary>
+		/// Makes the request's sender a friend; onAccepted runs on the main thread once the server
+		/// has answered with the new friend.
+		/// </summary>
+		public void AcceptFriendrequest(FriendRequestData requestData, Action onAccepted)
+		{
+			HttpClientManager.RequestObject requestObject = new HttpClientManager.RequestObject();
+			requestObject.onSuccess += (object json) => GlobalScene.instance.RunOnMainThread(delegate
+			{
+				receivedRequestsList.Remove(requestData);
+				DataManager.GetInstanse().userData.friendsDataList.Add(new FriendData((IDictionary)((IDictionary)json)["friend"]));
+				onAccepted();
+			});
+			HttpClientManager.getInstance().AcceptFriendRequest(requestData.Id, requestObject);
+		}
+
+		/// <summary>
+		/// Declines a received request or takes back a sent one; the list forgets it at once.
+		/// </summary>
+		public void RemoveFriendrequest(FriendRequestData requestData, string fromTo)
+		{
+			receivedRequestsList.Remove(requestData);
+			HttpClientManager.getInstance().RemoveFriendRequest(requestData.Id, fromTo, new HttpClientManager.RequestObject());
 		}
 	}
 }

@@ -34,6 +34,11 @@ namespace manager
 			return mode == Mode.CloseUp;
 		}
 
+		public bool IsInteractionMode()
+		{
+			return mode == Mode.Interaction;
+		}
+
 		public bool IsDecorMode()
 		{
 			return mode == Mode.Decor;

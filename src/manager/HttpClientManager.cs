@@ -113,6 +113,15 @@ namespace manager
 				"size", size, "anim_quality", animQuality, "x", x, "y", y, "user_cage_id", userCageId);
 		}
 
+		/// <summary>
+		/// Adds a dog of the shop's kind birdId to a cage without the server charging for it (the
+		/// caller has paid).
+		/// </summary>
+		public void AddCreature(string birdId, string name, int gender, string age, string userCageId, RequestObject requestObject)
+		{
+			Send("AddCreature", requestObject, "parrot_id", birdId, "name", name, "gender", gender, "age", age, "user_cage_id", userCageId);
+		}
+
 		public void RenameUser(string name, RequestObject requestObject)
 		{
 			Send("RenameUser", requestObject, "first_name", name);
@@ -159,6 +168,14 @@ namespace manager
 			Send("CheckReviewState", requestObject, "app_review_state", state);
 		}
 
+		/// <summary>
+		/// Changes the user's offer offerId as action says (SpecialOfferManager.ACTION_*).
+		/// </summary>
+		public void addOfferForUser(string offerId, string action, RequestObject requestObject)
+		{
+			Send("addOfferForUser", requestObject, "offer_id", offerId, "offer_action", action);
+		}
+
 		public void SetOfferEndDate(int userOfferId, RequestObject requestObject)
 		{
 			Send("SetOfferEndDate", requestObject, "user_offer_id", userOfferId);
@@ -188,9 +205,45 @@ namespace manager
 			Send("ClaimDailyReward", requestObject);
 		}
 
+		public void ClaimProgressiveEvent(int userEventId, int stepId, RequestObject requestObject)
+		{
+			Send("ClaimProgressiveEvent", requestObject, "user_event_id", userEventId, "step_id", stepId);
+		}
+
 		public void SendMail(string email, string title, string detail, int rateStars, RequestObject requestObject)
 		{
 			Send("SendMail", requestObject, "email", email, "title", title, "detail", detail, "rate_stars", rateStars);
+		}
+
+		public void AcceptFriendRequest(string friendId, RequestObject requestObject)
+		{
+			Send("AcceptFriendRequest", requestObject, "friend_id", friendId);
+		}
+
+		/// <summary>
+		/// fromTo is the request's direction as the player sees it (FriendRequestData.REQUEST_STATE_*).
+		/// </summary>
+		public void RemoveFriendRequest(string friendId, string fromTo, RequestObject requestObject)
+		{
+			Send("RemoveFriendRequest", requestObject, "friend_id", friendId, "from_to", fromTo);
+		}
+
+		public void GetRandomUsers(RequestObject requestObject)
+		{
+			Send("GetRandomUsers", requestObject);
+		}
+
+		public void SearchNeighborByName(string name, RequestObject requestObject)
+		{
+			Send("SearchNeighborByName", requestObject, "name", name);
+		}
+
+		/// <summary>
+		/// The gift's rewards go as a JSON list of RewardData dictionaries.
+		/// </summary>
+		public void AddGiftForFriend(string friendId, List<RewardData> rewards, RequestObject requestObject)
+		{
+			Send("AddGiftForFriend", requestObject, "receiver_id", friendId, "rewards", Json.Serialize(rewards.ConvertAll(r => (object)r.asJson)));
 		}
 
 		/// <summary>

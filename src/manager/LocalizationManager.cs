@@ -45,6 +45,8 @@ namespace manager
 		public static readonly string WHEEL="wheel_";
 		public static readonly string SPECIAL_OFFER_TITLE="special_offer_title_";
 		public static readonly string SPECIAL_OFFER_DESCRIPTION="special_offer_description_";
+		public static readonly string DAILY_REWARDS_TITLE = "daily_rewards_title_";
+		public static readonly string DAILY_REWARDS_DESCRIPTION = "daily_rewards_description_";
 
 		/// <summary>
 		/// Overwritten by the server's "language" value on the first successful load.
@@ -68,6 +70,7 @@ namespace manager
 		private Dictionary<string, string> prologes = new Dictionary<string, string>();
 		private Dictionary<string, string> wheels = new Dictionary<string, string>();
 		private Dictionary<string, string> specialOffers = new Dictionary<string, string>();
+		private Dictionary<string, string> dailyRewards = new Dictionary<string, string>();
 
 		/// <summary>
 		/// Keeps the first instance; a later duplicate removes only this component, and its
@@ -210,6 +213,10 @@ namespace manager
 						
 					}
 
+					foreach (KeyValuePair<string, object> item in (IDictionary<string, object>)response["daily_rewards"]) {
+						dailyRewards.Add(item.Key, item.Value.ToString().Replace("\\n", "\n"));
+					}
+
 					// The only optional section; all the others must be present.
 					if(response.Contains("special_offers")){
 						var specialOffersList=(IDictionary<string,object>)response["special_offers"];
@@ -257,6 +264,22 @@ namespace manager
 		{
 			if (specialOffers.ContainsKey(SPECIAL_OFFER_DESCRIPTION+id)) {
 				return specialOffers[SPECIAL_OFFER_DESCRIPTION+id];
+			}
+			return string.Empty;
+		}
+
+		public string GetDailyRewardsTitleById (int id)
+		{
+			if (dailyRewards.ContainsKey(DAILY_REWARDS_TITLE+id)) {
+				return dailyRewards[DAILY_REWARDS_TITLE+id];
+			}
+			return string.Empty;
+		}
+
+		public string GetDailyRewardsDescriptionById (int id)
+		{
+			if (dailyRewards.ContainsKey(DAILY_REWARDS_DESCRIPTION+id)) {
+				return dailyRewards[DAILY_REWARDS_DESCRIPTION+id];
 			}
 			return string.Empty;
 		}

@@ -81,6 +81,7 @@ namespace manager
 		public static readonly string RATE_DIALOG_SHOWED_COUNT = "rate.dialog.showed.count";
 		
 		public static readonly string LAST_SEND_MAIL_DATE = "last.send.mail.date";
+		public static readonly string PREFERENCE_WHEEL_INDEX = "preference.wheel.index";
 
 		public int isPlaySound;
 
@@ -335,6 +336,11 @@ namespace manager
 		public void SetShopItemsVersion(int value)
 		{
 			PlayerPrefs.SetInt(PREFERENCE_SHOP_ITEMS_VERSION, value);
+		}
+
+		public void SetWheelIndex(int value)
+		{
+			PlayerPrefs.SetInt(PREFERENCE_WHEEL_INDEX, value);
 		}
 
 		public void SetSocialinUserId(string val)

@@ -26,6 +26,9 @@ namespace manager
 		/// <summary>The gene the puppy of the selected pair gets.</summary>
 		public int childGeneId;
 
+		/// <summary>The roulette tier chosen for the breeding (WheelSelectDialog).</summary>
+		public int wheelIndex;
+
 		private Nest currentNest;
 
 		public static QuestsBreedManager GetInstance()
@@ -68,6 +71,12 @@ namespace manager
 			}
 			SetChildGeneAndRouletteTile();
 			AnalyticsManager.instance.LogCreaturesBreedEvent(breedSelectedDogs[0], breedSelectedDogs[1], "quest", childGeneId.ToString());
+		}
+
+		/// <summary>The selected pair's train points, which pick the reachable roulette tiers.</summary>
+		public int trainPoint
+		{
+			get { return (int)CalculateBreedingPoint(); }
 		}
 
 		/// <summary>Both dogs' train points together.</summary>

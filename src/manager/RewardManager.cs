@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using data;
 using UnityEngine;
@@ -58,6 +59,23 @@ namespace manager
 			{
 				onGiven();
 			}
+		}
+
+		/// <summary>
+		/// Gives the player a dog of the shop's kind birdId that the caller has paid for: the server
+		/// adds it to the current cage and it comes into the room.
+		/// </summary>
+		public void AddCreature(string birdId)
+		{
+			int gender = UnityEngine.Random.Range(0, 2);
+			string name = gender == 0 ? LocalizationManager.instance.GetDogFemaleName() : LocalizationManager.instance.GetDogMaleName();
+			HttpClientManager.RequestObject request = new HttpClientManager.RequestObject();
+			request.onSuccess += response => GameScene.instance.RunOnMainThread(() =>
+			{
+				BirdData dogData = new BirdData((IDictionary)((IDictionary)response)["parrot"]);
+				GameScene.instance.AddBirdByDataWithResourceDownload(dogData, dog => { }, true);
+			});
+			HttpClientManager.getInstance().AddCreature(birdId, name, gender, BirdData.egg, DataManager.GetInstanse().GetUserCurCage().userCageId, request);
 		}
 
 		private void GiveReward(RewardData reward)

@@ -11,6 +11,47 @@ namespace manager
 		public OfferData payedOfferData;
 		public FlingerItemData petData;
 
+		public static readonly int HIDDEN_VALUE_FOR_RESPIN_FLOW = 2;
+		/// <summary>
+		/// HttpClientManager.addOfferForUser's action that forgets when the user bought the offer.
+		/// </summary>
+		public static readonly string ACTION_RESET_BOUGHT_DATE = "reset_bought_date";
+
+		/// <summary>
+		/// The user's offers by offer id.
+		/// </summary>
+		public Dictionary<string, OfferData> allOffers
+		{
+			get
+			{
+				Dictionary<string, OfferData> offers = new Dictionary<string, OfferData>();
+				foreach (OfferData offer in offerDataList)
+				{
+					offers[offer.OfferId] = offer;
+				}
+				return offers;
+			}
+		}
+
+		/// <summary>
+		/// The ids of the user's offers bought before.
+		/// </summary>
+		public List<string> boughtOffers
+		{
+			get
+			{
+				List<string> ids = new List<string>();
+				foreach (OfferData offer in offerDataList)
+				{
+					if (offer.boughtDate > 0)
+					{
+						ids.Add(offer.OfferId);
+					}
+				}
+				return ids;
+			}
+		}
+
 		public SpecialOfferManager ()
 		{
 		}
@@ -38,6 +79,21 @@ namespace manager
 			{
 				offerDataList.Add(new OfferData((IDictionary)jsonUserOffersList[i]));
 			}
+		}
+
+		/// <summary>
+		/// Makes the offer available to the user again, unless it already is.
+		/// </summary>
+		public void AddOffer(OfferData offerData)
+		{
+			foreach (OfferData offer in offerDataList)
+			{
+				if (offer.OfferId.Equals(offerData.OfferId))
+				{
+					return;
+				}
+			}
+			offerDataList.Add(offerData);
 		}
 
 		public bool OfferExists()

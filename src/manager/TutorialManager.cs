@@ -13,6 +13,7 @@ namespace manager
 		public static readonly string ANYWHERE_TOUCH_EVENT = "anywhere_touch";
 		public static readonly string POINT_ON_GAME_OBJECT_EVENT = "point_on_game_object";
 		public static readonly string DOG_HAPPY_EVENT = "dog_happy";
+		public static readonly string DOG_EATING_EVENT = "dog_eating";
 		public static readonly string FINISH_FOOD = "finish_food";
 		public static readonly string OVEN_CLAIMED = "oven_claimed";
 		public static readonly string OVEN_UPGRADED = "oven_upgraded";

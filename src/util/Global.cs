@@ -18,6 +18,12 @@ namespace util
 		public static string sizeString = "normal";
 		public static string animQualityString = "high";
 
+		/// <summary>
+		/// The screen's diagonal in inches, which picks a dialog's Small, Medium or Large layout; the
+		/// game runs on a phone screen.
+		/// </summary>
+		public static float SCREEN_DIAGONAL = UtilConstants.MOBILE_DIAGONAL;
+
 		public static bool IsNormalMode()
 		{
 			return currentViewMode == ViewMode.viewModeUser;

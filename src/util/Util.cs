@@ -223,6 +223,16 @@ namespace util
 			return dogData.maxValueHappy * MIN_MOOD_PERCENT / 100f;
 		}
 
+		/// <summary>
+		/// Whether a dog at from can walk to target: the target must lie on the nav mesh of its areas
+		/// within the given distance.
+		/// </summary>
+		public static bool CanReachPosition(Vector3 from, int areaMask, Vector3 target, float maxDistance)
+		{
+			NavMeshHit hit;
+			return NavMesh.SamplePosition(from, out hit, maxDistance, areaMask) && NavMesh.SamplePosition(target, out hit, maxDistance, areaMask);
+		}
+
 		public static Vector3 GetRandomPosition(int areaMask)
 		{
 			return GetPositionInBounds(roomBounds, Vector3.zero, 0, 1, areaMask);
@@ -286,6 +296,25 @@ namespace util
 			}
 		}
 
+		/// <summary>
+		/// The UI camera's world position over a point of the room, where a bubble above it is put.
+		/// </summary>
+		public static Vector3 ConvertPositionFrom3DTo2D(Vector3 position)
+		{
+			Vector3 screen = Camera.main.WorldToScreenPoint(position);
+			Vector3 ui = InputController.GetInstance().uiCamera.ScreenToWorldPoint(screen);
+			return new Vector3(ui.x, ui.y, 0f);
+		}
+
+		/// <summary>
+		/// Where the main camera's ray through a screen point meets the plane at depth z.
+		/// </summary>
+		public static Vector3 GetWorldPositionOnPlane(Vector3 screenPosition, float z)
+		{
+			Ray ray = Camera.main.ScreenPointToRay(screenPosition);
+			return ray.origin + ray.direction * ((z - ray.origin.z) / ray.direction.z);
+		}
+
 		public static void PunchScaleGO(GameObject go)
 		{
 			Punch(go.transform, 1.3f, 0.3f);
@@ -311,6 +340,53 @@ namespace util
 			tween.duration = duration;
 			tween.ResetToBeginning();
 			tween.Play(true);
+		}
+
+		/// <summary>
+		/// An elixir's name from the config; empty for an unknown id.
+		/// </summary>
+		public static string GetElixirNameById(int elixirId)
+		{
+			ElixirData elixir = GetConfigElixir(elixirId);
+			return elixir == null ? string.Empty : elixir.name;
+		}
+
+		/// <summary>
+		/// An elixir's colour from the config; white for an unknown id.
+		/// </summary>
+		public static Color GetElixirColor(int elixirId)
+		{
+			ElixirData elixir = GetConfigElixir(elixirId);
+			return elixir == null ? Color.white : elixir.color;
+		}
+
+		private static ElixirData GetConfigElixir(int elixirId)
+		{
+			foreach (ElixirData elixir in DataManager.GetInstanse().userData.configData.elixirDataList)
+			{
+				if (elixir.id == elixirId)
+				{
+					return elixir;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The highest roulette tier the points reach (the tiers ascend by points); 0 when none.
+		/// </summary>
+		public static int GetRouletteTireIndexByPoints(int points)
+		{
+			List<RouletteData> tiers = DataManager.GetInstanse().userData.configData.rouletteDataList;
+			int tier = 0;
+			for (int i = 0; i < tiers.Count; i++)
+			{
+				if (points >= tiers[i].point)
+				{
+					tier = i;
+				}
+			}
+			return tier;
 		}
 
 		/// <summary>

@@ -101,6 +101,7 @@ namespace util
 		public static readonly string CAGES_BACKGROUND_PATH = Application.persistentDataPath + "/backgrounds/dialog";
 		public static readonly string ELIXIR_PATH = Application.persistentDataPath + "/elixirs";
 		public static readonly string NEWS_PATH = Application.persistentDataPath + "/news";
+		public static readonly string DAILY_EVENT_PATH = Application.persistentDataPath + "/daily_events";
 		public static readonly string QUEST_ICONS_PATH = Application.persistentDataPath + "/quests";
 		public static readonly string AVATAR_ICONS_PATH = Application.persistentDataPath + "/avatars";
 		public static readonly string CHARACTER_ICONS_PATH = Application.persistentDataPath + "/characters";
@@ -125,6 +126,7 @@ namespace util
 		public static readonly string SHOP_CHEST_URL = STATIC_HOST_URL + "chests/";
 		public static readonly string QUEST_ICONS_URL = STATIC_HOST_URL + "quests/";
 		public static readonly string GOAL_ICON_URL = STATIC_HOST_URL + "images/goal/";
+		public static readonly string DAILY_EVENT_URL = STATIC_HOST_URL + "images/daily_events/";
 		public static readonly string DECOR_GIF_URL = STATIC_HOST_URL + "images/decor_gifs/";
 		public static readonly string AVATAR_ICON_URL = STATIC_HOST_URL + "images/avatars/";
 		public static readonly string CHARACTER_ICON_URL = STATIC_HOST_URL + "images/characters/";
