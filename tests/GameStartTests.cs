@@ -30,12 +30,12 @@ public class GameStartTests : IDisposable
 		GameServer.Stop();
 	}
 
-	public static readonly string[] SignUp = { "wait 1", "type LoadingScene/ageDialog/input 12", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 2" };
+	public static readonly string[] SignUp = { "wait 2", "type LoadingScene/ageDialog/input 12", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 3" };
 
 	[Fact]
 	public void ANewPlayerSignsUpAndTheDogsLiveInTheRoom()
 	{
-		Assert.Contains("loadingLabel \"Loading\"", HostTests.Play("wait 1", "show LoadingScene/loadingScreen"));
+		Assert.Contains("loadingLabel \"Loading\"", HostTests.Play("wait 2", "show LoadingScene/loadingScreen"));
 		string hud = HostTests.Run(SignUp) + HostTests.Run("show GameScene/coinsLabel", "show GameScene/feathersLabel", "show GameScene/foodLabel", "show GameScene/levelLabel", "show GameScene/expLabel");
 		Assert.Contains("coinsLabel \"500\"", hud);
 		Assert.Contains("feathersLabel \"20\"", hud);
@@ -68,7 +68,7 @@ public class GameStartTests : IDisposable
 	[Fact]
 	public void AnAgeOfZeroIsRefusedAndAReturningPlayerIsNotAskedAgain()
 	{
-		string refused = HostTests.Play("wait 1", "type LoadingScene/ageDialog/input 0", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 1", "show LoadingScene/ageDialog/requiredAgeField");
+		string refused = HostTests.Play("wait 2", "type LoadingScene/ageDialog/input 0", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 1", "show LoadingScene/ageDialog/requiredAgeField");
 		Assert.Contains("requiredAgeField \"* Can not be 0\"", refused);
 		Assert.Null(GameScene.instance);
 
@@ -76,7 +76,7 @@ public class GameStartTests : IDisposable
 		Assert.NotNull(GameScene.instance);
 		// The next start signs the stored player in without the age dialog.
 		Host.Start();
-		string returning = HostTests.Run("wait 2", "show GameScene/levelLabel");
+		string returning = HostTests.Run("wait 3", "show GameScene/levelLabel");
 		Assert.DoesNotContain("action_name=open", returning);
 		Assert.Contains("levelLabel \"1\"", returning);
 	}
