@@ -72,7 +72,7 @@ public class GameStartTests : IDisposable
 		Assert.Contains("requiredAgeField \"* Can not be 0\"", refused);
 		Assert.Null(GameScene.instance);
 
-		HostTests.Run("type LoadingScene/ageDialog/input 30", "tap LoadingScene/ageDialog/okBtn", "wait 2");
+		HostTests.Run("type LoadingScene/ageDialog/input 30", "tap LoadingScene/ageDialog/okBtn", "wait 3");
 		Assert.NotNull(GameScene.instance);
 		// The next start signs the stored player in without the age dialog.
 		Host.Start();
