@@ -22,6 +22,11 @@ public class BirdDialog : MonoBehaviour
 		}
 	}
 
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+
 	public void setHunger(float hunger)
 	{
 		hungerBar.value = hunger;

@@ -10,11 +10,9 @@ public class CagesSwitchDialog : Dialog
 	public UILabel titleLabel;
 	public UILabel roomsLabel;
 
-	public BirdData dogData { get; set; }
-
 	public void InitSwitchCageView(IList<CageData> cages, int curCageIndex, BirdData dogData, int cageKindsCount, bool showCurrent, bool showLocked, bool showEmpty)
 	{
-		this.dogData = dogData;
+		CagesDialog.dogData = dogData;
 		titleLabel.text = dogData.name;
 		List<string> names = new List<string>();
 		for (int i = 0; i < cages.Count; i++)

@@ -20,6 +20,11 @@ public class DataManager
 	/// </summary>
 	public Dictionary<string, Object[]> anim = new Dictionary<string, Object[]>();
 
+	/// <summary>
+	/// The loaded pictures of each shop pack, by pack id (DataLoader.DownloadItemsResources).
+	/// </summary>
+	public Dictionary<string, List<Texture>> itemsTextureList = new Dictionary<string, List<Texture>>();
+
 	public string birdPackPath = Application.persistentDataPath + "/birds";
 
 	public static DataManager GetInstanse()

@@ -139,6 +139,8 @@ public class GameScene : MonoBehaviour
 	/// </summary>
 	public readonly List<ItemController> roomItems = new List<ItemController>();
 
+	private const string GIFT_BOX = "gift_box";
+
 	public CurrencyCollectorFactory currencyCollectorFactory;
 
 	/// <summary>
@@ -258,7 +260,7 @@ public class GameScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Puts a dog object in the room for each of the current cage's dogs that is at home.
+	/// Puts a dog object in the room for each of the current cage's dogs that is at home, and its items.
 	/// </summary>
 	private void PlaceDogs()
 	{
@@ -273,6 +275,60 @@ public class GameScene : MonoBehaviour
 				AddDog(dogData);
 			}
 		}
+		foreach (ItemData itemData in cage.itemDataList)
+		{
+			AddItem(itemData);
+		}
+	}
+
+	/// <summary>
+	/// Puts an item of the current room in the scene.
+	/// </summary>
+	public void AddItem(ItemData itemData)
+	{
+		ItemController item = new GameObject("Item " + itemData.userItemId).AddComponent<ItemController>();
+		item.itemData = itemData;
+		roomItems.Add(item);
+	}
+
+	public ItemController GetItemById(string userItemId)
+	{
+		return roomItems.Find(item => item.itemData.userItemId == userItemId);
+	}
+
+	/// <summary>
+	/// Takes an item out of the scene (its data stays with its room).
+	/// </summary>
+	public void removeItemById(string userItemId)
+	{
+		ItemController item = GetItemById(userItemId);
+		if (item != null)
+		{
+			roomItems.Remove(item);
+			Destroy(item.gameObject);
+		}
+	}
+
+	public int GetStandableItemCount()
+	{
+		return roomItems.FindAll(item => item.itemData.isStandable).Count;
+	}
+
+	/// <summary>
+	/// The gift box, which stays in the first room of the list.
+	/// </summary>
+	public ItemController GetGiftBoxItem()
+	{
+		return roomItems.Find(item => item.itemData.subCategory == GIFT_BOX);
+	}
+
+	private void ClearItems()
+	{
+		foreach (ItemController item in roomItems)
+		{
+			Destroy(item.gameObject);
+		}
+		roomItems.Clear();
 	}
 
 	/// <summary>
@@ -363,9 +419,10 @@ public class GameScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Switches the room to another of the player's cages and puts its dogs in it.
+	/// Switches the room to another of the player's cages and puts its dogs in it. friendData names
+	/// whose rooms are visited (null for the player's own; the game has no visits to friends yet).
 	/// </summary>
-	public void setCage(GameObject cageCell, string userCageId)
+	public void setCage(FriendData friendData, string userCageId)
 	{
 		UserData userData = DataManager.GetInstanse().userData;
 		for (int i = 0; i < userData.cages.Count; i++)
@@ -374,6 +431,7 @@ public class GameScene : MonoBehaviour
 			{
 				callSyncCage();
 				ClearDogs();
+				ClearItems();
 				userData.curCage = i;
 				PlaceDogs();
 				return;
@@ -389,6 +447,8 @@ public class GameScene : MonoBehaviour
 
 	public void InitCageCells()
 	{
+		UserData userData = DataManager.GetInstanse().userData;
+		cagesDialogScript.InitView(userData.cages, true, userData.level, userData.curCage, userData.configData.cageLevelsList.Count);
 		DialogManager.GetInstance().ShowCageDialog();
 	}
 

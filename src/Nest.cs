@@ -18,6 +18,7 @@ public class Nest : MonoBehaviour
 	public BirdData basketParrot { get; set; }
 	public bool resourcesForBasketParrot { get; set; }
 	public int dogsInNest { get; set; }
+	public NestBubble basketBubble;
 
 	/// <summary>
 	/// The breed-now bubble is offered only while the nest and its basket are both empty.
@@ -52,6 +53,14 @@ public class Nest : MonoBehaviour
 		basketParrot.isBusket = false;
 		basketParrot = null;
 		resourcesForBasketParrot = false;
+	}
+
+	/// <summary>
+	/// The puppy leaves the basket for another of the player's rooms.
+	/// </summary>
+	public void ClaimBasketAndCahngeCage()
+	{
+		ClaimBusket();
 	}
 
 	/// <summary>

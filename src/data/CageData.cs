@@ -15,6 +15,10 @@ namespace data
 		public int level;
 		public string name;
 		/// <summary>
+		/// The room's place in the room list (the rooms sort by it, then by userCageId).
+		/// </summary>
+		public string order;
+		/// <summary>
 		/// Position in UserData.cages.
 		/// </summary>
 		public int index;
@@ -35,6 +39,7 @@ namespace data
 			cageId = Util.OptInt(json, "cage_id", 0);
 			level = Util.OptInt(json, "level", 1);
 			name = Util.OptString(json, "name", string.Empty);
+			order = Util.OptString(json, "order", "0");
 			IList birds = json["user_parrots"] as IList;
 			if (birds != null)
 			{
@@ -76,6 +81,28 @@ namespace data
 				}
 			}
 			return count;
+		}
+
+		public void addBirdData(BirdData birdData)
+		{
+			birdDataList.Add(birdData);
+		}
+
+		public BirdData GetBirdDataByUserBirdId(string userBirdId)
+		{
+			foreach (BirdData bird in birdDataList)
+			{
+				if (bird.userBirdId == userBirdId)
+				{
+					return bird;
+				}
+			}
+			return null;
+		}
+
+		public void addItemData(ItemData itemData)
+		{
+			itemDataList.Add(itemData);
 		}
 
 		/// <summary>

@@ -20,6 +20,15 @@ namespace data
 		public int buyPriceFeather;
 		public int sellPriceCoins;
 		public int sellPriceFeather;
+		public string subCategory;
+		/// <summary>
+		/// The shop pack whose pictures the item is drawn with.
+		/// </summary>
+		public string packId;
+		/// <summary>
+		/// Dogs stand on it (a room keeps at least one).
+		/// </summary>
+		public bool isStandable;
 
 		public string birdId { get; set; }
 
@@ -43,6 +52,9 @@ namespace data
 			buyPriceFeather = Util.OptInt(json, "buy_price_feather", 0);
 			sellPriceCoins = Util.OptInt(json, "sell_price_coins", 0);
 			sellPriceFeather = Util.OptInt(json, "sell_price_feather", 0);
+			subCategory = Util.OptString(json, "subcategory", string.Empty);
+			packId = Util.OptString(json, "pack_id", string.Empty);
+			isStandable = Util.OptInt(json, "standable", 0) == 1;
 			Url = UtilConstants.SHOP_ITEMS_URL + itemId + ".png";
 			Path = UtilConstants.SHOP_ITEM_PATH;
 		}

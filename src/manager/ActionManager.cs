@@ -24,7 +24,8 @@ namespace manager
 			ACTION_DAILY_QUEST_REMAINING_CLAIM,
 			ACTION_FOOD_UPGRADE_CLAIM,
 			ACTION_BREED_COOL_DOWN_CLAIM,
-			ACTION_BASKET_CLAIM
+			ACTION_BASKET_CLAIM,
+			ACTION_ADD_CAGE
 		}
 
 		public static readonly string COIN_PREFAB_PATH = "Prefabs/CoinPrefab";
@@ -54,7 +55,7 @@ namespace manager
 		/// <summary>
 		/// value is the amount to add (negative to spend) for the currencies, the CardData to add
 		/// (its count) for ACTION_ADD_CARD, the price to pay in feathers for ACTION_BUY_OFFER, the
-		/// dog's GameObject for ACTION_LOVE and the sold BirdData for ACTION_SELL_BIRD (its reward is
+		/// price paid for ACTION_ADD_CAGE (the new room is already in the cages), the dog's GameObject for ACTION_LOVE and the sold BirdData for ACTION_SELL_BIRD (its reward is
 		/// already given, only the counters are refreshed).
 		/// </summary>
 		public void DoAction(Actions action, object value, bool animate = true)
@@ -93,6 +94,18 @@ namespace manager
 				break;
 			case Actions.ACTION_LOVE:
 				ShowLove((GameObject)value);
+				break;
+			case Actions.ACTION_ADD_CAGE:
+				// The room just bought is the last one; its kind says which currency paid.
+				CageData cage = userData.cages[userData.cages.Count - 1];
+				if (DataManager.GetInstanse().GetCageLevelData(cage.cageId).type.Equals(CageLevelData.TYPE_DIAMOND))
+				{
+					userData.feather -= (int)value;
+				}
+				else
+				{
+					userData.coin -= (int)value;
+				}
 				break;
 			}
 			RefreshCounters(userData);

@@ -22,6 +22,7 @@ namespace manager
 			public const int COMPLETE_ALL_QUEST = 22;
 			public const int COMPLETE_A_CHAPTER = 23;
 			public const int COMPLETE_ALL_DAILY_QUESTS = 24;
+			public const int GENE_IN_ROOM = 37;
 		}
 
 		public static bool isInitialized;
@@ -81,6 +82,24 @@ namespace manager
 		public void ClaimFoodFromOven(int food)
 		{
 			HandleGoal(TYPE.CLAIM_FOOD_FROM_OVEN, food);
+		}
+
+		/// <summary>
+		/// Counts the dogs of each gene in the room in use again, for the goals about a room's dogs.
+		/// </summary>
+		public void UpdateCurrentCageGoals(CageData cage)
+		{
+			Dictionary<int, long> genes = new Dictionary<int, long>();
+			foreach (BirdData dog in cage.birdDataList)
+			{
+				long count;
+				genes.TryGetValue(dog.geneId, out count);
+				genes[dog.geneId] = count + 1;
+			}
+			foreach (KeyValuePair<int, long> gene in genes)
+			{
+				progress[TYPE.GENE_IN_ROOM + ":" + gene.Key + ":" + DataManager.GetInstanse().userData.cages.IndexOf(cage)] = gene.Value;
+			}
 		}
 
 		public int GetCurrentGoalsCount()

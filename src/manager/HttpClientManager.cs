@@ -247,6 +247,40 @@ namespace manager
 		}
 
 		/// <summary>
+		/// Buys the room of the config's kind cageId; the answer holds it as "user_cage".
+		/// </summary>
+		public void addCage(int cageId, RequestObject requestObject)
+		{
+			Send("addCage", requestObject, "cage_id", cageId);
+		}
+
+		public void ChangeParrotCage(string userBirdId, string userCageId, RequestObject requestObject)
+		{
+			Send("ChangeParrotCage", requestObject, "user_parrot_id", userBirdId, "user_cage_id", userCageId);
+		}
+
+		/// <summary>
+		/// The puppy leaves the basket for the room userCageId (the game has taken the diamonds).
+		/// </summary>
+		public void ClaimBasketAndChangeParrotCage(string userBirdId, string userCageId, RequestObject requestObject)
+		{
+			Send("ClaimBasketAndChangeParrotCage", requestObject, "user_parrot_id", userBirdId, "user_cage_id", userCageId);
+		}
+
+		public void ChangeItemCage(string userItemId, string userCageId, RequestObject requestObject)
+		{
+			Send("ChangeItemCage", requestObject, "user_item_id", userItemId, "user_cage_id", userCageId);
+		}
+
+		/// <summary>
+		/// The room secondUserCageId takes the first place of the room list from firstUserCageId.
+		/// </summary>
+		public void ChangeCagesOrder(int firstUserCageId, int secondUserCageId, RequestObject requestObject)
+		{
+			Send("ChangeCagesOrder", requestObject, "first_user_cage_id", firstUserCageId, "second_user_cage_id", secondUserCageId);
+		}
+
+		/// <summary>
 		/// Reports an exception to the server; nobody waits for the answer.
 		/// </summary>
 		public void SendLog(Exception e, string message = "")

@@ -21,10 +21,11 @@ namespace manager
 			return instance;
 		}
 
-		public BaseParticleSystem Create(string particleName, Vector3 position, bool worldSpace = true, bool onUi = false, int layer = 0)
+		public BaseParticleSystem Create(string particleName, Vector3 position, bool worldSpace = true, bool onUi = false, int layer = 0, float scale = 1f)
 		{
 			GameObject effect = (GameObject)Object.Instantiate(Resources.Load("Particles/" + particleName));
 			effect.name = particleName;
+			effect.transform.localScale *= scale;
 			if (onUi)
 			{
 				effect.layer = layer;

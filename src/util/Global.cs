@@ -10,7 +10,9 @@ namespace util
 			viewModeUser,
 			viewModeFriend,
 			viewModeScout,
-			MEADOW
+			MEADOW,
+			// The player's own rooms, as the room list names that mode.
+			VIEW_MODE_NORMAL = viewModeUser
 		}
 
 		public static ViewMode currentViewMode = ViewMode.viewModeUser;

@@ -393,7 +393,7 @@ namespace util
 		/// Flies a "+count" coin, feather, food or bone label up from an object (or the screen's
 		/// centre), then refreshes the HUD if asked.
 		/// </summary>
-		public static void AnimateMoney(int count, bool slow, Transform fromObj, bool isFromUI, float delay, bool updateHud, CoinPrefab.Type type)
+		public static void AnimateMoney(int count, bool slow, Transform fromObj, bool isFromUI = true, float delay = 0, bool updateHud = false, CoinPrefab.Type type = CoinPrefab.Type.Coin)
 		{
 			GameObject coin = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoinPrefab"));
 			coin.transform.parent = InputController.GetInstance().uiCamera.transform;
