@@ -56,6 +56,14 @@ public class DataManager
 		return dogs;
 	}
 
+	/// <summary>
+	/// The player's dogs in the rooms with the given gene, in room order.
+	/// </summary>
+	public List<BirdData> GetDogsListByGeneId(int geneId)
+	{
+		return GetAllDogs().FindAll(dog => dog.geneId == geneId);
+	}
+
 	public int GetDogsCountByID(string birdId)
 	{
 		int count = 0;

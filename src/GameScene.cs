@@ -108,7 +108,7 @@ public class GameScene : MonoBehaviour
 	public NestControlProperties nestPropetiesDialogScript;
 	public Dialog packDialog;
 	public Dialog helpDialog;
-	public Dialog goalsDialogScript;
+	public GoalsDialog goalsDialogScript;
 	public Dialog breedCompletedScript;
 	public Dialog allCleanDialogScript;
 	public Dialog producerItemDialog;
@@ -443,6 +443,16 @@ public class GameScene : MonoBehaviour
 	{
 		Global.currentViewMode = Global.ViewMode.viewModeUser;
 		setCage(null, DataManager.GetInstanse().GetUserCurCage().userCageId);
+	}
+
+	/// <summary>
+	/// The quests button: the quests dialog on its story tab.
+	/// </summary>
+	public void QuestsBtnClick()
+	{
+		DialogManager.GetInstance().ShowQuestsStoryDialog(true);
+		questStoryDialog.CheckQuestTab();
+		questStoryDialog.InitQuestTab();
 	}
 
 	public void InitCageCells()

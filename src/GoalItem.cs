@@ -130,7 +130,7 @@ public class GoalItem : MonoBehaviour
     /// </summary>
     public void GoToShop ()
     {
-        if (Global.currentViewMode == ViewModes.CAGE) {
+        if (Global.currentViewMode == Global.ViewMode.viewModeUser) {
             gameScene.goalsDialogScript.Hide ();
 
             if (curGoalData.GoalPath.Equals (ShopDataManager.CATEGORY_SCENE_DOG)) {

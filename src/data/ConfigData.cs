@@ -43,6 +43,14 @@ namespace data
 		public int dailyQuestsUnlockLevel;
 		public int questUnlockLevel;
 		public int questDogPointMaxProcent;
+		/// <summary>
+		/// The level that unlocks the elixirs; from it on a goal also names its room.
+		/// </summary>
+		public int elixirUnlockLevel;
+		/// <summary>
+		/// The feathers it takes to skip a goal.
+		/// </summary>
+		public int goalSkipFeather;
 		public bool disablePayment;
 		public float cardSellPriceCoef;
 		public int shopItemsVersion;
@@ -154,6 +162,8 @@ namespace data
 			dailyQuestsUnlockLevel = Util.OptInt(json, "daily_quests_unlock_level", 0);
 			questUnlockLevel = Util.OptInt(json, "quest_unlock_level", 0);
 			questDogPointMaxProcent = Util.OptInt(json, "quest_dog_point_max_procent", 100);
+			elixirUnlockLevel = Util.OptInt(json, "elixir_unlock_level", 0);
+			goalSkipFeather = Util.OptInt(json, "goal_skip_feather", 0);
 			disablePayment = Util.OptInt(json, "disable_payment", 0) == 1;
 			cardSellPriceCoef = Util.OptFloat(json, "card_sell_price_coef", 1);
 			shopItemsVersion = Util.OptInt(json, "shop_items_version", 0);

@@ -25,7 +25,8 @@ namespace manager
 			ACTION_FOOD_UPGRADE_CLAIM,
 			ACTION_BREED_COOL_DOWN_CLAIM,
 			ACTION_BASKET_CLAIM,
-			ACTION_ADD_CAGE
+			ACTION_ADD_CAGE,
+			ACTION_SKIP_GOAL
 		}
 
 		public static readonly string COIN_PREFAB_PATH = "Prefabs/CoinPrefab";
@@ -54,7 +55,7 @@ namespace manager
 
 		/// <summary>
 		/// value is the amount to add (negative to spend) for the currencies, the CardData to add
-		/// (its count) for ACTION_ADD_CARD, the price to pay in feathers for ACTION_BUY_OFFER, the
+		/// (its count) for ACTION_ADD_CARD, the price to pay in feathers for ACTION_BUY_OFFER and ACTION_SKIP_GOAL, the
 		/// price paid for ACTION_ADD_CAGE (the new room is already in the cages), the dog's GameObject for ACTION_LOVE and the sold BirdData for ACTION_SELL_BIRD (its reward is
 		/// already given, only the counters are refreshed).
 		/// </summary>
@@ -78,6 +79,7 @@ namespace manager
 				ShowAmount((int)value, CoinPrefab.Type.Diamond, animate);
 				break;
 			case Actions.ACTION_BUY_OFFER:
+			case Actions.ACTION_SKIP_GOAL:
 				userData.feather -= (int)value;
 				ShowAmount(-(int)value, CoinPrefab.Type.Diamond, animate);
 				break;

@@ -25,6 +25,11 @@ namespace manager
 			public const int GENE_IN_ROOM = 37;
 		}
 
+		/// <summary>
+		/// The goal path that leads to the room list.
+		/// </summary>
+		public static readonly string CATEGORY_CAGE = "scene.cage";
+
 		public static bool isInitialized;
 
 		private static GoalManager instance;
@@ -100,6 +105,22 @@ namespace manager
 			{
 				progress[TYPE.GENE_IN_ROOM + ":" + gene.Key + ":" + DataManager.GetInstanse().userData.cages.IndexOf(cage)] = gene.Value;
 			}
+		}
+
+		/// <summary>
+		/// Drops the claimed goals (claimed or skipped) from the current goals.
+		/// </summary>
+		public void UpdateCurrentGoals()
+		{
+			currentGoals.RemoveAll(goal => goal.Status == GoalData.STATUS_CLAIMED);
+		}
+
+		/// <summary>
+		/// The current goals, without the completed ones waiting for their claim unless asked.
+		/// </summary>
+		public List<GoalData> GetCurrentGoals(bool includeCompleted)
+		{
+			return currentGoals.FindAll(goal => includeCompleted || goal.Status != GoalData.STATUS_COMPLETED);
 		}
 
 		public int GetCurrentGoalsCount()

@@ -46,6 +46,11 @@ namespace manager
 		public static readonly string INVENTORY_WALLS = "inventory_walls";
 		public static readonly string INVENTORY_CEILINGS = "inventory_ceilings";
 		public static readonly string INVENTORY_MODELS = "inventory_models";
+		// Goal paths that lead out of the shop: to a dog of the goal's gene, or to a quests tab.
+		public static readonly string CATEGORY_SCENE_DOG = "scene.dog";
+		public static readonly string CATEGORY_BREED_QUEST = "quest.breed";
+		public static readonly string CATEGORY_DAILY_QUEST = "quest.daily";
+		public static readonly string CATEGORY_STORY_QUEST = "quest.story";
 
 		public static readonly string PATH_JSON_CACHE = Application.persistentDataPath + "/shop.json";
 
@@ -158,6 +163,11 @@ namespace manager
 		public ShopBirdData GetBirdById(string birdId)
 		{
 			return allShopBirds.FirstOrDefault(b => b.birdId == birdId);
+		}
+
+		public ShopItemData GetItemById(string itemId)
+		{
+			return allShopItems.FirstOrDefault(i => i.ItemId == itemId);
 		}
 
 		public ShopBirdData GetDogByCardId(int cardId)
