@@ -6,9 +6,27 @@ using UnityEngine;
 public class CarouselDialog : Dialog
 {
 	public UILabel titleLabel;
+	public UILabel tapLabel;
 
 	public void Init()
 	{
 		titleLabel.text = StringsConstants.spin_the_wheel;
+		tapLabel.text = StringsConstants.tap_to_spin;
+	}
+
+	/// <summary>
+	/// The wheel is spinning: the next tap stops it.
+	/// </summary>
+	public void ShowTapToStop()
+	{
+		tapLabel.text = StringsConstants.tap_to_stop;
+	}
+
+	/// <summary>
+	/// The wheel has stopped on the prize: the next tap claims it.
+	/// </summary>
+	public void ShowStopedCarouselLabels()
+	{
+		tapLabel.text = StringsConstants.tap_to_claim;
 	}
 }

@@ -12,6 +12,8 @@ using util;
 [RequireComponent(typeof(InputController))]
 [RequireComponent(typeof(DialogQueueManager))]
 [RequireComponent(typeof(TutorialManager))]
+[RequireComponent(typeof(ZoomController))]
+[RequireComponent(typeof(LookAtCam))]
 [RequireComponent(typeof(Camera))]
 public class GameScene : MonoBehaviour
 {
@@ -44,6 +46,9 @@ public class GameScene : MonoBehaviour
 	public UIButton settingsBtn;
 	public OvenButton ovenButton;
 	public DogMoodProgress dogMoodProgress;
+	// The camera's rotate buttons and the full-screen button, shown again when the prize carousel closes
+	public GameObject cameraRotateButtonsContainer;
+	public UIButton fullScreenBtn;
 
 	// Sounds
 	public AudioSource musicSource;
@@ -133,6 +138,20 @@ public class GameScene : MonoBehaviour
 	/// The index of the wall the pointer is over (set by Wall).
 	/// </summary>
 	public static int wallMouseOver;
+
+	/// <summary>
+	/// The main view's camera presets, one facing each wall: positions around the room's centre at
+	/// the height a pinch zooms out to (ZoomController's zoomMin), and their rotations (Euler
+	/// angles) looking down at the centre.
+	/// </summary>
+	public Vector3[] cameraP = { new Vector3(0f, 2.5f, -4.33f), new Vector3(4.33f, 2.5f, 0f), new Vector3(0f, 2.5f, 4.33f), new Vector3(-4.33f, 2.5f, 0f) };
+	public Vector3[] cameraR = { new Vector3(30f, 0f, 0f), new Vector3(30f, 270f, 0f), new Vector3(30f, 180f, 0f), new Vector3(30f, 90f, 0f) };
+	public int cameraIndex;
+
+	/// <summary>
+	/// True while the camera shows the main view from a preset (not zoomed in, not in a close-up).
+	/// </summary>
+	public bool showMainViewFlag = true;
 
 	/// <summary>
 	/// The items in the room that the dogs use (feeders, TVs, furniture).
@@ -234,6 +253,31 @@ public class GameScene : MonoBehaviour
 	public void RepositionTables()
 	{
 		leftButtonsTable.Reposition();
+	}
+
+	/// <summary>
+	/// The index of the camera preset nearest to where the main camera is now.
+	/// </summary>
+	public int GetClosestCameraPreset()
+	{
+		int closest = 0;
+		for (int i = 1; i < cameraP.Length; i++)
+		{
+			if (Vector3.Distance(transform.position, cameraP[i]) < Vector3.Distance(transform.position, cameraP[closest]))
+			{
+				closest = i;
+			}
+		}
+		return closest;
+	}
+
+	/// <summary>
+	/// Puts the main camera (this object) at a position with a rotation given as Euler angles.
+	/// </summary>
+	public void SetCameraPosition(Vector3 position, Vector3 rotation)
+	{
+		transform.position = position;
+		transform.rotation = Quaternion.Euler(rotation);
 	}
 
 	public void AddUpdateable(Timer timer)

@@ -83,6 +83,20 @@ public class Nest : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Gives the prize carousel's prize: count puppies of the shop dog dogId come into the room,
+	/// and the prize saved when the carousel was built is cleared.
+	/// </summary>
+	public void ClaimNest(int dogId, int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			RewardManager.GetInstance().AddCreature(dogId.ToString());
+		}
+		PreferenceManager.getInstance().ClearCarouselRewardDogID();
+		PreferenceManager.getInstance().ClearCarouselRewardCount();
+	}
+
+	/// <summary>
 	/// Whether the basket has room for another puppy.
 	/// </summary>
 	public bool CheckBucketFullness()

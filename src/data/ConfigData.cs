@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using DataEntities;
 using util;
 
 namespace data
@@ -31,6 +32,10 @@ namespace data
 		/// Gene id -> its name, for when no localized name exists.
 		/// </summary>
 		public Dictionary<int, string> geneIdNames = new Dictionary<int, string>();
+		/// <summary>
+		/// Gene id -> the cards on the prize carousel for a puppy of that gene.
+		/// </summary>
+		public Dictionary<string, List<CarouselCardData>> carouselDataList = new Dictionary<string, List<CarouselCardData>>();
 		public List<CageLevelData> cageLevelsList = new List<CageLevelData>();
 		public List<FoodContractData> foodContracts = new List<FoodContractData>();
 		public Dictionary<string, SupportedLanguageData> supportedLanguages = new Dictionary<string, SupportedLanguageData>();
@@ -135,6 +140,16 @@ namespace data
 			foreach (DictionaryEntry entry in geneNames)
 			{
 				geneIdNames.Add(int.Parse(entry.Key.ToString()), entry.Value.ToString());
+			}
+			IDictionary carousels = json["carousel"] as IDictionary ?? new Hashtable();
+			foreach (DictionaryEntry entry in carousels)
+			{
+				List<CarouselCardData> carouselCards = new List<CarouselCardData>();
+				foreach (IDictionary item in (IList)entry.Value)
+				{
+					carouselCards.Add(new CarouselCardData(item));
+				}
+				carouselDataList.Add(entry.Key.ToString(), carouselCards);
 			}
 			foreach (IDictionary item in ListOf(json, "cage_levels"))
 			{

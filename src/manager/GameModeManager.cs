@@ -27,6 +27,12 @@ namespace manager
 		/// <summary>The dog the close-up looks at.</summary>
 		public Transform closeUpTarget;
 
+		/// <summary>
+		/// Whether the close-up shows the dog from its front (a tap, the zoom button) or from the
+		/// direction the camera came (a pinch).
+		/// </summary>
+		public bool closeUpFromFront = true;
+
 		private Mode modeBeforeCloseUp = Mode.Interaction;
 
 		public bool IsCloseUpView()
@@ -64,7 +70,7 @@ namespace manager
 			mode = Mode.Decor;
 		}
 
-		public void StartCloseUpView(Transform target)
+		public void StartCloseUpView(Transform target, bool fromFront = true)
 		{
 			if (mode != Mode.CloseUp)
 			{
@@ -72,6 +78,7 @@ namespace manager
 			}
 			mode = Mode.CloseUp;
 			closeUpTarget = target;
+			closeUpFromFront = fromFront;
 			blockDialogs = true;
 		}
 

@@ -6,5 +6,7 @@ namespace TMPro
 	public class TextMeshPro : MonoBehaviour
 	{
 		public Color color = Color.white;
+		public string text;
+		public int sortingOrder;
 	}
 }

@@ -11,6 +11,8 @@ namespace UnityEngine
 			set => materials = new[] { value };
 		}
 
+		public int sortingOrder;
+
 		public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 		public bool isVisible => gameObject.activeInHierarchy;
 	}
