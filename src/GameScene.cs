@@ -582,7 +582,8 @@ public class GameScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Dogs are never kept away in this game, so opening a dialog has none to let out.
+	/// No part of the build keeps dogs away from the room, so when a dialog opens there are none to
+	/// let out.
 	/// </summary>
 	public void ReleaseBirdsFromFishHouse()
 	{
