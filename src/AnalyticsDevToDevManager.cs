@@ -1009,7 +1009,7 @@ public class AnalyticsDevToDevManager : AnalyticsBaseManager
 	/// <summary>
 	/// Sends the custom event and credits the claimed coins as Earned.
 	/// </summary>
-	public virtual AnalyticsParameterData[] LogEventRoomCoinClaim(int roomIndex, int value)
+	public override AnalyticsParameterData[] LogEventRoomCoinClaim(int roomIndex, int value)
 	{
 		AnalyticsParameterData[] baseParams = null;
 		try
@@ -1028,15 +1028,13 @@ public class AnalyticsDevToDevManager : AnalyticsBaseManager
 		
 	}
 
-	/// <summary>
-	/// Builds the parameters only. No devtodev call is made.
-	/// </summary>
-	public virtual AnalyticsParameterData[] LogEventCreatureCoinCollect(BirdData creatureData, int value)
+	public override AnalyticsParameterData[] LogEventCreatureCoinCollect(BirdData creatureData, int value)
 	{
 		AnalyticsParameterData[] baseParams = null;
 		try
 		{
 			baseParams = base.LogEventCreatureCoinCollect(creatureData, value);
+			DevToDev.Analytics.CustomEvent(EVENT_CREATURE_COIN_COLLECT, CreateDevToDevParametrs(baseParams));
 			return baseParams;
 		}catch(System.Exception ex)
 		{

@@ -668,12 +668,7 @@ public class AnalyticsFireBaseManager : AnalyticsBaseManager
     }
 
 
-    /// <summary>
-    /// Marked new rather than override, so a call made through an AnalyticsBaseManager reference
-    /// runs the base version and sends no Firebase event. Only calls typed as this class, or as a
-    /// subclass that overrides it, reach this code.
-    /// </summary>
-    public virtual new AnalyticsParameterData[] LogEventRoomCoinClaim(int roomIndex, int value)
+    public override AnalyticsParameterData[] LogEventRoomCoinClaim(int roomIndex, int value)
     {
         AnalyticsParameterData[] parametrs = null;
         try
@@ -688,11 +683,7 @@ public class AnalyticsFireBaseManager : AnalyticsBaseManager
         return parametrs;
     }
 
-    /// <summary>
-    /// Also declared new, so base-typed calls bypass this Firebase logging, just as with the room
-    /// coin claim.
-    /// </summary>
-    public virtual new AnalyticsParameterData[] LogEventCreatureCoinCollect(BirdData creatureData, int value)
+    public override AnalyticsParameterData[] LogEventCreatureCoinCollect(BirdData creatureData, int value)
     {
         AnalyticsParameterData[] parametrs = null;
         try

@@ -42,6 +42,14 @@ public class AnalyticsManager : AnalyticsBaseManager
 		};
 	}
 
+	public override void SetUserProperties()
+	{
+		for (int i = 0; i < senders.Length; i++)
+		{
+			senders[i].SetUserProperties();
+		}
+	}
+
 	private AnalyticsParameterData[] Send(System.Func<AnalyticsBaseManager, AnalyticsParameterData[]> log)
 	{
 		AnalyticsParameterData[] first = null;
@@ -89,6 +97,21 @@ public class AnalyticsManager : AnalyticsBaseManager
 	public override AnalyticsParameterData[] LogEventRoomCoinClaim(int roomIndex, int value)
 	{
 		return Send(s => s.LogEventRoomCoinClaim(roomIndex, value));
+	}
+
+	public override AnalyticsParameterData[] LogEventBuyNewRoom(int roomNumber, int coinSpent)
+	{
+		return Send(s => s.LogEventBuyNewRoom(roomNumber, coinSpent));
+	}
+
+	public override AnalyticsParameterData[] LogCreatureMoveEvent(BirdData dogData, int moveFrom, int moveTo)
+	{
+		return Send(s => s.LogCreatureMoveEvent(dogData, moveFrom, moveTo));
+	}
+
+	public override AnalyticsParameterData[] LogItemMoveEvent(string itemId, string itemName, int moveFrom, int moveTo)
+	{
+		return Send(s => s.LogItemMoveEvent(itemId, itemName, moveFrom, moveTo));
 	}
 
 	public override AnalyticsParameterData[] LogEventCloseUpByEventName(string eventName, string type)

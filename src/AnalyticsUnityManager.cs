@@ -396,16 +396,13 @@ public class AnalyticsUnityManager : AnalyticsBaseManager
         return eventParameters;
     }
 
-    /// <summary>
-    /// This method is declared virtual, not override. A call made through an AnalyticsBaseManager
-    /// reference still runs the base version. It sends nothing itself.
-    /// </summary>
-    public virtual AnalyticsParameterData[] LogEventCreatureCoinCollect(BirdData creatureData, int value)
+    public override AnalyticsParameterData[] LogEventCreatureCoinCollect(BirdData creatureData, int value)
     {
         AnalyticsParameterData[] eventParameters = null;
         try
         {
             eventParameters = base.LogEventCreatureCoinCollect(creatureData, value);
+            Analytics.CustomEvent(EVENT_CREATURE_COIN_COLLECT, CreateUnityParametrs(eventParameters));
         }
         catch (Exception e)
         {
@@ -415,11 +412,7 @@ public class AnalyticsUnityManager : AnalyticsBaseManager
         return eventParameters;
     }
 
-    /// <summary>
-    /// This method is declared virtual, not override. A call made through an AnalyticsBaseManager
-    /// reference skips this method, and with it the Unity send.
-    /// </summary>
-    public virtual AnalyticsParameterData[] LogEventRoomCoinClaim(int roomIndex, int value)
+    public override AnalyticsParameterData[] LogEventRoomCoinClaim(int roomIndex, int value)
     {
         AnalyticsParameterData[] eventParameters = null;
         try
@@ -756,13 +749,14 @@ public class AnalyticsUnityManager : AnalyticsBaseManager
     }
 
     /// <summary>
-    /// roomNumber is not used. Only coinSpent is merged in, and nothing is sent to Unity here.
+    /// roomNumber is not used. Only coinSpent is merged in.
     /// </summary>
     public override AnalyticsParameterData[] LogEventBuyNewRoom(int roomNumber, int coinSpent)
     {
         AnalyticsParameterData[] eventParameters = null;
         try {
             eventParameters = InitBaseParamsAndMerge(EVENT_BUY_NEW_ROOM, coinSpent);
+            Analytics.CustomEvent(EVENT_BUY_NEW_ROOM, CreateUnityParametrs(eventParameters));
 
         } catch (Exception e) {
             Debug.Log("=====Analytycs catched expetion " + e.StackTrace);

@@ -199,6 +199,7 @@ public class GameScene : MonoBehaviour
 		// The dogs of an earlier game scene went with it.
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
+		SoundManager.getInstance().PlayGameMusic(musicSource);
 		QuestsManager.GetInstance().GetUserQuests();
 	}
 

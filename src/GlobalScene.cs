@@ -66,6 +66,7 @@ public class GlobalScene : MonoBehaviour
 		PreferenceManager.ClearInstance();
 		FoodDelivery.ClearInstance();
 		CurrencyCollectorFactory.ClearInstance();
+		LocalizationManager.instance.ClearTexts();
 		SceneManager.LoadScene("LoadingScene");
 	}
 }

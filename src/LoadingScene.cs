@@ -59,6 +59,8 @@ public class LoadingScene : MonoBehaviour
 		GlobalScene.instance.RunOnMainThread(delegate
 		{
 			DataManager.GetInstanse().userData = new data.UserData((IDictionary)json);
+			DataManager.GetInstanse().userData.CalculateCanSendMail();
+			AnalyticsManager.instance.SetUserProperties();
 			PreferenceManager.SetUserId(DataManager.GetInstanse().userData.id);
 			SceneManager.LoadScene("GameScene");
 		});

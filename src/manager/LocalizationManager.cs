@@ -640,6 +640,28 @@ namespace manager
 			}
 		}
 
+		/// <summary>
+		/// Forgets the loaded texts, so that the next load (after a restart) takes them again, in the
+		/// saved language.
+		/// </summary>
+		public void ClearTexts()
+		{
+			LocalizationManagerInited = false;
+			dogs.Clear();
+			items.Clear();
+			themes.Clear();
+			goals.Clear();
+			storyQuest.Clear();
+			dailyQuest.Clear();
+			tutorial.Clear();
+			geneNames.Clear();
+			packs.Clear();
+			prologes.Clear();
+			wheels.Clear();
+			specialOffers.Clear();
+			dailyRewards.Clear();
+		}
+
 		public void SetNewLanguage(string language)
 		{
 			// Saved before restarting so that the restarted game requests texts in the new

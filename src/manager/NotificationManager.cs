@@ -5,7 +5,8 @@ namespace manager
 {
 	/// <summary>
 	/// Schedules the local notifications that tell the player when something finished while the
-	/// game was closed. A notification id has at most one schedule: a new one replaces it.
+	/// game was closed, while the player has them switched on. A notification id has at most one
+	/// schedule: a new one replaces it.
 	/// </summary>
 	public class NotificationManager
 	{
@@ -20,8 +21,12 @@ namespace manager
 
 		public void SendScheduleNotification(int delaySeconds, string title, string text, int id)
 		{
+			if (!PreferenceManager.getInstance().IsNotificationsEnabled())
+			{
+				return;
+			}
 			fireTimes[id] = Time.time + delaySeconds;
-			Debug.Log("Notification " + id + " in " + delaySeconds + "s: " + title + " " + text);
+			Debug.Log("[notification] " + id + " in " + delaySeconds + "s: " + title + " " + text);
 		}
 	}
 }
