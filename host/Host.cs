@@ -1,8 +1,12 @@
 // The host: does Unity's part for the game's scripts. It makes the first scene (the main camera with
-// its Camera and the game's LoadingScene, and GlobalScene) and runs the player loop, reading one
-// command a line: wait SECONDS, frame, tap PATH, type PATH TEXT, show PATH, quit.
+// its Camera and the game's LoadingScene, and GlobalScene), gives the game scene the objects its scene
+// file would hold, and runs the player loop, reading one command a line: wait SECONDS, frame, tap PATH,
+// type PATH TEXT, show PATH, send PATH METHOD [ARG], drag PATH X1 Y1 X2 Y2 [SECONDS], hold PATH SECONDS,
+// pinch SCALE, turn DEGREES, back, quit.
 using System;
 using System.Globalization;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Host
@@ -19,6 +23,8 @@ public static class Host
 	public static void Start()
 	{
 		EngineLoop.Reset();
+		EngineLoop.SceneLoaded = AddSceneObjects;
+		EngineLoop.RunTimeOnly.Add(typeof(DogAI));
 		EngineLoop.CreateRoot("GlobalScene", typeof(GlobalScene));
 		EngineLoop.CreateRoot("LoadingScene", typeof(Camera), typeof(LoadingScene)).tag = "MainCamera";
 	}
@@ -35,6 +41,24 @@ public static class Host
 		GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
 		switch (words[0])
 		{
+		case "send":
+			Send(words.Length > 1 ? words[1].Split(' ') : new string[0]);
+			break;
+		case "drag":
+		case "hold":
+			Gesture(words[0], words.Length > 1 ? words[1].Split(' ') : new string[0]);
+			break;
+		case "pinch":
+			float scale = float.Parse(words[1], CultureInfo.InvariantCulture);
+			EngineLoop.Touch(null, Around(100f, 0f), Around(100f * scale, 0f), 0.5f);
+			break;
+		case "turn":
+			double angle = double.Parse(words[1], CultureInfo.InvariantCulture) * Math.PI / 180;
+			EngineLoop.Touch(null, Around(100f, 0f), Around((float)(100 * Math.Cos(angle)), (float)(100 * Math.Sin(angle))), 0.5f);
+			break;
+		case "back":
+			EngineLoop.Back();
+			break;
 		case "wait":
 			EngineLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
 			break;
@@ -67,6 +91,112 @@ public static class Host
 			break;
 		}
 		return !EngineLoop.QuitRequested;
+	}
+
+	// When the game scene loads, the objects that its code finds by name, blank, as the scene file
+	// holds them, with GameScene's dialogs in the dialog container, each in a holder named after it.
+	private static void AddSceneObjects(GameObject root)
+	{
+		if (root.name != "GameScene")
+		{
+			return;
+		}
+		GameObject uiRoot = new GameObject("UI Root (2D)");
+		GameObject camera = Child(uiRoot, "Camera");
+		camera.AddComponent<Camera>();
+		GameObject container = Child(Child(camera, "UI Panel"), "Dialog Container");
+		Child(uiRoot, "ScreenLayer").AddComponent<ScreenController>();
+		foreach (Dialog dialog in root.GetComponentsInChildren<Dialog>(true))
+		{
+			if (dialog.transform.parent == root.transform)
+			{
+				dialog.transform.SetParent(Child(container, dialog.GetType().Name).transform, false);
+			}
+		}
+	}
+
+	private static GameObject Child(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.SetParent(parent.transform, false);
+		return child;
+	}
+
+	// send PATH METHOD [ARG]: what a button wired in Unity's inspector calls, a public method on the
+	// components of the object at PATH (also inactive), then one frame. PATH may hold spaces.
+	private static void Send(string[] words)
+	{
+		for (int end = words.Length - 1; end >= 1; end--)
+		{
+			GameObject target = EngineLoop.Find(string.Join(" ", words, 0, end));
+			if (target == null)
+			{
+				continue;
+			}
+			string arg = end + 1 < words.Length ? string.Join(" ", words, end + 1, words.Length - end - 1) : null;
+			foreach (Component component in target.GetComponents<Component>())
+			{
+				MethodInfo method = component.GetType().GetMethods().FirstOrDefault(m => m.Name == words[end] && m.GetParameters().Length >= (arg == null ? 0 : 1) && m.GetParameters().Skip(arg == null ? 0 : 1).All(p => p.IsOptional));
+				if (method != null)
+				{
+					ParameterInfo[] parameters = method.GetParameters();
+					object[] values = parameters.Select(p => p.HasDefaultValue ? p.DefaultValue : null).ToArray();
+					if (arg != null)
+					{
+						Type type = parameters[0].ParameterType;
+						values[0] = type == typeof(string) ? arg : type == typeof(bool) ? bool.Parse(arg) : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+					}
+					try
+					{
+						method.Invoke(component, values);
+					}
+					catch (TargetInvocationException e)
+					{
+						Debug.LogException(e.InnerException);
+					}
+					EngineLoop.Frame();
+					return;
+				}
+			}
+			Console.WriteLine("no method " + words[end] + " on " + target.name);
+			return;
+		}
+		Console.WriteLine("not found: " + string.Join(" ", words));
+	}
+
+	// drag PATH X1 Y1 X2 Y2 [SECONDS] and hold PATH SECONDS: the finger on the object at PATH ("-" for
+	// none) at screen points, moving or held still. PATH may hold spaces; the numbers end the line.
+	private static void Gesture(string command, string[] words)
+	{
+		int numbers = command == "hold" ? 1 : words.Length > 5 && float.TryParse(words[^5], NumberStyles.Float, CultureInfo.InvariantCulture, out _) ? 5 : 4;
+		if (words.Length <= numbers)
+		{
+			Console.WriteLine("usage: drag PATH X1 Y1 X2 Y2 [SECONDS], hold PATH SECONDS");
+			return;
+		}
+		float[] n = words.Skip(words.Length - numbers).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+		string path = string.Join(" ", words, 0, words.Length - numbers);
+		GameObject target = path == "-" ? null : GameObject.Find(path);
+		if (path != "-" && !Found(target, new[] { command, path }))
+		{
+			return;
+		}
+		Vector2 centre = new Vector2(Screen.width / 2, Screen.height / 2);
+		if (command == "hold")
+		{
+			EngineLoop.Touch(target, new[] { centre }, new[] { centre }, n[0]);
+		}
+		else
+		{
+			EngineLoop.Touch(target, new[] { new Vector2(n[0], n[1]) }, new[] { new Vector2(n[2], n[3]) }, numbers == 5 ? n[4] : 0.5f);
+		}
+	}
+
+	// Two fingers at the screen's centre, each the given offset away from it, on opposite sides.
+	private static Vector2[] Around(float x, float y)
+	{
+		Vector2 centre = new Vector2(Screen.width / 2, Screen.height / 2);
+		return new[] { centre - new Vector2(x, y), centre + new Vector2(x, y) };
 	}
 
 	private static bool Found(GameObject target, string[] words)

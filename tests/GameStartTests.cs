@@ -5,8 +5,8 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-// The start into the game scene, with the game server's stand-in running on this machine.
-public class GameStartTests : IDisposable
+// A test class whose tests play against the game server's stand-in, started on this machine for each test.
+public abstract class ServerTest : IDisposable
 {
 	public static int FreePort()
 	{
@@ -17,7 +17,7 @@ public class GameStartTests : IDisposable
 		return port;
 	}
 
-	public GameStartTests()
+	protected ServerTest()
 	{
 		int port = FreePort();
 		Environment.SetEnvironmentVariable("GAME_SERVER_STATE", Directory.CreateTempSubdirectory("game-server").FullName);
@@ -29,7 +29,11 @@ public class GameStartTests : IDisposable
 	{
 		GameServer.Stop();
 	}
+}
 
+// The start into the game scene.
+public class GameStartTests : ServerTest
+{
 	public static readonly string[] SignUp = { "wait 2", "type LoadingScene/ageDialog/input 12", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 3" };
 
 	[Fact]
@@ -70,10 +74,10 @@ public class GameStartTests : IDisposable
 	{
 		string refused = HostTests.Play("wait 2", "type LoadingScene/ageDialog/input 0", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 1", "show LoadingScene/ageDialog/requiredAgeField");
 		Assert.Contains("requiredAgeField \"* Can not be 0\"", refused);
-		Assert.Null(GameScene.instance);
+		Assert.Null(GameObject.Find("GameScene"));
 
 		HostTests.Run("type LoadingScene/ageDialog/input 30", "tap LoadingScene/ageDialog/okBtn", "wait 3");
-		Assert.NotNull(GameScene.instance);
+		Assert.NotNull(GameObject.Find("GameScene"));
 		// The next start signs the stored player in without the age dialog.
 		Host.Start();
 		string returning = HostTests.Run("wait 3", "show GameScene/levelLabel");

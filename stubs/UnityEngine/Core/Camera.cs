@@ -45,7 +45,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-			return new Ray(near, ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane + 1)) - near);
+			return new Ray(near, ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane + 1)) - near) { world = go.tag == "MainCamera" };
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace UnityEngine
 
 		static GameObject Copy(GameObject source, Dictionary<Object, Object> map)
 		{
-			GameObject g = new GameObject(source.name) { tag = source.tag, layer = source.layer, self = source.self, placeholder = source.placeholder };
+			GameObject g = new GameObject(source.name) { tag = source.tag, layer = source.layer, self = source.self, placeholder = source.placeholder, clone = source.placeholder };
 			Transform s = source.transform, t = g.transform;
 			t.localPosition = s.localPosition;
 			t.localRotation = s.localRotation;

@@ -1,4 +1,4 @@
-// The engine stand-in's own player loop (not Unity's API): frames, taps, scene roots; the host and the tests drive it.
+// The engine stand-in's own player loop (not Unity's API): frames, taps and gestures, the back key, scene roots; the host and the tests drive it.
 using System;
 using System.Collections.Generic;
 
@@ -13,6 +13,15 @@ namespace UnityEngine
 		internal static readonly List<Call> invokes = new List<Call>();
 		internal static int hold, pointer;
 		internal static string nextScene;
+		internal static Vector2[] fingers = new Vector2[0];
+		internal static TouchPhase phase;
+		internal static bool back;
+
+		// Called with each scene's root once LoadScene has made it, so that the host can add what the scene file would hold.
+		public static Action<GameObject> SceneLoaded;
+
+		// Script types that only the game makes at run time: a serialized field of one stays empty, as no scene holds it.
+		public static readonly HashSet<Type> RunTimeOnly = new HashSet<Type>();
 
 		internal sealed class Call
 		{
@@ -103,7 +112,8 @@ namespace UnityEngine
 						type = t;
 					}
 				}
-				Root(scene, "MainCamera", type == null ? new[] { typeof(Camera) } : new[] { typeof(Camera), type });
+				GameObject root = Root(scene, "MainCamera", type == null ? new[] { typeof(Camera) } : new[] { typeof(Camera), type });
+				SceneLoaded?.Invoke(root);
 			}
 		}
 
@@ -129,6 +139,8 @@ namespace UnityEngine
 		public static void Tap(GameObject target)
 		{
 			PointerTarget = target;
+			fingers = new[] { new Vector2(Screen.width / 2, Screen.height / 2) };
+			phase = TouchPhase.Began;
 			pointer = 1;
 			Send("OnPress", true);
 			Frame();
@@ -137,8 +149,51 @@ namespace UnityEngine
 			Send("OnClick", null);
 			Frame();
 			pointer = 0;
+			fingers = new Vector2[0];
 			Frame();
 		}
+
+		// Puts the fingers down at from on target (or nowhere), moves them to to over the seconds, one step a frame, and lifts them.
+		public static void Touch(GameObject target, Vector2[] from, Vector2[] to, float seconds)
+		{
+			PointerTarget = target;
+			fingers = from;
+			phase = TouchPhase.Began;
+			pointer = 1;
+			Send("OnPress", true);
+			Frame();
+			int steps = Math.Max(1, (int)Math.Round(seconds / FrameTime));
+			for (int step = 1; step <= steps; step++)
+			{
+				Vector2[] now = new Vector2[from.Length];
+				bool moved = false;
+				for (int i = 0; i < now.Length; i++)
+				{
+					now[i] = Vector2.Lerp(from[i], to[i], step / (float)steps);
+					moved |= (now[i] - fingers[i]).sqrMagnitude > 1e-6f;
+				}
+				phase = moved ? TouchPhase.Moved : TouchPhase.Stationary;
+				fingers = now;
+				Frame();
+			}
+			pointer = 2;
+			Send("OnPress", false);
+			Frame();
+			pointer = 0;
+			fingers = new Vector2[0];
+			Frame();
+		}
+
+		// The back key, down for one frame.
+		public static void Back()
+		{
+			back = true;
+			Frame();
+			back = false;
+		}
+
+		// GameObject.Find's path, also through inactive objects.
+		public static GameObject Find(string path) => GameObject.Find(path, true);
 
 		static void Send(string message, object value)
 		{
@@ -248,6 +303,8 @@ namespace UnityEngine
 			Time.frames = 0;
 			PointerTarget = null;
 			pointer = 0;
+			fingers = new Vector2[0];
+			back = false;
 			nextScene = null;
 			QuitRequested = false;
 			PlayerPrefs.prefs = null;

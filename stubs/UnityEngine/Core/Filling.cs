@@ -1,6 +1,7 @@
 // Stand-in for Unity's scenes and prefabs: fills a component's serialized object fields with blank placeholders (engine stand-in).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -57,6 +58,14 @@ namespace UnityEngine
 			if (t == typeof(GameObject))
 			{
 				return Child(at, name);
+			}
+			if (t == typeof(Transform))
+			{
+				return Child(at, name).transform;
+			}
+			if (EngineLoop.RunTimeOnly.Any(r => r.IsAssignableFrom(t)))
+			{
+				return null;
 			}
 			if (!typeof(Component).IsAssignableFrom(t))
 			{

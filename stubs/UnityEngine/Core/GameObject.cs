@@ -8,7 +8,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> comps = new List<Component>();
-		internal bool self = true, asset, keep, placeholder;
+		internal bool self = true, asset, keep, placeholder, clone;
 
 		public GameObject() : this("New Game Object")
 		{
@@ -93,6 +93,11 @@ namespace UnityEngine
 			if (placeholder)
 			{
 				Filling.Fill(c);
+				// As NGUI's prefabs do, a blank button, toggle or input carries a collider for the finger.
+				if ((c is UIButton || c is UIToggle || c is UIInput) && Own(typeof(Collider)) == null)
+				{
+					AddComponent(typeof(BoxCollider));
+				}
 			}
 			Refresh();
 			return c;
@@ -105,7 +110,8 @@ namespace UnityEngine
 		internal Component GetComponent(Type type)
 		{
 			Component c = Own(type);
-			return c != null || !placeholder ? c : !type.IsAbstract && typeof(Component).IsAssignableFrom(type) ? AddComponent(type) : null;
+			// A blank scene object answers with a blank engine or NGUI part, a prefab (loaded or instantiated) with any part.
+			return c != null || !placeholder ? c : !type.IsAbstract && typeof(Component).IsAssignableFrom(type) && (asset || clone || type.Assembly == typeof(GameObject).Assembly) ? AddComponent(type) : null;
 		}
 
 		public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -161,12 +167,14 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
-		public static GameObject Find(string name)
+		public static GameObject Find(string name) => Find(name, false);
+
+		internal static GameObject Find(string name, bool includeInactive)
 		{
 			string[] path = name.TrimStart('/').Split('/');
 			foreach (GameObject g in EngineLoop.objects)
 			{
-				if (g.name == path[^1] && g.activeInHierarchy)
+				if (g.name == path[^1] && (includeInactive || g.activeInHierarchy))
 				{
 					Transform t = g.transform;
 					int i = path.Length - 1;

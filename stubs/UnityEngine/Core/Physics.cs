@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics queries: every ray and point hits the collider of EngineLoop's PointerTarget while the finger is on it (engine stand-in).
+// Stand-in for Unity's physics queries: every ray and point hits the collider of EngineLoop's PointerTarget while the finger is on it; the main camera's rays hit world objects only, not the UI (engine stand-in).
 namespace UnityEngine
 {
 	public static class Physics
@@ -15,6 +15,10 @@ namespace UnityEngine
 		public static RaycastHit[] RaycastAll(Ray ray)
 		{
 			Collider c = EngineLoop.Hit<Collider>();
+			if (ray.world && c != null && (c.go.Own(typeof(UIRect)) ?? c.go.Own(typeof(UIButton)) ?? c.go.Own(typeof(UIToggle)) ?? c.go.Own(typeof(UIInput))) != null)
+			{
+				c = null;
+			}
 			return c == null ? new RaycastHit[0] : new[] { new RaycastHit { collider = c, point = c.transform.position, distance = Vector3.Distance(ray.origin, c.transform.position) } };
 		}
 	}
@@ -36,6 +40,7 @@ namespace UnityEngine
 	public struct Ray
 	{
 		public Vector3 origin, direction;
+		internal bool world;
 
 		public Ray(Vector3 origin, Vector3 direction)
 		{
