@@ -1,0 +1,79 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The settings: the language, support once a day, notifications, sound; and the analytics events.
+public class SettingsTests : ServerTest
+{
+	public static readonly string OpenSettings = "send settingsDialog Show";
+
+	[Fact]
+	public void TheSecondLanguageShowsInTheSettingsAfterTheRestartItCauses()
+	{
+		HostTests.Play(GameStartTests.SignUp);
+		Assert.Contains("title \"Settings\"", HostTests.Run(OpenSettings, "wait 1", "show settingsDialog/title"));
+
+		// The languages list starts with the second language, German.
+		HostTests.Run("tap settingsDialog/languageBtn", "wait 1", "tap languagesSelectDialog/uiGrid/languagePrefab(Clone)/itemBtn", "wait 3");
+		string settings = HostTests.Run(OpenSettings, "wait 1", "show settingsDialog");
+		Assert.Contains("title \"Einstellungen\"", settings);
+		Assert.Contains("musicText \"Musik\"", settings);
+		Assert.Contains("languageTxt \"Sprache\"", settings);
+	}
+
+	[Fact]
+	public void SupportSendsOneMailADayAlsoAcrossARestart()
+	{
+		HostTests.Play(GameStartTests.SignUp);
+		string sent = HostTests.Run(OpenSettings, "wait 1", "tap settingsDialog/supportBtn", "wait 1", "type supportDialog/titleInput Lost dog", "type supportDialog/detailInput My labrador is gone", "tap supportDialog/submitBtn", "wait 1");
+		Assert.Contains("SendMail: ", sent);
+		Assert.Contains("title=Lost dog", sent);
+
+		Host.Start();
+		string again = HostTests.Run("wait 3", OpenSettings, "wait 1", "tap settingsDialog/supportBtn", "wait 1");
+		Assert.False(GameScene.instance.settingsDialog.supportBtn.isEnabled);
+		Assert.False(GameScene.instance.supportDialog.IsOpen);
+		Assert.DoesNotContain("SendMail: ", again);
+	}
+
+	[Fact]
+	public void TheTogglesMuteAndUnmuteTheMusicAndTheEffects()
+	{
+		string start = HostTests.Play(GameStartTests.SignUp);
+		GameScene gameScene = GameScene.instance;
+		// A new player's music and sound are off: the music plays muted.
+		Assert.True(gameScene.musicSource.isPlaying);
+		Assert.True(gameScene.musicSource.mute);
+
+		string on = HostTests.Run(OpenSettings, "wait 1", "show settingsDialog/soundLabel", "tap settingsDialog/musicToggle", "tap settingsDialog/soundToggle", "show settingsDialog/musicLabel", "show settingsDialog/soundLabel");
+		Assert.Contains("soundLabel \"Off\"", on);
+		Assert.Contains("musicLabel \"On\"", on);
+		Assert.Contains("soundLabel \"On\"", on);
+		Assert.False(gameScene.musicSource.mute);
+		Assert.False(gameScene.clickSoundSource.mute);
+
+		// The first sound the game asks for (coins collected from the room list) is in the sound table.
+		string sound = HostTests.Run("tap settingsDialog/closeBtn", "wait 3", "send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 0/collectBtn", "wait 1");
+		Assert.DoesNotContain("was not present", start + on + sound);
+		Assert.True(gameScene.clickSoundSource.isPlaying);
+
+		HostTests.Run(OpenSettings, "wait 1", "tap settingsDialog/musicToggle", "tap settingsDialog/soundToggle");
+		Assert.True(gameScene.musicSource.mute);
+		Assert.True(gameScene.clickSoundSource.mute);
+	}
+
+	[Fact]
+	public void ABoughtRoomAndCollectedCoinsAreSentToAllThreeProviders()
+	{
+		HostTests.Play(GameStartTests.SignUp);
+		string bought = HostTests.Run("send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 1", "tap alertDialogScript/okButton", "wait 2");
+		Assert.Contains("[analytics] firebase LogEvent buy_new_room_2 ", bought);
+		Assert.Contains("[analytics] devtodev InAppPurchase room_2 buy_new_room ", bought);
+		Assert.Contains("[analytics] unity CustomEvent buy_new_room ", bought);
+
+		string collected = HostTests.Run("wait 3", "send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 0/collectBtn", "wait 1");
+		Assert.Contains("[analytics] firebase LogEvent room_coin_collect ", collected);
+		Assert.Contains("[analytics] devtodev CustomEvent room_coin_collect ", collected);
+		Assert.Contains("[analytics] unity CustomEvent room_coin_collect ", collected);
+	}
+}
