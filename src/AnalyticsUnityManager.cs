@@ -127,16 +127,13 @@ public class AnalyticsUnityManager : AnalyticsBaseManager
         return eventParameters;
     }
 
-    /// <summary>
-    /// This method builds the parameters but does not call Analytics.CustomEvent, so it sends
-    /// nothing itself.
-    /// </summary>
     public override AnalyticsParameterData[] LogEventWithOneParameters(string eventName, int value)
     {
         AnalyticsParameterData[] eventParameters = null;
         try
         {
             eventParameters = InitBaseParamsAndMerge(eventName, value);
+            Analytics.CustomEvent(eventName, CreateUnityParametrs(eventParameters));
         }
         catch (Exception e)
         {

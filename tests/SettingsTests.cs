@@ -63,7 +63,7 @@ public class SettingsTests : ServerTest
 	}
 
 	[Fact]
-	public void ABoughtRoomAndCollectedCoinsAreSentToAllThreeProviders()
+	public void ABoughtRoomCollectedCoinsAndTheRateButtonAreSentToTheProviders()
 	{
 		HostTests.Play(GameStartTests.SignUp);
 		string bought = HostTests.Run("send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 1", "tap alertDialogScript/okButton", "wait 2");
@@ -75,5 +75,8 @@ public class SettingsTests : ServerTest
 		Assert.Contains("[analytics] firebase LogEvent room_coin_collect ", collected);
 		Assert.Contains("[analytics] devtodev CustomEvent room_coin_collect ", collected);
 		Assert.Contains("[analytics] unity CustomEvent room_coin_collect ", collected);
+
+		// The rate button's event reaches Unity's too.
+		Assert.Contains("[analytics] unity CustomEvent rate_button_click ", HostTests.Run("send rateDialogScript RateApp", "wait 1"));
 	}
 }
