@@ -126,7 +126,7 @@ public class CurrencyCollectorFactory : MonoBehaviour {
             budgetPerCage[DataManager.GetInstanse().GetUserCurCage().index] = 0;
             manager.SoundManager.getInstance().playSound(manager.SoundManager.getInstance().GetRandomSoundNameByKey(manager.SoundManager.PICK_COINS), GameScene.instance.clickSoundSource,false);
 
-            ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_COIN, budget);
+            ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_COIN, budget, false);
 
             AnalyticsManager.instance.LogEventRoomCoinClaim(DataManager.GetInstanse().GetUserCurCage().index, budget);
 

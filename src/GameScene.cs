@@ -190,6 +190,11 @@ public class GameScene : MonoBehaviour
 
 	private void Start()
 	{
+		// The tips screen covers the room while it is placed.
+		DialogManager.GetInstance().ShowLoadingBlackScreen();
+		ShopDataManager.GetInstance();
+		SetCameraPosition(cameraP[cameraIndex], cameraR[cameraIndex]);
+		SoundManager.getInstance().PlayGameMusic(musicSource);
 		UserData userData = DataManager.GetInstanse().userData;
 		SetCoins(userData.coin);
 		SetFeathers(userData.feather);
@@ -199,7 +204,20 @@ public class GameScene : MonoBehaviour
 		// The dogs of an earlier game scene went with it.
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
+		menuDialogScript.SetCageButtonMode();
+		menuDialogScript.SetFriendButtonMode();
+		menuDialogScript.BlockButtonsByLevel();
 		QuestsManager.GetInstance().GetUserQuests();
+		StartCoroutine(HideLoadingBlackScreen());
+	}
+
+	/// <summary>
+	/// The placed room's objects start in the next frame; the tips screen goes then.
+	/// </summary>
+	private IEnumerator HideLoadingBlackScreen()
+	{
+		yield return null;
+		DialogManager.GetInstance().HideLoadingBlackScreen();
 	}
 
 	private void Update()
@@ -278,6 +296,25 @@ public class GameScene : MonoBehaviour
 	{
 		transform.position = position;
 		transform.rotation = Quaternion.Euler(rotation);
+	}
+
+	/// <summary>
+	/// The HUD's rotate buttons: the camera moves to the next preset to the left or to the right.
+	/// </summary>
+	public void RotateLeftBtnPressed()
+	{
+		RotateCamera(cameraP.Length - 1);
+	}
+
+	public void RotateRightBtnPressed()
+	{
+		RotateCamera(1);
+	}
+
+	private void RotateCamera(int step)
+	{
+		cameraIndex = (cameraIndex + step) % cameraP.Length;
+		SetCameraPosition(cameraP[cameraIndex], cameraR[cameraIndex]);
 	}
 
 	public void AddUpdateable(Timer timer)
@@ -481,6 +518,11 @@ public class GameScene : MonoBehaviour
 				return;
 			}
 		}
+	}
+
+	public void SettingsBtnPressed()
+	{
+		DialogManager.GetInstance().ShowSettingsDialog();
 	}
 
 	public void HomeBtnPressed()

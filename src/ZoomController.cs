@@ -69,6 +69,7 @@ public class ZoomController : MonoBehaviour
         inputController.OnPinchStop += OnPinchStop;
         inputController.OnRotateStart += OnRotateStart;
         inputController.OnRotateUpdate += OnRotateUpdate;
+        inputController.OnRotateStop += OnRotateStop;
         lookAtCam = GetComponent<LookAtCam>();
     }
 

@@ -82,9 +82,15 @@ namespace util
 			return result;
 		}
 
+		/// <summary>
+		/// Pops the text up at the screen's centre (ToastLabel).
+		/// </summary>
 		public static void ShowToastMassage(string text, Color color, float time)
 		{
 			Debug.Log("Toast: " + text);
+			GameObject toast = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/ToastLabel"));
+			toast.transform.parent = InputController.GetInstance().uiCamera.transform;
+			toast.GetComponent<ToastLabel>().Init(null, text, color, 0);
 		}
 
 		/// <summary>
