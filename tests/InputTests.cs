@@ -42,7 +42,7 @@ public class InputTests : ServerTest
 	{
 		HostTests.Play(GameStartTests.SignUp);
 		Vector3 view = Camera.main.transform.position;
-		HostTests.Run("pinch 2", "wait 1");
+		HostTests.Run("pinch 2");
 		Assert.NotEqual(view, Camera.main.transform.position);
 
 		DogAI dog = DataManager.GetInstanse().birdObjects[0].GetComponent<DogAI>();
