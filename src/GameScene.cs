@@ -192,6 +192,7 @@ public class GameScene : MonoBehaviour
 	{
 		// The tips screen covers the room while it is placed.
 		DialogManager.GetInstance().ShowLoadingBlackScreen();
+		// The shop's data, which the quests button and the breed tab wait for.
 		ShopDataManager.GetInstance();
 		SetCameraPosition(cameraP[cameraIndex], cameraR[cameraIndex]);
 		SoundManager.getInstance().PlayGameMusic(musicSource);
