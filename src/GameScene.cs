@@ -190,6 +190,12 @@ public class GameScene : MonoBehaviour
 
 	private void Start()
 	{
+		// The tips screen covers the room while it is placed.
+		DialogManager.GetInstance().ShowLoadingBlackScreen();
+		// The shop's data, which the quests button and the breed tab wait for.
+		ShopDataManager.GetInstance();
+		SetCameraPosition(cameraP[cameraIndex], cameraR[cameraIndex]);
+		SoundManager.getInstance().PlayGameMusic(musicSource);
 		UserData userData = DataManager.GetInstanse().userData;
 		SetCoins(userData.coin);
 		SetFeathers(userData.feather);
@@ -199,8 +205,20 @@ public class GameScene : MonoBehaviour
 		// The dogs of an earlier game scene went with it.
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
-		SoundManager.getInstance().PlayGameMusic(musicSource);
+		menuDialogScript.SetCageButtonMode();
+		menuDialogScript.SetFriendButtonMode();
+		menuDialogScript.BlockButtonsByLevel();
 		QuestsManager.GetInstance().GetUserQuests();
+		StartCoroutine(HideLoadingBlackScreen());
+	}
+
+	/// <summary>
+	/// The placed room's objects start in the next frame; the tips screen goes then.
+	/// </summary>
+	private IEnumerator HideLoadingBlackScreen()
+	{
+		yield return null;
+		DialogManager.GetInstance().HideLoadingBlackScreen();
 	}
 
 	private void Update()
@@ -279,6 +297,25 @@ public class GameScene : MonoBehaviour
 	{
 		transform.position = position;
 		transform.rotation = Quaternion.Euler(rotation);
+	}
+
+	/// <summary>
+	/// The HUD's rotate buttons: the camera moves to the next preset to the left or to the right.
+	/// </summary>
+	public void RotateLeftBtnPressed()
+	{
+		RotateCamera(cameraP.Length - 1);
+	}
+
+	public void RotateRightBtnPressed()
+	{
+		RotateCamera(1);
+	}
+
+	private void RotateCamera(int step)
+	{
+		cameraIndex = (cameraIndex + step) % cameraP.Length;
+		SetCameraPosition(cameraP[cameraIndex], cameraR[cameraIndex]);
 	}
 
 	public void AddUpdateable(Timer timer)
@@ -482,6 +519,11 @@ public class GameScene : MonoBehaviour
 				return;
 			}
 		}
+	}
+
+	public void SettingsBtnPressed()
+	{
+		DialogManager.GetInstance().ShowSettingsDialog();
 	}
 
 	public void HomeBtnPressed()

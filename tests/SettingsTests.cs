@@ -5,7 +5,7 @@ using Xunit;
 // The settings: the language, support once a day, notifications, sound; and the analytics events.
 public class SettingsTests : ServerTest
 {
-	public static readonly string OpenSettings = "send settingsDialog Show";
+	public static readonly string OpenSettings = "send GameScene SettingsBtnPressed";
 
 	[Fact]
 	public void TheSecondLanguageShowsInTheSettingsAfterTheRestartItCauses()
