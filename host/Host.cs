@@ -106,6 +106,10 @@ public static class Host
 		camera.AddComponent<Camera>();
 		GameObject container = Child(Child(camera, "UI Panel"), "Dialog Container");
 		Child(uiRoot, "ScreenLayer").AddComponent<ScreenController>();
+		// The HUD's buttons that carry a script of the game's own.
+		GameScene scene = root.GetComponent<GameScene>();
+		scene.questsBtn.AddComponent<QuestButton>();
+		scene.newDogBtn.AddComponent<NewDogIconScript>();
 		foreach (Dialog dialog in root.GetComponentsInChildren<Dialog>(true))
 		{
 			if (dialog.transform.parent == root.transform)
