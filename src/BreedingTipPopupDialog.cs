@@ -8,6 +8,11 @@ public class BreedingTipPopupDialog : Dialog
 	public UISprite geneSprite;
 	public UISprite[] parentGeneSprites;
 
+	public override void InitDialogMode()
+	{
+		dialogModes.Add(MODE_TYPE_SUB_DIALOG);
+	}
+
 	public void Init(GameObject btnPosition, int geneID, bool isCollectMode)
 	{
 		transform.position = btnPosition.transform.position;

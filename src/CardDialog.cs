@@ -7,6 +7,11 @@ public class CardDialog : Dialog
 {
 	public UILabel titleLabel;
 
+	public override void InitDialogMode()
+	{
+		dialogModes.Add(MODE_TYPE_QUEUE_LAST);
+	}
+
 	public void SetTitle(string title)
 	{
 		titleLabel.text = title;

@@ -111,7 +111,7 @@ public class GameScene : MonoBehaviour
 	public GoalCompleteDialog goalCompleteDialogScript;
 	public CardDialog cardDialog;
 	public NestControlProperties nestPropetiesDialogScript;
-	public Dialog packDialog;
+	public PackDialog packDialog;
 	public Dialog helpDialog;
 	public GoalsDialog goalsDialogScript;
 	public Dialog breedCompletedScript;
@@ -200,6 +200,11 @@ public class GameScene : MonoBehaviour
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
 		QuestsManager.GetInstance().GetUserQuests();
+		// The player's special offers open from their own button.
+		if (SpecialOfferManager.GetInstance().OfferExists())
+		{
+			SpecialOfferManager.GetInstance().ShowSpecialOfferButton();
+		}
 	}
 
 	private void Update()
@@ -213,6 +218,8 @@ public class GameScene : MonoBehaviour
 	public void SetCoins(int coins)
 	{
 		coinsLabel.text = coins.ToString();
+		// Every HUD refresh sets the coins; the shop panel shows all three currencies from the user data.
+		ShopDialogScript.UpdateShopCurrencyLabels();
 	}
 
 	public void SetFeathers(int feathers)

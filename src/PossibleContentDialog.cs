@@ -8,6 +8,11 @@ public class PossibleContentDialog : Dialog
 {
 	public UILabel titleLabel;
 
+	public override void InitDialogMode()
+	{
+		dialogModes.Add(MODE_TYPE_SUB_DIALOG);
+	}
+
 	public void Init(GameObject btnPosition, ChestData chestData)
 	{
 		transform.position = btnPosition.transform.position;

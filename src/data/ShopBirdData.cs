@@ -187,6 +187,8 @@ namespace data
 						Capacity = Util.OptInt (jsonBirdData, "capacity", 0);
 						this.fatherGeneId=Util.OptInt(jsonBirdData,"father_gene_id",0);
 						this.motherGeneId=Util.OptInt (jsonBirdData,"mother_gene_id",0);
+						this.Url = UtilConstants.SHOP_BIRDS_URL + this.birdId + ".png";
+						this.Path = UtilConstants.SHOP_BIRD_PATH;
 
 						// Without "body_properties" the field stays null, so check it before use.
 						if (jsonBirdData.Contains("body_properties"))

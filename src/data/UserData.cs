@@ -344,6 +344,10 @@ namespace data {
 					SpecialOfferManager.GetInstance().Init(userInfoJson["user_offers_new"]);
 				}
 
+				if(userInfoJson.Contains("user_inventory")) {
+					InventoryManager.GetInstance().Init(userInfoJson["user_inventory"]);
+				}
+
 				if(userInfoJson.Contains("rewarded_ads")) {
 					rewardedAdIds = new List<int>();
 					IList adIds = userInfoJson["rewarded_ads"] as IList;

@@ -148,14 +148,47 @@ namespace manager
 		}
 
 		/// <summary>
-		/// Stores a room's dogs (mood, coins they hold) and the player's currencies as the game has
-		/// them now; the answer holds the player's values.
+		/// Stores a room's dogs (mood, coins they hold), items and themes, and the player's
+		/// currencies, cards and inventory (items and themes) as the game has them now; the answer
+		/// holds the player's values.
 		/// </summary>
 		public void SyncCage(string userCageId, string dogs, RequestObject requestObject)
 		{
 			UserData userData = DataManager.GetInstanse().userData;
-			Send("SyncCage", requestObject, "user_cage_id", userCageId, "user_parrots", dogs, "coin", userData.coin, "feather", userData.feather,
-				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level);
+			CageData cage = DataManager.GetInstanse().GetCageByUserCageId(userCageId);
+			List<object> cards = new List<object>();
+			foreach (CardData card in userData.userCardDataList)
+			{
+				cards.Add(new Dictionary<string, object> { { "card_id", card.id }, { "count", card.count } });
+			}
+			Dictionary<string, object> inventory = new Dictionary<string, object> { { "user_items", ItemsJson(InventoryManager.GetInstance().GetInventoryItemsList()) }, { "themes", ThemesJson(InventoryManager.GetInstance().GetInventoryModels(), InventoryManager.GetInstance().GetInventoryWalls(), InventoryManager.GetInstance().GetInventoryFloors(), InventoryManager.GetInstance().GetInventoryCeilings()) } };
+			Send("SyncCage", requestObject, "user_cage_id", userCageId, "user_parrots", dogs, "user_items", cage == null ? null : Json.Serialize(ItemsJson(cage.itemDataList)),
+				"themes", cage == null ? null : Json.Serialize(ThemesJson(cage.themeDataList.Values)), "coin", userData.coin, "feather", userData.feather,
+				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "user_inventory", Json.Serialize(inventory));
+		}
+
+		private static List<object> ItemsJson(IEnumerable<ItemData> items)
+		{
+			List<object> list = new List<object>();
+			foreach (ItemData item in items)
+			{
+				list.Add(new Dictionary<string, object> { { "user_item_id", item.userItemId }, { "item_id", item.itemId }, { "name", item.name }, { "price", item.price }, { "buy_price_feather", item.buyPriceFeather },
+					{ "sell_price_coins", item.sellPriceCoins }, { "sell_price_feather", item.sellPriceFeather }, { "subcategory", item.subCategory }, { "pack_id", item.packId }, { "standable", item.isStandable ? 1 : 0 }, { "current_fullness", item.currentFullness } });
+			}
+			return list;
+		}
+
+		private static List<object> ThemesJson(params IEnumerable<ThemeData>[] themeLists)
+		{
+			List<object> list = new List<object>();
+			foreach (IEnumerable<ThemeData> themes in themeLists)
+			{
+				foreach (ThemeData theme in themes)
+				{
+					list.Add(new Dictionary<string, object> { { "theme_id", theme.themeId }, { "type", theme.type }, { "name", theme.name } });
+				}
+			}
+			return list;
 		}
 
 		public void UnlockGood(string id, string type, RequestObject requestObject)

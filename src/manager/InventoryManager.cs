@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using data;
 
@@ -35,6 +36,52 @@ namespace manager
 				instance = new InventoryManager();
 			}
 			return instance;
+		}
+
+		/// <summary>
+		/// Fills the inventory from the player's data ("user_parrots", "user_items", "themes"),
+		/// replacing what it held.
+		/// </summary>
+		public void Init(object userInventoryJson)
+		{
+			IDictionary json = (IDictionary)userInventoryJson;
+			creatures.Clear();
+			itemsMap.Clear();
+			foreach (Dictionary<string, List<ThemeData>> map in themesMaps.Values)
+			{
+				map.Clear();
+			}
+			foreach (IDictionary dog in json["user_parrots"] as IList ?? new List<object>())
+			{
+				creatures.Add(new BirdData(dog));
+			}
+			foreach (IDictionary item in json["user_items"] as IList ?? new List<object>())
+			{
+				ItemData itemData = new ItemData(item);
+				if (!itemsMap.ContainsKey(itemData.itemId))
+				{
+					itemsMap.Add(itemData.itemId, new List<ItemData>());
+				}
+				itemsMap[itemData.itemId].Add(itemData);
+			}
+			foreach (IDictionary theme in json["themes"] as IList ?? new List<object>())
+			{
+				AddTheme(new ThemeData(theme));
+			}
+		}
+
+		/// <summary>Keeps a theme part taken down from a room.</summary>
+		public void AddTheme(ThemeData data)
+		{
+			Dictionary<string, List<ThemeData>> map;
+			if (themesMaps.TryGetValue(data.type, out map))
+			{
+				if (!map.ContainsKey(data.themeId))
+				{
+					map.Add(data.themeId, new List<ThemeData>());
+				}
+				map[data.themeId].Add(data);
+			}
 		}
 
 		private static List<T> Flatten<T>(Dictionary<string, List<T>> map)
@@ -226,12 +273,16 @@ namespace manager
 		{
 			ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_COIN, data.sellPriceCoins);
 			GameScene.instance.ShopDialogScript.RemoveItem();
+			GameScene.instance.callSyncCage();
 		}
 
 		/// <summary>Takes one copy out of the inventory to place it in the room; onPlaced follows.</summary>
 		public void removeItemFromInventory(ItemData data, Action onPlaced)
 		{
 			GameScene.instance.ShopDialogScript.RemoveItem();
+			DataManager.GetInstanse().GetUserCurCage().addItemData(data);
+			GameScene.instance.AddItem(data);
+			GameScene.instance.callSyncCage();
 			if (onPlaced != null)
 			{
 				onPlaced();
@@ -242,6 +293,13 @@ namespace manager
 		public void removeThemeFromInventory(ThemeData data)
 		{
 			ShopDialog shop = GameScene.instance.ShopDialogScript;
+			// The room's own theme part of that type takes its place in the inventory.
+			CageData cage = DataManager.GetInstanse().GetUserCurCage();
+			ThemeData old = cage.getCurrentThemeByType(data.type);
+			if (old != null)
+			{
+				AddTheme(old);
+			}
 			if (data.type == THEME_MODEL)
 			{
 				shop.RemoveThemeModel();
@@ -258,6 +316,7 @@ namespace manager
 			{
 				shop.RemoveThemeCeiling();
 			}
+			cage.themeDataList[data.type] = data;
 			GameScene.instance.callSyncCage();
 		}
 	}

@@ -89,6 +89,8 @@ namespace manager
 			}
 			IsInitialized = true;
 			DATA_INITED = true;
+			// The chests ChestManager sells and opens are these.
+			ChestManager.DATA_INITED = true;
 		}
 
 		public List<FlingerItemData> GetList(string category)

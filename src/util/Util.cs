@@ -176,16 +176,23 @@ namespace util
 		}
 
 		/// <summary>
-		/// The gene couples of the shop's dogs that have the gene.
+		/// The gene couples of the shop's dogs that have the gene, each in both orders (either
+		/// parent may carry either gene, as GetChildGeneIdByParentsGenes reads them).
 		/// </summary>
 		public static List<GeneCouple> GetParentGenes(string geneId)
 		{
 			List<GeneCouple> couples = new List<GeneCouple>();
 			foreach (ShopBirdData dog in ShopDataManager.GetInstance().allShopBirds)
 			{
-				if (dog.geneId.ToString() == geneId && !couples.Exists(c => c.fathergeneID == dog.fatherGeneId && c.mothergeneID == dog.motherGeneId))
+				if (dog.geneId.ToString() == geneId)
 				{
-					couples.Add(new GeneCouple { fathergeneID = dog.fatherGeneId, mothergeneID = dog.motherGeneId });
+					foreach (GeneCouple couple in new[] { new GeneCouple { fathergeneID = dog.fatherGeneId, mothergeneID = dog.motherGeneId }, new GeneCouple { fathergeneID = dog.motherGeneId, mothergeneID = dog.fatherGeneId } })
+					{
+						if (!couples.Exists(c => c.fathergeneID == couple.fathergeneID && c.mothergeneID == couple.mothergeneID))
+						{
+							couples.Add(couple);
+						}
+					}
 				}
 			}
 			return couples;
