@@ -200,7 +200,8 @@ public class GameScene : MonoBehaviour
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
 		QuestsManager.GetInstance().GetUserQuests();
-		// The player's special offers open from their own button.
+		// The player's special offers open from their own button, once the shop data is there.
+		ShopDataManager.GetInstance();
 		if (SpecialOfferManager.GetInstance().OfferExists())
 		{
 			SpecialOfferManager.GetInstance().ShowSpecialOfferButton();

@@ -62,6 +62,8 @@ namespace manager
 				userChestCount.Add(chestData.id, held);
 			}
 			held.count += count;
+			// A held chest shows in the shop with its Open button.
+			chestData.userChestId = chestData.id;
 			for (int i = 0; i < openCount; i++)
 			{
 				OpenChest(chestData);
@@ -113,6 +115,7 @@ namespace manager
 			if (held.count == 0)
 			{
 				userChestCount.Remove(chestData.id);
+				chestData.userChestId = -1;
 			}
 			List<RewardData> rewards = new List<RewardData>(chestData.rewardList);
 			AnalyticsManager.instance.LogEventPackBuy(chestData, rewards);
