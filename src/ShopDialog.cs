@@ -1662,6 +1662,7 @@ public class ShopDialog : Dialog
 						CardData card = ShopDataManager.GetInstance ().GetCardById (data.cardId).Clone ();
 						card.count = 1;
 						ActionManager.getInstanse ().DoAction (ActionManager.Actions.ACTION_ADD_CARD, card);
+						GameScene.instance.callSyncCage ();
 						flingerItem.UpdateCardsLabel (DataManager.GetInstanse ().userData.GetUserCardById (card.id).count, data.birdId);
 						GoalManager.getInstance ().BuyCard (card.count, data.geneId);
 
