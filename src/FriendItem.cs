@@ -11,6 +11,11 @@ public class FriendItem : MonoBehaviour
 	public UITexture friendPic;
 	public GameObject friendContainer;
 	public GameObject requestContainer;
+	/// <summary>
+	/// A friend's buttons: visit his rooms, send him a gift.
+	/// </summary>
+	public UIButton visitBtn;
+	public UIButton giftBtn;
 
 	private FriendData friendData;
 
@@ -21,18 +26,26 @@ public class FriendItem : MonoBehaviour
 		levelVal.text = friendData.Level.ToString();
 		string url = util.Util.getLoadUrlByType("avatar", friendData.ThumbUrl);
 		manager.AssetManager.GetInstance().LoadImage(url, util.Util.getLoadPathByType("avatar"), ImgDownloadComplete);
+		visitBtn.onClick.Clear();
+		EventDelegate.Add(visitBtn.onClick, () => GameScene.instance.VisitFriend(DataManager.GetInstanse().userData.getFriendById(friendData.Id)));
+		giftBtn.onClick.Clear();
+		EventDelegate.Add(giftBtn.onClick, () => manager.GiftGameObject.instance.SendGiftToFriend(int.Parse(friendData.Id)));
 	}
 
 	public void ShowFriendView()
 	{
 		friendContainer.SetActive(true);
 		requestContainer.SetActive(false);
+		visitBtn.gameObject.SetActive(true);
+		giftBtn.gameObject.SetActive(true);
 	}
 
 	public void ShowRequestsView()
 	{
 		requestContainer.SetActive(true);
 		friendContainer.SetActive(false);
+		visitBtn.gameObject.SetActive(false);
+		giftBtn.gameObject.SetActive(false);
 	}
 
 	private void ImgDownloadComplete(string path)

@@ -1,3 +1,4 @@
+using manager;
 using UnityEngine;
 
 /// <summary>
@@ -7,11 +8,18 @@ public class FriendsDialog : Dialog
 {
 	public ProfileTab profileTabScript;
 	public FriendsTab friendsTabScript;
+	public CommunityTab communityTabScript;
 	public RequestPanelScript requestPanelScript;
+	public GiftGameObject giftGameObject;
 	/// <summary>
 	/// The badge on the requests tab while a request waits for an answer.
 	/// </summary>
 	public GameObject requestNotificationSign;
+
+	public override void InitDialogMode()
+	{
+		dialogModes.Add(MODE_TYPE_QUEUE_LAST);
+	}
 
 	public void HideRequestNotificationSign()
 	{
@@ -22,11 +30,19 @@ public class FriendsDialog : Dialog
 	{
 		profileTabScript.gameObject.SetActive(true);
 		friendsTabScript.gameObject.SetActive(false);
+		profileTabScript.UpdateProfile();
 	}
 
+	/// <summary>
+	/// The friends tab: users found by name (random users when the name is empty) and the
+	/// requests that wait for an answer.
+	/// </summary>
 	public void CommunityTabSelected(string name)
 	{
 		profileTabScript.gameObject.SetActive(false);
 		friendsTabScript.gameObject.SetActive(true);
+		friendsTabScript.UserRenamed(DataManager.GetInstanse().userData.firstName);
+		communityTabScript.InitCommunityView(string.IsNullOrEmpty(name) ? null : name);
+		requestPanelScript.InitRequestView(FriendsManager.GetInstance().receivedRequestsList);
 	}
 }

@@ -175,6 +175,11 @@ public class GameScene : MonoBehaviour
 
 	private readonly List<Timer> updateables = new List<Timer>();
 
+	/// <summary>
+	/// The index of the visited friend's room in his list.
+	/// </summary>
+	private int friendCageIndex;
+
 	private void Awake()
 	{
 		instance = this;
@@ -308,7 +313,11 @@ public class GameScene : MonoBehaviour
 	/// </summary>
 	private void PlaceDogs()
 	{
-		CageData cage = DataManager.GetInstanse().GetUserCurCage();
+		PlaceDogs(DataManager.GetInstanse().GetUserCurCage());
+	}
+
+	private void PlaceDogs(CageData cage)
+	{
 		cageNameLabel.text = cage.name;
 		HttpClientManager.getInstance().userCageId = cage.userCageId;
 		currencyCollectorFactory.InitFactory();
@@ -464,11 +473,26 @@ public class GameScene : MonoBehaviour
 
 	/// <summary>
 	/// Switches the room to another of the player's cages and puts its dogs in it. friendData names
-	/// whose rooms are visited (null for the player's own; the game has no visits to friends yet).
+	/// whose rooms are visited (null for the player's own).
 	/// </summary>
 	public void setCage(FriendData friendData, string userCageId)
 	{
 		UserData userData = DataManager.GetInstanse().userData;
+		if (friendData != null)
+		{
+			for (int i = 0; i < friendData.Cages.Count; i++)
+			{
+				if (friendData.Cages[i].userCageId == userCageId)
+				{
+					ClearDogs();
+					ClearItems();
+					friendCageIndex = i;
+					PlaceDogs(friendData.Cages[i]);
+					return;
+				}
+			}
+			return;
+		}
 		for (int i = 0; i < userData.cages.Count; i++)
 		{
 			if (userData.cages[i].userCageId == userCageId)
@@ -483,9 +507,26 @@ public class GameScene : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Visits a friend: his first room with its dogs, and the menus of the friend's view (Home in
+	/// place of the shop).
+	/// </summary>
+	public void VisitFriend(FriendData friendData)
+	{
+		callSyncCage();
+		DataManager.GetInstanse().userData.currentFriend = friendData;
+		Global.currentViewMode = Global.ViewMode.viewModeFriend;
+		DialogManager.GetInstance().HideFriendsDialog();
+		menuDialogScript.ChangeToFriendView();
+		roomMenuDialogScript.ShowFriendsModeView();
+		setCage(friendData, friendData.Cages[0].userCageId);
+	}
+
 	public void HomeBtnPressed()
 	{
 		Global.currentViewMode = Global.ViewMode.viewModeUser;
+		menuDialogScript.ChangeToUserView();
+		roomMenuDialogScript.HideFriendsModeView();
 		setCage(null, DataManager.GetInstanse().GetUserCurCage().userCageId);
 	}
 
@@ -502,6 +543,12 @@ public class GameScene : MonoBehaviour
 	public void InitCageCells()
 	{
 		UserData userData = DataManager.GetInstanse().userData;
+		if (Global.currentViewMode == Global.ViewMode.viewModeFriend)
+		{
+			cagesDialogScript.InitView(userData.currentFriend.Cages, false, userData.level, friendCageIndex, userData.currentFriend.Cages.Count);
+			DialogManager.GetInstance().ShowCageDialog();
+			return;
+		}
 		cagesDialogScript.InitView(userData.cages, true, userData.level, userData.curCage, userData.configData.cageLevelsList.Count);
 		DialogManager.GetInstance().ShowCageDialog();
 	}

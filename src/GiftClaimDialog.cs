@@ -35,4 +35,9 @@ public class GiftClaimDialog : Dialog
 	{
 		sellPriceLabel.text = price;
 	}
+
+	public override void InitDialogMode()
+	{
+		dialogModes.Add(MODE_TYPE_FORCE_SHOW);
+	}
 }

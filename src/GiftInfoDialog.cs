@@ -11,4 +11,9 @@ public class GiftInfoDialog : Dialog
 	{
 		descriptionLabel.text = StringsConstants.gift_message;
 	}
+
+	public override void InitDialogMode()
+	{
+		dialogModes.Add(MODE_TYPE_SUB_DIALOG);
+	}
 }

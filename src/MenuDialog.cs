@@ -2,6 +2,7 @@ using data;
 using DG.Tweening;
 using loader;
 using manager;
+using menuNotifications;
 using UnityEngine;
 using util;
 
@@ -75,6 +76,9 @@ public class MenuDialog : SemiDialog
 
         // Runs after the visibility changes so the grid closes the gaps left by hidden buttons.
         buttonsGrid.Reposition();
+
+        friendsBtn.GetComponent<FriendNotification>().UpdateNotifacationSign();
+        almanacBtn.GetComponent<AlmanacNotification>().UpdateNotifacationSign();
     }
 
     private void Awake()
@@ -89,6 +93,10 @@ public class MenuDialog : SemiDialog
 
         EventDelegate.Add(decorBtn.onClick, DecorBtnClick);
         EventDelegate.Add(inventoryBtn.onClick, InventoryClick);
+
+        // The badges of the friends button (gifts, requests) and the almanac button (cards).
+        friendsBtn.gameObject.AddComponent<FriendNotification>();
+        almanacBtn.gameObject.AddComponent<AlmanacNotification>();
 
         // Set here so the menu does not stay open after another dialog opens.
         stayAfterDialog = false;

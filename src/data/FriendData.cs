@@ -29,6 +29,12 @@ namespace data
 			LastName = Util.OptString(json, "last_name", string.Empty);
 			Experience = Util.OptLong(json, "experience", 0);
 			ThumbUrl = Util.OptString(json, "pic_url", string.Empty);
+			// A friend's rooms, with their dogs, for a visit.
+			IList cagesJson = json["user_cages"] as IList;
+			for (int i = 0; cagesJson != null && i < cagesJson.Count; i++)
+			{
+				Cages.Add(new CageData((IDictionary)cagesJson[i], i));
+			}
 		}
 	}
 }

@@ -23,6 +23,7 @@ namespace manager
         {
             limitCount = DataManager.GetInstanse().userData.configData.sentGiftsLimit;
             limitTimer = DataManager.GetInstanse().userData.configData.sentGiftsTimer;
+            InitGiftLimits();
         }
 
         // Update is called once per frame
