@@ -34,4 +34,17 @@ public class FriendsTab : MonoBehaviour
 	{
 		userNameLabel.text = name;
 	}
+
+	/// <summary>
+	/// The tab's info buttons: about friends, about sending gifts.
+	/// </summary>
+	public void FriendInfoBtnClick()
+	{
+		manager.DialogManager.GetInstance().ShowFriendPopupDialog();
+	}
+
+	public void GiftInfoBtnClick()
+	{
+		manager.DialogManager.GetInstance().ShowGiftPopupDialog();
+	}
 }

@@ -59,6 +59,7 @@ public class LoadingScene : MonoBehaviour
 		GlobalScene.instance.RunOnMainThread(delegate
 		{
 			DataManager.GetInstanse().userData = new data.UserData((IDictionary)json);
+			NewsManager.GetInstance().InitNews(((IDictionary)json)["news"] as IList);
 			PreferenceManager.SetUserId(DataManager.GetInstanse().userData.id);
 			SceneManager.LoadScene("GameScene");
 		});

@@ -46,6 +46,7 @@ public class Rename : Dialog
 	public override void InitDialogMode()
 	{
 		dialogModes.Add(MODE_TYPE_QUEUE_LAST);
+		dialogModes.Add(MODE_TYPE_FORCE_SHOW);
 	}
 
 	public void RenameUser()

@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using util;
 
 namespace data
 {
@@ -18,5 +20,20 @@ namespace data
 		/// When the news was released, as stored for the "seen" check.
 		/// </summary>
 		public long dateReleased;
+
+		public NewsData(IDictionary json)
+		{
+			id = Util.OptInt(json, "id");
+			title = Util.OptString(json, "title", string.Empty);
+			descrpition = Util.OptString(json, "description", string.Empty);
+			imgUrl = Util.OptString(json, "img_url", string.Empty);
+			tutorialCards = Util.OptInt(json, "tutorial_cards");
+			dateReleased = Util.OptLong(json, "date_released");
+			IList textsJson = json["texts"] as IList ?? new ArrayList();
+			foreach (object text in textsJson)
+			{
+				texts.Add(text.ToString());
+			}
+		}
 	}
 }

@@ -39,6 +39,12 @@ namespace manager
 				FacebookLogin();
 				return;
 			}
+			// The profile's invite button opens the invite dialog, with the invite event's steps.
+			if (!GameScene.instance.facebookInviteDialog.IsOpen)
+			{
+				DialogManager.GetInstance().ShowInviteFriendsDialog();
+				return;
+			}
 			AnalyticsManager.instance.LogBaseParrams(AnalyticsManager.EVENT_INVITE_FRIEND);
 		}
 

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using data;
 
@@ -19,6 +20,18 @@ namespace manager
 				instance = new NewsManager();
 			}
 			return instance;
+		}
+
+		/// <summary>
+		/// Takes the news the server sent with the user info, as it sent them (latest first).
+		/// </summary>
+		public void InitNews(IList newsJson)
+		{
+			allNews.Clear();
+			foreach (object news in newsJson ?? new ArrayList())
+			{
+				allNews.Add(new NewsData((IDictionary)news));
+			}
 		}
 	}
 }
