@@ -12,6 +12,8 @@ using util;
 [RequireComponent(typeof(InputController))]
 [RequireComponent(typeof(DialogQueueManager))]
 [RequireComponent(typeof(TutorialManager))]
+[RequireComponent(typeof(TutorialGuideManager))]
+[RequireComponent(typeof(GestureTutorialManager))]
 [RequireComponent(typeof(ZoomController))]
 [RequireComponent(typeof(LookAtCam))]
 [RequireComponent(typeof(Camera))]

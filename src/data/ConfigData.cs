@@ -40,6 +40,10 @@ namespace data
 		public List<FoodContractData> foodContracts = new List<FoodContractData>();
 		public Dictionary<string, SupportedLanguageData> supportedLanguages = new Dictionary<string, SupportedLanguageData>();
 		public Dictionary<string, ProgressiveEventsData> progressiveEvents = new Dictionary<string, ProgressiveEventsData>();
+		/// <summary>
+		/// The tutorial's steps in order, each with its sub steps.
+		/// </summary>
+		public List<TutorialStep.TutorialStepData> tutorialSteps = new List<TutorialStep.TutorialStepData>();
 		public int themeUnlockFeather;
 		public int itemUnlockFeather;
 		public int fishUnlockFeather;
@@ -168,6 +172,10 @@ namespace data
 			foreach (DictionaryEntry entry in events)
 			{
 				progressiveEvents.Add(entry.Key.ToString(), new ProgressiveEventsData((IDictionary)entry.Value));
+			}
+			foreach (IDictionary step in json["tutorial_steps"] as IList ?? new ArrayList())
+			{
+				tutorialSteps.Add(new TutorialStep.TutorialStepData(step));
 			}
 			themeUnlockFeather = Util.OptInt(json, "theme_unlock_feather", 0);
 			itemUnlockFeather = Util.OptInt(json, "item_unlock_feather", 0);

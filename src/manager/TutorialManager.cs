@@ -4,8 +4,9 @@ using UnityEngine;
 namespace manager
 {
 	/// <summary>
-	/// Walks the player through the tutorial steps: each sub step ends when the event named by its
-	/// completeEventName is triggered through EventManager.
+	/// Walks the player through the tutorial steps of the config: each sub step shows its bubble (or,
+	/// in a guide step, the tutorial guide) and ends when the event named by its completeEventName
+	/// is triggered through EventManager; a bubble ends once it has slid away.
 	/// </summary>
 	public class TutorialManager : MonoBehaviour
 	{
@@ -51,6 +52,14 @@ namespace manager
 
 		private void Start()
 		{
+			if (PreferenceManager.getInstance().IsTutorialPassed())
+			{
+				return;
+			}
+			foreach (TutorialStep.TutorialStepData stepData in DataManager.GetInstanse().userData.configData.tutorialSteps)
+			{
+				steps.Add(new TutorialStep(stepData));
+			}
 			currentStepIndex = PreferenceManager.getInstance().GetTutorialStepIndex();
 			WaitForSubStepEnd();
 		}
@@ -83,7 +92,16 @@ namespace manager
 			{
 				return;
 			}
-			awaitedEvent = step.stepData.tutorialSubSteps[step.currentSubStepIndex].subStepData.completeEventName;
+			TutorialSubStep.TutorialSubStepData subStepData = step.stepData.tutorialSubSteps[step.currentSubStepIndex].subStepData;
+			if (step.stepData.type == TutorialStep.TYPE_GUIDE)
+			{
+				GetComponent<TutorialGuideManager>().ShowGuide(subStepData.text, TutorialGuideManager.happyMode);
+			}
+			else
+			{
+				GameScene.instance.tutorialBubbleScript.Init(subStepData);
+			}
+			awaitedEvent = subStepData.completeEventName;
 			EventManager.StartListening(awaitedEvent, OnSubStepEnd);
 		}
 
@@ -92,12 +110,36 @@ namespace manager
 			if (awaitedEvent != null)
 			{
 				EventManager.StopListening(awaitedEvent, OnSubStepEnd);
+				EventManager.StopListening(awaitedEvent, NextSubStep);
 				awaitedEvent = null;
 			}
 		}
 
+		/// <summary>
+		/// The sub step's action is done: the guide closes at once, the bubble slides away first.
+		/// </summary>
 		private void OnSubStepEnd()
 		{
+			StopWaiting();
+			if (GetCurrnetStep().stepData.type == TutorialStep.TYPE_GUIDE)
+			{
+				if (GameScene.instance.isTutorialGuideOpen)
+				{
+					GetComponent<TutorialGuideManager>().CloseGuideTutorial();
+				}
+				NextSubStep();
+			}
+			else
+			{
+				awaitedEvent = SUB_STEP_END_EVENT;
+				EventManager.StartListening(awaitedEvent, NextSubStep);
+				GameScene.instance.tutorialBubbleScript.Close();
+			}
+		}
+
+		private void NextSubStep()
+		{
+			StopWaiting();
 			TutorialStep step = GetCurrnetStep();
 			AnalyticsManager.instance.LogTutorialStep(currentStepIndex, step);
 			tutorialObject = null;
@@ -110,6 +152,11 @@ namespace manager
 				{
 					PreferenceManager.getInstance().SetTutorialPassed(true);
 					AnalyticsManager.instance.LogTutorialFinished();
+					InputController.instance.isTutorialMode = false;
+					if (GameScene.instance.tutorialBubbleScript.IsOpen)
+					{
+						GameScene.instance.tutorialBubbleScript.Hide();
+					}
 				}
 			}
 			WaitForSubStepEnd();
