@@ -39,9 +39,11 @@ namespace manager
 				FacebookLogin();
 				return;
 			}
-			// The profile's invite button opens the invite dialog, with the invite event's steps.
+			// The profile's invite button opens the invite dialog, with the invite event's steps, in
+			// place of the friends dialog.
 			if (!GameScene.instance.facebookInviteDialog.IsOpen)
 			{
+				DialogManager.GetInstance().HideFriendsDialog();
 				DialogManager.GetInstance().ShowInviteFriendsDialog();
 				return;
 			}

@@ -6,7 +6,8 @@ namespace manager
 	/// <summary>
 	/// Walks the player through the tutorial steps of the config: each sub step shows its bubble (or,
 	/// in a guide step, the tutorial guide) and ends when the event named by its completeEventName
-	/// is triggered through EventManager; a bubble ends once it has slid away.
+	/// is triggered through EventManager; a bubble ends once it has slid away. A step with a
+	/// requirement starts once the event it names has happened.
 	/// </summary>
 	public class TutorialManager : MonoBehaviour
 	{
@@ -92,6 +93,12 @@ namespace manager
 			{
 				return;
 			}
+			if (step.currentSubStepIndex == 0 && step.stepData.requirement != string.Empty && !PreferenceManager.getInstance().IsTutorialRequirement(step.stepData.requirement))
+			{
+				awaitedEvent = step.stepData.requirement;
+				EventManager.StartListening(awaitedEvent, OnRequirementMet);
+				return;
+			}
 			TutorialSubStep.TutorialSubStepData subStepData = step.stepData.tutorialSubSteps[step.currentSubStepIndex].subStepData;
 			if (step.stepData.type == TutorialStep.TYPE_GUIDE)
 			{
@@ -111,8 +118,15 @@ namespace manager
 			{
 				EventManager.StopListening(awaitedEvent, OnSubStepEnd);
 				EventManager.StopListening(awaitedEvent, NextSubStep);
+				EventManager.StopListening(awaitedEvent, OnRequirementMet);
 				awaitedEvent = null;
 			}
+		}
+
+		private void OnRequirementMet()
+		{
+			PreferenceManager.getInstance().SetTutorialRequirement(awaitedEvent);
+			WaitForSubStepEnd();
 		}
 
 		/// <summary>
