@@ -47,7 +47,7 @@ public class SocialAndTutorialTests : ServerTest
 	public void TheFriendsTabFindsUsersAndAnswersRequestsAndTheBadgeClears()
 	{
 		HostTests.Play(GameStartTests.SignUp);
-		Assert.Contains("notification", HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5", "show GameScene/menuDialogScript/friendsBtn").Replace("notification (inactive)", ""));
+		Assert.Contains("\n  notification\n", HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5", "show GameScene/menuDialogScript/friendsBtn"));
 		HostTests.Run(Named);
 
 		Assert.Equal(7, FriendsTab("").Split('\n').Count(line => line.Contains("friendItemPrefab(Clone)")));
