@@ -520,6 +520,7 @@ public class GameScene : MonoBehaviour
 		Global.currentViewMode = Global.ViewMode.viewModeFriend;
 		DialogManager.GetInstance().HideFriendsDialog();
 		menuDialogScript.ChangeToFriendView();
+		menuDialogScript.SetCageButtonMode();
 		roomMenuDialogScript.ShowFriendsModeView();
 		setCage(friendData, friendData.Cages[0].userCageId);
 	}
@@ -528,6 +529,7 @@ public class GameScene : MonoBehaviour
 	{
 		Global.currentViewMode = Global.ViewMode.viewModeUser;
 		menuDialogScript.ChangeToUserView();
+		menuDialogScript.SetCageButtonMode();
 		roomMenuDialogScript.HideFriendsModeView();
 		setCage(null, DataManager.GetInstanse().GetUserCurCage().userCageId);
 	}
