@@ -47,7 +47,10 @@ public class SocialAndTutorialTests : ServerTest
 	public void TheFriendsTabFindsUsersAndAnswersRequestsAndTheBadgeClears()
 	{
 		HostTests.Play(GameStartTests.SignUp);
-		Assert.Contains("\n  notification\n", HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5", "show GameScene/menuDialogScript/friendsBtn"));
+		// The friends button (hidden below its level) carries the badge: a gift and requests wait.
+		HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5");
+		GameObject badge = GameScene.instance.menuDialogScript.friendsBtn.GetComponent<menuNotifications.FriendNotification>().notification.gameObject;
+		Assert.True(badge.activeSelf);
 		HostTests.Run(Named);
 
 		Assert.Equal(7, FriendsTab("").Split('\n').Count(line => line.Contains("friendItemPrefab(Clone)")));
@@ -63,7 +66,8 @@ public class SocialAndTutorialTests : ServerTest
 		// The received gift claimed: nothing waits any more, and the friends button's badge goes.
 		HostTests.Run("send friendsDialogScript/giftGameObject SetGiftDialog", "wait 0.5", "send giftDialogScript ClaimGift", "wait 0.5", "tap giftClaimDialog/buyBtn", "wait 0.5");
 		Assert.Equal(530, DataManager.GetInstanse().userData.coin);
-		Assert.Contains("notification (inactive)", HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5", "show GameScene/menuDialogScript/friendsBtn"));
+		HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5");
+		Assert.False(badge.activeSelf);
 	}
 
 	[Fact]
@@ -127,6 +131,7 @@ public class SocialAndTutorialTests : ServerTest
 		Assert.Contains("text \"Feed it to fill its level bar.\"", cards);
 		Transform row = GameScene.instance.tutorialDialogDynamic.tutorialObjects.transform;
 		float card = row.GetChild(1).position.x - row.GetChild(0).position.x;
+		Assert.True(card > 0);
 		float start = row.position.x;
 		HostTests.Run("tap tutorialObjects/Dynamic Tutorial Item(Clone)/rightBtn", "wait 0.5");
 		Assert.Equal(start - card, row.position.x, 3);
