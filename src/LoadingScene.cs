@@ -61,6 +61,7 @@ public class LoadingScene : MonoBehaviour
 			DataManager.GetInstanse().userData = new data.UserData((IDictionary)json);
 			DataManager.GetInstanse().userData.CalculateCanSendMail();
 			AnalyticsManager.instance.SetUserProperties();
+			NewsManager.GetInstance().InitNews(((IDictionary)json)["news"] as IList);
 			PreferenceManager.SetUserId(DataManager.GetInstanse().userData.id);
 			SceneManager.LoadScene("GameScene");
 		});
