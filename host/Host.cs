@@ -24,6 +24,7 @@ public static class Host
 	{
 		EngineLoop.Reset();
 		EngineLoop.SceneLoaded = AddSceneObjects;
+		EngineLoop.PrefabLoaded = AddPrefabObjects;
 		EngineLoop.RunTimeOnly.Add(typeof(DogAI));
 		EngineLoop.CreateRoot("GlobalScene", typeof(GlobalScene));
 		EngineLoop.CreateRoot("LoadingScene", typeof(Camera), typeof(LoadingScene)).tag = "MainCamera";
@@ -115,6 +116,19 @@ public static class Host
 			if (dialog.transform.parent == root.transform)
 			{
 				dialog.transform.SetParent(Child(container, dialog.GetType().Name).transform, false);
+			}
+		}
+	}
+
+	// What a prefab holds beyond its filled fields: the almanac's stars item has its four stars.
+	private static void AddPrefabObjects(string path, GameObject prefab)
+	{
+		if (path == "Prefabs/SelectStarsItem")
+		{
+			Transform stars = prefab.AddComponent<AlmanacStarsItem>().starsContainer;
+			for (int i = 1; i <= 4; i++)
+			{
+				Child(stars.gameObject, "star" + i).AddComponent<UISprite>();
 			}
 		}
 	}

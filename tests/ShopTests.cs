@@ -119,6 +119,10 @@ public class ShopTests : ServerTest
 		InputController.GetInstance().isTutorialMode = false;
 		string hounds = HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5", "tap GameScene/menuDialogScript/almanacBtn", "wait 0.5", "tap almanacDialog/dogHoundBtn", "wait 0.5", "show almanacDialog/almanacItemsGrid");
 		Assert.Equal(2, hounds.Split("AlmanacItem(Clone)").Length - 1);
+		// The first stars item holds one star: the one-star hound is left; picking it again shows all.
+		string oneStar = HostTests.Run("tap almanacDialog/selectStarsBtn", "tap almanacDialog/selectStarsGrid/SelectStarsItem(Clone)/selectBtn", "wait 0.5", "show almanacDialog/almanacItemsGrid");
+		Assert.Equal(1, oneStar.Split("AlmanacItem(Clone)").Length - 1);
+		HostTests.Run("tap almanacDialog/selectStarsBtn", "tap almanacDialog/selectStarsGrid/SelectStarsItem(Clone)/selectBtn", "wait 0.5");
 		string golden = HostTests.Run("type almanacDialog/searchInput gold", "tap almanacDialog/searchBtn", "wait 0.5", "show almanacDialog/almanacItemsGrid");
 		Assert.Equal(1, golden.Split("AlmanacItem(Clone)").Length - 1);
 

@@ -20,6 +20,9 @@ namespace UnityEngine
 		// Called with each scene's root once LoadScene has made it, so that the host can add what the scene file would hold.
 		public static Action<GameObject> SceneLoaded;
 
+		// Called with each prefab that Resources loads, so that the host can add what the prefab file would hold.
+		public static Action<string, GameObject> PrefabLoaded;
+
 		// Script types that only the game makes at run time: a serialized field of one stays empty, as no scene holds it.
 		public static readonly HashSet<Type> RunTimeOnly = new HashSet<Type>();
 

@@ -23,6 +23,10 @@ namespace UnityEngine
 					o.name = name;
 				}
 				loaded[type + ":" + path] = o;
+				if (o is GameObject prefab)
+				{
+					EngineLoop.PrefabLoaded?.Invoke(path, prefab);
+				}
 			}
 			return o;
 		}
