@@ -135,17 +135,11 @@ public class DataManager
 	}
 
 	/// <summary>
-	/// Gives today's reward (the day in lastClaimedRewardDay) when it is an ordinary one, and marks
-	/// the day claimed.
+	/// Offers today's reward (the day in lastClaimedRewardDay) in the daily reward dialog, with the
+	/// seven days' cards; the dialog claims it.
 	/// </summary>
 	public void GiveDailyReward()
 	{
-		RewardData reward;
-		if (userData.dailyRewards.TryGetValue(userData.lastClaimedRewardDay, out reward) && ((DailyRewardData)reward).rewardType.Equals(DailyRewardData.ORDINARY))
-		{
-			RewardManager.GetInstance().AddAllRewardsAndSync(new List<RewardData> { reward });
-			HttpClientManager.getInstance().ClaimDailyReward(new HttpClientManager.RequestObject());
-		}
-		userData.lastClaimedRewardDay = "0";
+		DialogManager.GetInstance().ShowRewardDialog(GameScene.instance.dailyRewardDialog, Dialog.MODE_TYPE_QUEUE_LAST, userData.dailyRewardsList, false);
 	}
 }

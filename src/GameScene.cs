@@ -121,6 +121,7 @@ public class GameScene : MonoBehaviour
 	public Loading loadingDialogDynamic;
 	public LoadingBlack loadingBlackDialog;
 	public RouletteEggDialog rouletteEggDialogScript;
+	public DailyRewardDialog dailyRewardDialog;
 
 	/// <summary>
 	/// The brown of the dialogs' texts.
@@ -200,6 +201,7 @@ public class GameScene : MonoBehaviour
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
 		QuestsManager.GetInstance().GetUserQuests();
+		DialogManager.GetInstance().ShowFirstDialogsInGame();
 	}
 
 	private void Update()

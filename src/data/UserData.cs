@@ -186,13 +186,10 @@ namespace data {
 				IDictionary dailyRewardsJson = (IDictionary)userInfoJson["daily_rewards"];
 				DailyRewardData reward = null;
 				IDictionary rewardJson = null;
-				// A non-ordinary entry reuses the previous ordinary reward object and only changes
-				// its type and day, so the same object is added twice to both collections; a
-				// non-ordinary entry coming first throws on the null reward.
 				foreach (DictionaryEntry rewardJsonData in dailyRewardsJson) {
 					rewardJson = (IDictionary)rewardJsonData.Value;
+					reward = new DailyRewardData(rewardJson);
 					if (rewardJson["reward_type"].Equals(DailyRewardData.ORDINARY)) {
-						reward = new DailyRewardData(rewardJson);
 						reward.rewardType = DailyRewardData.ORDINARY;
 					}else{
 						reward.rewardType = DailyRewardData.ROULETTE;
