@@ -79,6 +79,10 @@ public class PrologueDialog: Dialog {
 
     public void Init() {
         LoadProloguePrefab();
+        // Without a prefab for this chapter the dialog has hidden itself and there are no slides.
+        if (prefabsContainer.transform.childCount == 0) {
+            return;
+        }
 
         // Slides are found by global name with a 1-based suffix. Their count is the number of
         // children under the loaded prologue root, and a missing name throws.
@@ -139,7 +143,7 @@ public class PrologueDialog: Dialog {
 
     /// <summary>
     /// The previous prologue is cleared first. Without a prefab for this chapter the dialog hides
-    /// at once, and Init then fails on the empty child list.
+    /// at once.
     /// </summary>
     public void LoadProloguePrefab() {
         NGUITools.DestroyChildren(prefabsContainer.gameObject.transform);

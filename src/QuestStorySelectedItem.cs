@@ -1,4 +1,5 @@
 using data;
+using manager;
 using UnityEngine;
 
 /// <summary>
@@ -67,6 +68,32 @@ public class QuestStorySelectedItem : MonoBehaviour
 		requirementDogSprite.gameObject.SetActive(false);
 		requirementLevelSprite.gameObject.SetActive(false);
 		requirementStarSprite.gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// The slot's remove button (wired in the scene): the dog leaves the story or daily quest's slot,
+	/// which shows what the quest asks for again.
+	/// </summary>
+	public void RemoveBtnClick()
+	{
+		QuestStoryDialog dialog = GameScene.instance.questStoryDialog;
+		QuestData questData;
+		if (dialog.selectedQuestItemsList.Contains(this))
+		{
+			questData = QuestsManager.GetInstance().GetStoryQuestData();
+			QuestsManager.GetInstance().ClearCurrentSlot(dogData, indexRequirment);
+		}
+		else if (dialog.selectedDailyQuestItemsList.Contains(this))
+		{
+			questData = QuestsManager.GetInstance().GetDailyQuestData();
+			QuestsManager.GetInstance().ClearCurrentDailyQuestSlot(dogData, indexRequirment);
+		}
+		else
+		{
+			return;
+		}
+		dialog.DeselectDogItemByData(dogData);
+		InitDefaultView(questData, indexRequirment);
 	}
 
 	public void ShowRequirementDogGreen()

@@ -78,6 +78,26 @@ namespace manager
 			HttpClientManager.getInstance().AddCreature(birdId, name, gender, BirdData.egg, DataManager.GetInstanse().GetUserCurCage().userCageId, request);
 		}
 
+		/// <summary>
+		/// Adds experience; each step of the level table it reaches is a level up, with its dialog
+		/// and the menu's buttons of the new level. The HUD shows the experience within the level.
+		/// </summary>
+		private void AddExperience(int count)
+		{
+			UserData userData = DataManager.GetInstanse().userData;
+			userData.experience += count;
+			// The table's last step has no level after it.
+			while (userData.level < userData.configData.leveling.Length - 1 && userData.experience >= userData.configData.leveling[userData.level])
+			{
+				userData.LevelUp();
+				DialogManager.GetInstance().ShowLevelUpDialog(StringsConstants.levelup_title, StringsConstants.levelup_desc, userData.level.ToString(), StringsConstants.ok, DialogManager.GetInstance().HideLevelUp);
+				GameScene.instance.menuDialogScript.SetFriendButtonMode();
+				GameScene.instance.menuDialogScript.SetCageButtonMode();
+				GameScene.instance.menuDialogScript.BlockButtonsByLevel();
+			}
+			GameScene.instance.setExp(userData.experience, userData.configData.leveling[userData.level], userData.configData.leveling[userData.level - 1], userData.level);
+		}
+
 		private void GiveReward(RewardData reward)
 		{
 			int count = reward.valueObject.count;
@@ -99,7 +119,7 @@ namespace manager
 			}
 			else if (reward.type == TYPE_EXP)
 			{
-				DataManager.GetInstanse().userData.experience += count;
+				AddExperience(count);
 			}
 			else if (reward.type == TYPE_CARD)
 			{
