@@ -1,53 +1,135 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
+using manager;
 using UnityEngine;
+using util;
 using Xunit;
 
 // Quests, experience and levels, the rate dialog, breeding, goals and the daily reward, with the game server's stand-in running on this machine.
-public class QuestsAndLevelsTests : IDisposable
+public class QuestsAndLevelsTests : ServerTest
 {
-	readonly int port = GameStartTests.FreePort();
-	readonly string stateFolder = Directory.CreateTempSubdirectory("game-server").FullName;
-
-	public QuestsAndLevelsTests()
-	{
-		Environment.SetEnvironmentVariable("GAME_SERVER_STATE", stateFolder);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port + "/");
-		GameServer.Start(port);
-	}
-
-	public void Dispose()
-	{
-		GameServer.Stop();
-	}
-
 	// Changes the stored player while the server is down, as time passing would.
-	void ChangeStoredPlayer(Action<JsonObject> change)
+	static void ChangeStoredPlayer(Action<JsonObject> change)
 	{
 		GameServer.Stop();
-		string file = Path.Combine(stateFolder, "state.json");
+		string file = Path.Combine(Environment.GetEnvironmentVariable("GAME_SERVER_STATE"), "state.json");
 		JsonObject state = (JsonObject)JsonNode.Parse(File.ReadAllText(file));
 		change((JsonObject)state["profile"]["user_info"]);
 		File.WriteAllText(file, state.ToJsonString());
-		GameServer.Start(port);
+		GameServer.Start(new Uri(Environment.GetEnvironmentVariable("GAME_SERVER_URL")).Port);
+	}
+
+	// The first story quest with its dog: started, sped up with diamonds and claimed.
+	static readonly string[] FirstStoryQuest = { "send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 1",
+		"send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 1", "tap questStoryDialog/claimBtn", "wait 2" };
+
+	// The program starts again; its singletons start over, as in a new process.
+	static string Play(params string[] commands)
+	{
+		QuestsManager.ClearInstance();
+		return HostTests.Play(commands);
+	}
+
+	static void StartAgain()
+	{
+		QuestsManager.ClearInstance();
+		Host.Start();
+	}
+
+	// A player whose tutorial is behind him, with the stored level and experience.
+	static void StartPastTheTutorial(int level, int experience)
+	{
+		Play(GameStartTests.SignUp);
+		HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1");
+		ShopDataManager.GetInstance(); // TEMP until main starts the shop data
+		PreferenceManager.getInstance().SetTutorialPassed(true);
+		ChangeStoredPlayer(user => { user["level"] = level; user["experience"] = experience; });
+		StartAgain();
+		HostTests.Run("wait 3");
+		ShopDataManager.GetInstance(); // TEMP until main starts the shop data
+	}
+
+	[Fact]
+	public void AStoryQuestIsStartedSpedUpAndClaimedAndADailyQuestToo()
+	{
+		Play(GameStartTests.SignUp);
+		HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1");
+		ShopDataManager.GetInstance(); // TEMP until main starts the shop data
+		// Its slot is empty: the quest can't start.
+		Assert.Contains("Toast: All slots must be occupied", HostTests.Run("send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/startBtn", "wait 1"));
+		string slot = HostTests.Run("tap questStoryDialog/questGridView/gene1", "show questStoryDialog/selectedQuestDogsGrid");
+		Assert.Contains("nameLabel \"Bella\"", slot);
+		Assert.Contains("nameLabel \"\"", HostTests.Run("send questStoryDialog/selectedQuestDogsGrid/selectedDogPrefab(Clone) RemoveBtnClick", "show questStoryDialog/selectedQuestDogsGrid"));
+
+		Assert.Contains("coinsLabel \"540\"", HostTests.Run("tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 1", "show GameScene/coinsLabel"));
+		Assert.True(DataManager.GetInstanse().GetAllDogs().Find(dog => dog.name == "Bella").inQuest);
+		Assert.Contains("feathersLabel \"19\"", HostTests.Run("send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 1", "show GameScene/feathersLabel"));
+		string claimed = HostTests.Run("tap questStoryDialog/claimBtn", "wait 2", "show GameScene/coinsLabel", "show questCompleteDialogScript");
+		Assert.Contains("coinsLabel \"640\"", claimed);
+		Assert.Contains("questTitle \"First walk\"", claimed);
+
+		// The quest's experience opened the daily quests (level 2); the first one takes 5 seconds.
+		HostTests.Run("tap questCompleteDialogScript/okBtn", "wait 1", "send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/dailyQuestTabBtn", "wait 1", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/dailyStartBtn", "wait 1");
+		Assert.Contains("foodLabel \"70\"", HostTests.Run("wait 6", "send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/dailyQuestTabBtn", "wait 1", "tap questStoryDialog/dailyClaimBtn", "wait 2", "show GameScene/foodLabel"));
+	}
+
+	[Fact]
+	public void ExperienceRaisesTheLevelWithItsDialogAndTheServerKeepsIt()
+	{
+		StartPastTheTutorial(1, 0);
+		string levelUp = HostTests.Run(FirstStoryQuest) + HostTests.Run("show GameScene/levelLabel", "show GameScene/expLabel", "tap questCompleteDialogScript/okBtn", "wait 1", "show levelUpDialogScript");
+		Assert.Contains("levelLabel \"2\"", levelUp);
+		Assert.Contains("expLabel \"0/150\"", levelUp);
+		Assert.Contains("level \"2\"", levelUp);
+		Assert.Contains("levelUpText \"Level Up!\"", levelUp);
+		// The menu's neighbours button opens at level 2.
+		Assert.True(GameScene.instance.menuDialogScript.friendsBtn.gameObject.activeSelf);
+		HostTests.Run("tap levelUpDialogScript/okButton", "wait 1");
+		Assert.False(GameScene.instance.levelUpDialogScript.IsOpen);
+
+		StartAgain();
+		Assert.Contains("levelLabel \"2\"", HostTests.Run("wait 3", "show GameScene/levelLabel"));
+	}
+
+	[Fact]
+	public void AtTheRateLevelFiveStarsOpenTheStoreAndFewerOpenSupport()
+	{
+		StartPastTheTutorial(6, 3900);
+		string rate = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap questCompleteDialogScript/okBtn", "wait 1", "tap levelUpDialogScript/okButton", "wait 1", "show rateDialogScript");
+		Assert.Contains("levelLabel \"7\"", HostTests.Run("show GameScene/levelLabel"));
+		Assert.Contains("star5", rate);
+		// Three stars hand the rating to support.
+		HostTests.Run("tap rateDialogScript/star3", "tap rateDialogScript/sendBtn", "wait 1");
+		Assert.True(GameScene.instance.supportDialog.IsOpen);
+		Assert.Equal(3, GameScene.instance.rateDialogScript.starBtnSprites.Count(star => star.gameObject.activeSelf));
+
+		// Another player gives five: the store page opens and the server keeps the review state.
+		StartPastTheTutorial(6, 3900);
+		string store = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap questCompleteDialogScript/okBtn", "wait 1", "tap levelUpDialogScript/okButton", "wait 1", "tap rateDialogScript/star5", "tap rateDialogScript/sendBtn", "wait 2");
+		Assert.Contains("OpenURL ", store);
+		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);
+		StartAgain();
+		HostTests.Run("wait 3");
+		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);
 	}
 
 	[Fact]
 	public void TheDailyRewardIsCollectedOnceAndTheNextDayIsOfferedADayLater()
 	{
-		string dialog = HostTests.Play(GameStartTests.SignUp) + HostTests.Run("show GameScene/dailyRewardDialog");
+		string dialog = Play(GameStartTests.SignUp) + HostTests.Run("show dailyRewardDialog");
 		Assert.Contains("dayLabel \"Day 1\"", dialog);
 		Assert.Contains("dayLabel \"Day 7\"", dialog);
-		Assert.Contains("coinsLabel \"550\"", HostTests.Run("tap GameScene/dailyRewardDialog/collectBtn", "wait 1", "show GameScene/coinsLabel"));
+		Assert.Contains("coinsLabel \"550\"", HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1", "show GameScene/coinsLabel"));
 
 		// Today's reward is collected: the next start offers none.
-		Host.Start();
-		Assert.Contains("not found: GameScene/dailyRewardDialog", HostTests.Run("wait 3", "show GameScene/dailyRewardDialog"));
+		StartAgain();
+		Assert.Contains("not found: dailyRewardDialog", HostTests.Run("wait 3", "show dailyRewardDialog"));
 
 		ChangeStoredPlayer(user => user["daily_claimed_at"] = (long)user["daily_claimed_at"] - 86400);
-		Host.Start();
-		Assert.Contains("dayLabel \"Day 2\"", HostTests.Run("wait 3", "show GameScene/dailyRewardDialog"));
-		Assert.Contains("foodLabel \"70\"", HostTests.Run("tap GameScene/dailyRewardDialog/closeBtn", "wait 1", "show GameScene/foodLabel"));
+		StartAgain();
+		Assert.Contains("dayLabel \"Day 2\"", HostTests.Run("wait 3", "show dailyRewardDialog"));
+		Assert.Contains("foodLabel \"70\"", HostTests.Run("tap dailyRewardDialog/closeBtn", "wait 1", "show GameScene/foodLabel"));
 	}
 }
