@@ -22,6 +22,20 @@ public class DbAdapter
 		return instance;
 	}
 
+	/// <summary>
+	/// Gives a goal its stored status and count, if it has them.
+	/// </summary>
+	public void ReadGoal(GoalData goalData)
+	{
+		Dictionary<string, object> goals = Json.Deserialize(PlayerPrefs.GetString(KEY_GOALS, "{}")) as Dictionary<string, object> ?? new Dictionary<string, object>();
+		Dictionary<string, object> goal = goals.ContainsKey(goalData.Id.ToString()) ? goals[goalData.Id.ToString()] as Dictionary<string, object> : null;
+		if (goal != null)
+		{
+			goalData.Status = System.Convert.ToInt32(goal["status"]);
+			goalData.CurCount = System.Convert.ToInt32(goal["cur_count"]);
+		}
+	}
+
 	public void CreateOrUpdateGoal(GoalData goalData)
 	{
 		Dictionary<string, object> goals = Json.Deserialize(PlayerPrefs.GetString(KEY_GOALS, "{}")) as Dictionary<string, object> ?? new Dictionary<string, object>();

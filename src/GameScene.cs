@@ -222,6 +222,7 @@ public class GameScene : MonoBehaviour
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
 		QuestsManager.GetInstance().GetUserQuests();
+		GoalManager.getInstance().LoadGoals();
 		DialogManager.GetInstance().ShowFirstDialogsInGame();
 	}
 
@@ -520,6 +521,14 @@ public class GameScene : MonoBehaviour
 		DialogManager.GetInstance().ShowQuestsStoryDialog(true);
 		questStoryDialog.CheckQuestTab();
 		questStoryDialog.InitQuestTab();
+	}
+
+	/// <summary>
+	/// The goals button: the goals screen.
+	/// </summary>
+	public void GoalsBtnClick()
+	{
+		DialogManager.GetInstance().ShowGoalsDialog();
 	}
 
 	public void InitCageCells()

@@ -116,6 +116,31 @@ public class QuestsAndLevelsTests : ServerTest
 	}
 
 	[Fact]
+	public void AGoalCountsAQuestIsClaimedWithItsRewardAndAnotherIsSkipped()
+	{
+		Play(GameStartTests.SignUp);
+		HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1");
+		ShopDataManager.GetInstance(); // TEMP until main starts the shop data
+		string goals = HostTests.Run("send GameScene GoalsBtnClick", "wait 1", "show goalsDialogScript");
+		Assert.Contains("Title \"First quest\"", goals);
+		Assert.Contains("Value \"0 / 1\"", goals);
+		// Its show button leads to the story quest.
+		HostTests.Run("tap goalsDialogScript/gridView/goalItemPrefab(Clone)/GoToItemBtn", "wait 1");
+		Assert.True(GameScene.instance.questStoryDialog.IsOpen);
+
+		string done = HostTests.Run(FirstStoryQuest.Skip(2).ToArray()) + HostTests.Run("show goalCompleteDialogScript");
+		Assert.Contains("titleLabel \"First quest\"", done);
+		goals = HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 1", "send GameScene GoalsBtnClick", "wait 1", "show goalsDialogScript");
+		Assert.Contains("Value \"10 / 1000\"", goals);
+		Assert.Contains("coinsLabel \"690\"", HostTests.Run("send goalsDialogScript/gridView/goalItemPrefab(Clone) InitClaim", "wait 1", "show GameScene/coinsLabel"));
+
+		// Skipping the other costs 5 diamonds; then no goal is left.
+		string skipped = HostTests.Run("send GameScene GoalsBtnClick", "wait 1", "tap goalsDialogScript/gridView/goalItemPrefab(Clone)/SkipBtn", "wait 1", "tap alertDialogScript/okButton", "wait 1", "show GameScene/feathersLabel", "show goalsDialogScript/emptyLabel");
+		Assert.Contains("feathersLabel \"14\"", skipped);
+		Assert.Contains("emptyLabel \"Level up to unlock more goals\"", skipped);
+	}
+
+	[Fact]
 	public void TheDailyRewardIsCollectedOnceAndTheNextDayIsOfferedADayLater()
 	{
 		string dialog = Play(GameStartTests.SignUp) + HostTests.Run("show dailyRewardDialog");

@@ -56,6 +56,7 @@ namespace data
 		/// The feathers it takes to skip a goal.
 		/// </summary>
 		public int goalSkipFeather;
+		public int goalVersion;
 		public bool disablePayment;
 		public float cardSellPriceCoef;
 		public int shopItemsVersion;
@@ -179,6 +180,7 @@ namespace data
 			questDogPointMaxProcent = Util.OptInt(json, "quest_dog_point_max_procent", 100);
 			elixirUnlockLevel = Util.OptInt(json, "elixir_unlock_level", 0);
 			goalSkipFeather = Util.OptInt(json, "goal_skip_feather", 0);
+			goalVersion = Util.OptInt(json, "goal_version", 0);
 			disablePayment = Util.OptInt(json, "disable_payment", 0) == 1;
 			cardSellPriceCoef = Util.OptFloat(json, "card_sell_price_coef", 1);
 			shopItemsVersion = Util.OptInt(json, "shop_items_version", 0);

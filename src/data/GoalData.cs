@@ -13,6 +13,10 @@ namespace data
 		public static readonly int STATUS_CLAIMED = 2;
 
 		public int Id;
+		/// <summary>
+		/// The GoalManager.TYPE of the actions that count towards it.
+		/// </summary>
+		public int Type;
 		public string Title;
 		public string Description;
 		public string Hint;
@@ -43,6 +47,7 @@ namespace data
 		public GoalData(IDictionary json)
 		{
 			Id = Util.OptInt(json, "goal_id", 0);
+			Type = Util.OptInt(json, "type", 0);
 			Title = Util.OptString(json, "title", string.Empty);
 			Description = Util.OptString(json, "description", string.Empty);
 			Hint = Util.OptString(json, "hint", string.Empty);

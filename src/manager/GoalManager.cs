@@ -1,6 +1,13 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
 using data;
+using MiniJSON;
+using UnityEngine;
+using util;
 
 namespace manager
 {
@@ -34,6 +41,8 @@ namespace manager
 
 		private static GoalManager instance;
 
+		private static readonly HttpClient client = new HttpClient();
+
 		public List<GoalData> currentGoals = new List<GoalData>();
 
 		private readonly Dictionary<string, long> progress = new Dictionary<string, long>();
@@ -61,7 +70,85 @@ namespace manager
 			progress.TryGetValue(key, out current);
 			current += Math.Max(1, amount);
 			progress[key] = current;
+			// The current goals of this type (for this value, or for any) count it too; one that
+			// reaches its count is complete and waits for its claim.
+			foreach (GoalData goal in currentGoals)
+			{
+				if (goal.Type == type && (goal.Value == 0 || goal.Value == value) && goal.Status != GoalData.STATUS_COMPLETED && goal.Status != GoalData.STATUS_CLAIMED)
+				{
+					goal.CurCount = Math.Min(goal.Count, goal.CurCount + Math.Max(1, amount));
+					if (goal.CurCount >= goal.Count)
+					{
+						goal.Status = GoalData.STATUS_COMPLETED;
+						DialogManager.GetInstance().ShowGoalCompleteDialog(goal);
+					}
+					DbAdapter.GetInstance().CreateOrUpdateGoal(goal);
+				}
+			}
 			return current;
+		}
+
+		/// <summary>
+		/// Loads the goals from the goals file, which is downloaded again only for a new goal
+		/// version of the config.
+		/// </summary>
+		public void LoadGoals()
+		{
+			int version = DataManager.GetInstanse().userData.configData.goalVersion;
+			if (PreferenceManager.getInstance().GetGoalVersion() == version && File.Exists(UtilConstants.GOAL_DATA_FILE_PATH))
+			{
+				InitGoals(File.ReadAllText(UtilConstants.GOAL_DATA_FILE_PATH));
+				return;
+			}
+			string url = HttpClientManager.ServerUrl(UtilConstants.GOAL_DATA_URL);
+			Task.Run(async () =>
+			{
+				try
+				{
+					string goals = await client.GetStringAsync(url);
+					Directory.CreateDirectory(UtilConstants.GOAL_DATA_PATH);
+					File.WriteAllText(UtilConstants.GOAL_DATA_FILE_PATH, goals);
+					GlobalScene.instance.RunOnMainThread(() =>
+					{
+						PreferenceManager.getInstance().SetGoalVersion(version);
+						InitGoals(goals);
+					});
+				}
+				catch (Exception e)
+				{
+					Debug.LogError("Download of " + url + " failed: " + e.Message);
+				}
+			});
+		}
+
+		/// <summary>
+		/// The current goals: those of the file that the player has not claimed (on the server or
+		/// here), with the texts' titles and the stored progress.
+		/// </summary>
+		private void InitGoals(string goalsJson)
+		{
+			UserData userData = DataManager.GetInstanse().userData;
+			userData.GetClaimedGoasIds();
+			currentGoals.Clear();
+			foreach (object goalJson in (IList)Json.Deserialize(goalsJson))
+			{
+				GoalData goal = new GoalData((IDictionary)goalJson);
+				if (userData.claimedGoalsIds != null && Array.IndexOf(userData.claimedGoalsIds, (long)goal.Id) >= 0)
+				{
+					continue;
+				}
+				string title = LocalizationManager.instance.GetGoalTitleById(goal.Id);
+				if (title != string.Empty)
+				{
+					goal.Title = title;
+					goal.Description = LocalizationManager.instance.GetGoalDescriptionById(goal.Id);
+				}
+				DbAdapter.GetInstance().ReadGoal(goal);
+				if (goal.Status != GoalData.STATUS_CLAIMED)
+				{
+					currentGoals.Add(goal);
+				}
+			}
 		}
 
 		public void ClaimCoin(int amount, int geneId)

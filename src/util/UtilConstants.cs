@@ -126,6 +126,7 @@ namespace util
 		public static readonly string SHOP_CHEST_URL = STATIC_HOST_URL + "chests/";
 		public static readonly string QUEST_ICONS_URL = STATIC_HOST_URL + "quests/";
 		public static readonly string GOAL_ICON_URL = STATIC_HOST_URL + "images/goal/";
+		public static readonly string GOAL_DATA_URL = STATIC_HOST_URL + "goals/goals.txt";
 		public static readonly string DAILY_EVENT_URL = STATIC_HOST_URL + "images/daily_events/";
 		public static readonly string DECOR_GIF_URL = STATIC_HOST_URL + "images/decor_gifs/";
 		public static readonly string AVATAR_ICON_URL = STATIC_HOST_URL + "images/avatars/";
