@@ -38,7 +38,7 @@ public class GameScene : MonoBehaviour
 	public UISprite shopInfoSprite;
 	public UILabel shopInfoSpriteLabel;
 	public UISprite newsInfoBg;
-	public QuestButton questsBtn;
+	public GameObject questsBtn;
 	public GameObject newDogBtn;
 	public UITable leftButtonsTable;
 	public GameObject specialOfferBtn;
@@ -111,7 +111,7 @@ public class GameScene : MonoBehaviour
 	public GoalCompleteDialog goalCompleteDialogScript;
 	public CardDialog cardDialog;
 	public NestControlProperties nestPropetiesDialogScript;
-	public Dialog packDialog;
+	public PackDialog packDialog;
 	public Dialog helpDialog;
 	public GoalsDialog goalsDialogScript;
 	public Dialog breedCompletedScript;
@@ -212,6 +212,12 @@ public class GameScene : MonoBehaviour
 
 	private void Start()
 	{
+		// The tips screen covers the room while it is placed.
+		DialogManager.GetInstance().ShowLoadingBlackScreen();
+		// The shop's data, which the quests button and the breed tab wait for.
+		ShopDataManager.GetInstance();
+		SetCameraPosition(cameraP[cameraIndex], cameraR[cameraIndex]);
+		SoundManager.getInstance().PlayGameMusic(musicSource);
 		UserData userData = DataManager.GetInstanse().userData;
 		SetCoins(userData.coin);
 		SetFeathers(userData.feather);
@@ -221,9 +227,27 @@ public class GameScene : MonoBehaviour
 		// The dogs of an earlier game scene went with it.
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
+		menuDialogScript.SetCageButtonMode();
+		menuDialogScript.SetFriendButtonMode();
+		menuDialogScript.BlockButtonsByLevel();
 		QuestsManager.GetInstance().GetUserQuests();
 		GoalManager.getInstance().LoadGoals();
 		DialogManager.GetInstance().ShowFirstDialogsInGame();
+		// The player's special offers open from their own button, once the shop data is there.
+		if (SpecialOfferManager.GetInstance().OfferExists())
+		{
+			SpecialOfferManager.GetInstance().ShowSpecialOfferButton();
+		}
+		StartCoroutine(HideLoadingBlackScreen());
+	}
+
+	/// <summary>
+	/// The placed room's objects start in the next frame; the tips screen goes then.
+	/// </summary>
+	private IEnumerator HideLoadingBlackScreen()
+	{
+		yield return null;
+		DialogManager.GetInstance().HideLoadingBlackScreen();
 	}
 
 	private void Update()
@@ -237,6 +261,8 @@ public class GameScene : MonoBehaviour
 	public void SetCoins(int coins)
 	{
 		coinsLabel.text = coins.ToString();
+		// Every HUD refresh sets the coins; the shop panel shows all three currencies from the user data.
+		ShopDialogScript.UpdateShopCurrencyLabels();
 	}
 
 	public void SetFeathers(int feathers)
@@ -302,6 +328,25 @@ public class GameScene : MonoBehaviour
 	{
 		transform.position = position;
 		transform.rotation = Quaternion.Euler(rotation);
+	}
+
+	/// <summary>
+	/// The HUD's rotate buttons: the camera moves to the next preset to the left or to the right.
+	/// </summary>
+	public void RotateLeftBtnPressed()
+	{
+		RotateCamera(cameraP.Length - 1);
+	}
+
+	public void RotateRightBtnPressed()
+	{
+		RotateCamera(1);
+	}
+
+	private void RotateCamera(int step)
+	{
+		cameraIndex = (cameraIndex + step) % cameraP.Length;
+		SetCameraPosition(cameraP[cameraIndex], cameraR[cameraIndex]);
 	}
 
 	public void AddUpdateable(Timer timer)
@@ -505,6 +550,11 @@ public class GameScene : MonoBehaviour
 				return;
 			}
 		}
+	}
+
+	public void SettingsBtnPressed()
+	{
+		DialogManager.GetInstance().ShowSettingsDialog();
 	}
 
 	public void HomeBtnPressed()

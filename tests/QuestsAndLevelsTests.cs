@@ -43,12 +43,10 @@ public class QuestsAndLevelsTests : ServerTest
 	{
 		Play(GameStartTests.SignUp);
 		HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1");
-		ShopDataManager.GetInstance(); // TEMP until main starts the shop data
 		PreferenceManager.getInstance().SetTutorialPassed(true);
 		ChangeStoredPlayer(user => { user["level"] = level; user["experience"] = experience; });
 		StartAgain();
 		HostTests.Run("wait 3");
-		ShopDataManager.GetInstance(); // TEMP until main starts the shop data
 	}
 
 	[Fact]
@@ -56,7 +54,6 @@ public class QuestsAndLevelsTests : ServerTest
 	{
 		Play(GameStartTests.SignUp);
 		HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1");
-		ShopDataManager.GetInstance(); // TEMP until main starts the shop data
 		// Its slot is empty: the quest can't start.
 		Assert.Contains("Toast: All slots must be occupied", HostTests.Run("send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/startBtn", "wait 1"));
 		string slot = HostTests.Run("tap questStoryDialog/questGridView/gene1", "show questStoryDialog/selectedQuestDogsGrid");
@@ -120,7 +117,6 @@ public class QuestsAndLevelsTests : ServerTest
 	{
 		Play(GameStartTests.SignUp);
 		HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1");
-		ShopDataManager.GetInstance(); // TEMP until main starts the shop data
 		string goals = HostTests.Run("send GameScene GoalsBtnClick", "wait 1", "show goalsDialogScript");
 		Assert.Contains("Title \"First quest\"", goals);
 		Assert.Contains("Value \"0 / 1\"", goals);
