@@ -22,8 +22,8 @@ public class QuestsAndLevelsTests : ServerTest
 	}
 
 	// The first story quest with its dog: started, sped up with diamonds and claimed.
-	static readonly string[] FirstStoryQuest = { "send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 1",
-		"send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 1", "tap questStoryDialog/claimBtn", "wait 2" };
+	static readonly string[] FirstStoryQuest = { "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 0.5",
+		"send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 0.5", "tap questStoryDialog/claimBtn", "wait 1" };
 
 	// The program starts again; its singletons start over, as in a new process.
 	static string Play(params string[] commands)
@@ -42,73 +42,72 @@ public class QuestsAndLevelsTests : ServerTest
 	static void StartPastTheTutorial(int level, int experience)
 	{
 		Play(GameStartTests.SignUp);
-		HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1");
 		PreferenceManager.getInstance().SetTutorialPassed(true);
 		ChangeStoredPlayer(user => { user["level"] = level; user["experience"] = experience; });
 		StartAgain();
-		HostTests.Run("wait 3");
+		HostTests.Run("wait 2");
 	}
 
 	[Fact]
 	public void AStoryQuestIsStartedSpedUpAndClaimedAndADailyQuestToo()
 	{
 		Play(GameStartTests.SignUp);
-		HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1");
 		// Its slot is empty: the quest can't start.
-		Assert.Contains("Toast: All slots must be occupied", HostTests.Run("send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/startBtn", "wait 1"));
+		Assert.Contains("Toast: All slots must be occupied", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/startBtn", "wait 0.5"));
 		string slot = HostTests.Run("tap questStoryDialog/questGridView/gene1", "show questStoryDialog/selectedQuestDogsGrid");
 		Assert.Contains("nameLabel \"Bella\"", slot);
 		Assert.Contains("nameLabel \"\"", HostTests.Run("send questStoryDialog/selectedQuestDogsGrid/selectedDogPrefab(Clone) RemoveBtnClick", "show questStoryDialog/selectedQuestDogsGrid"));
 
-		Assert.Contains("coinsLabel \"540\"", HostTests.Run("tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 1", "show GameScene/coinsLabel"));
+		Assert.Contains("coinsLabel \"490\"", HostTests.Run("tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 0.5", "show GameScene/coinsLabel"));
 		Assert.True(DataManager.GetInstanse().GetAllDogs().Find(dog => dog.name == "Bella").inQuest);
-		Assert.Contains("feathersLabel \"19\"", HostTests.Run("send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 1", "show GameScene/feathersLabel"));
-		string claimed = HostTests.Run("tap questStoryDialog/claimBtn", "wait 2", "show GameScene/coinsLabel", "show questCompleteDialogScript");
-		Assert.Contains("coinsLabel \"640\"", claimed);
+		Assert.Contains("feathersLabel \"19\"", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 0.5", "show GameScene/feathersLabel"));
+		// The claim completed the first goal too, whose dialog comes first.
+		string claimed = HostTests.Run("tap questStoryDialog/claimBtn", "wait 1", "show GameScene/coinsLabel", "tap goalCompleteDialogScript/okBtn", "wait 0.5", "show questCompleteDialogScript");
+		Assert.Contains("coinsLabel \"590\"", claimed);
 		Assert.Contains("questTitle \"First walk\"", claimed);
 
-		// The quest's experience opened the daily quests (level 2); the first one takes 5 seconds.
-		HostTests.Run("tap questCompleteDialogScript/okBtn", "wait 1", "send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/dailyQuestTabBtn", "wait 1", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/dailyStartBtn", "wait 1");
-		Assert.Contains("foodLabel \"70\"", HostTests.Run("wait 6", "send GameScene QuestsBtnClick", "wait 1", "tap questStoryDialog/dailyQuestTabBtn", "wait 1", "tap questStoryDialog/dailyClaimBtn", "wait 2", "show GameScene/foodLabel"));
+		// The quest's experience opened the daily quests (level 2); the first one takes 3 seconds.
+		HostTests.Run("tap questCompleteDialogScript/okBtn", "wait 0.5", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/dailyQuestTabBtn", "wait 0.5", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/dailyStartBtn", "wait 0.5");
+		Assert.Contains("foodLabel \"70\"", HostTests.Run("wait 4", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/dailyQuestTabBtn", "wait 0.5", "tap questStoryDialog/dailyClaimBtn", "wait 1", "show GameScene/foodLabel"));
 	}
 
 	[Fact]
 	public void ExperienceRaisesTheLevelWithItsDialogAndTheServerKeepsIt()
 	{
 		StartPastTheTutorial(1, 0);
-		string levelUp = HostTests.Run(FirstStoryQuest) + HostTests.Run("show GameScene/levelLabel", "show GameScene/expLabel", "tap questCompleteDialogScript/okBtn", "wait 1", "show levelUpDialogScript");
+		string levelUp = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "show GameScene/levelLabel", "show GameScene/expLabel", "tap questCompleteDialogScript/okBtn", "wait 0.5", "show levelUpDialogScript");
 		Assert.Contains("levelLabel \"2\"", levelUp);
 		Assert.Contains("expLabel \"0/150\"", levelUp);
 		Assert.Contains("level \"2\"", levelUp);
 		Assert.Contains("levelUpText \"Level Up!\"", levelUp);
 		// The menu's neighbours button opens at level 2.
 		Assert.True(GameScene.instance.menuDialogScript.friendsBtn.gameObject.activeSelf);
-		HostTests.Run("tap levelUpDialogScript/okButton", "wait 1");
+		HostTests.Run("tap levelUpDialogScript/okButton", "wait 0.5");
 		Assert.False(GameScene.instance.levelUpDialogScript.IsOpen);
 
 		StartAgain();
-		Assert.Contains("levelLabel \"2\"", HostTests.Run("wait 3", "show GameScene/levelLabel"));
+		Assert.Contains("levelLabel \"2\"", HostTests.Run("wait 2", "show GameScene/levelLabel"));
 	}
 
 	[Fact]
 	public void AtTheRateLevelFiveStarsOpenTheStoreAndFewerOpenSupport()
 	{
 		StartPastTheTutorial(6, 3900);
-		string rate = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap questCompleteDialogScript/okBtn", "wait 1", "tap levelUpDialogScript/okButton", "wait 1", "show rateDialogScript");
+		string rate = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "tap questCompleteDialogScript/okBtn", "wait 0.5", "tap levelUpDialogScript/okButton", "wait 0.5", "show rateDialogScript");
 		Assert.Contains("levelLabel \"7\"", HostTests.Run("show GameScene/levelLabel"));
 		Assert.Contains("star5", rate);
 		// Three stars hand the rating to support.
-		HostTests.Run("tap rateDialogScript/star3", "tap rateDialogScript/sendBtn", "wait 1");
+		HostTests.Run("tap rateDialogScript/star3", "tap rateDialogScript/sendBtn", "wait 0.5");
 		Assert.True(GameScene.instance.supportDialog.IsOpen);
 		Assert.Equal(3, GameScene.instance.rateDialogScript.starBtnSprites.Count(star => star.gameObject.activeSelf));
 
 		// Another player gives five: the store page opens and the server keeps the review state.
 		StartPastTheTutorial(6, 3900);
-		string store = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap questCompleteDialogScript/okBtn", "wait 1", "tap levelUpDialogScript/okButton", "wait 1", "tap rateDialogScript/star5", "tap rateDialogScript/sendBtn", "wait 2");
+		string store = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "tap questCompleteDialogScript/okBtn", "wait 0.5", "tap levelUpDialogScript/okButton", "wait 0.5", "tap rateDialogScript/star5", "tap rateDialogScript/sendBtn", "wait 1");
 		Assert.Contains("OpenURL ", store);
 		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);
 		StartAgain();
-		HostTests.Run("wait 3");
+		HostTests.Run("wait 2");
 		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);
 	}
 
@@ -116,22 +115,21 @@ public class QuestsAndLevelsTests : ServerTest
 	public void AGoalCountsAQuestIsClaimedWithItsRewardAndAnotherIsSkipped()
 	{
 		Play(GameStartTests.SignUp);
-		HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1");
-		string goals = HostTests.Run("send GameScene GoalsBtnClick", "wait 1", "show goalsDialogScript");
+		string goals = HostTests.Run("send GameScene GoalsBtnClick", "wait 0.5", "show goalsDialogScript");
 		Assert.Contains("Title \"First quest\"", goals);
 		Assert.Contains("Value \"0 / 1\"", goals);
 		// Its show button leads to the story quest.
-		HostTests.Run("tap goalsDialogScript/gridView/goalItemPrefab(Clone)/GoToItemBtn", "wait 1");
+		HostTests.Run("tap goalsDialogScript/gridView/goalItemPrefab(Clone)/GoToItemBtn", "wait 0.5");
 		Assert.True(GameScene.instance.questStoryDialog.IsOpen);
 
 		string done = HostTests.Run(FirstStoryQuest.Skip(2).ToArray()) + HostTests.Run("show goalCompleteDialogScript");
 		Assert.Contains("titleLabel \"First quest\"", done);
-		goals = HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 1", "send GameScene GoalsBtnClick", "wait 1", "show goalsDialogScript");
+		goals = HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "send GameScene GoalsBtnClick", "wait 0.5", "show goalsDialogScript");
 		Assert.Contains("Value \"10 / 1000\"", goals);
-		Assert.Contains("coinsLabel \"690\"", HostTests.Run("send goalsDialogScript/gridView/goalItemPrefab(Clone) InitClaim", "wait 1", "show GameScene/coinsLabel"));
+		Assert.Contains("coinsLabel \"640\"", HostTests.Run("send goalsDialogScript/gridView/goalItemPrefab(Clone) InitClaim", "wait 0.5", "show GameScene/coinsLabel"));
 
 		// Skipping the other costs 5 diamonds; then no goal is left.
-		string skipped = HostTests.Run("send GameScene GoalsBtnClick", "wait 1", "tap goalsDialogScript/gridView/goalItemPrefab(Clone)/SkipBtn", "wait 1", "tap alertDialogScript/okButton", "wait 1", "show GameScene/feathersLabel", "show goalsDialogScript/emptyLabel");
+		string skipped = HostTests.Run("send GameScene GoalsBtnClick", "wait 0.5", "tap goalsDialogScript/gridView/goalItemPrefab(Clone)/SkipBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 0.5", "show GameScene/feathersLabel", "show goalsDialogScript/emptyLabel");
 		Assert.Contains("feathersLabel \"14\"", skipped);
 		Assert.Contains("emptyLabel \"Level up to unlock more goals\"", skipped);
 	}
@@ -139,18 +137,22 @@ public class QuestsAndLevelsTests : ServerTest
 	[Fact]
 	public void TheDailyRewardIsCollectedOnceAndTheNextDayIsOfferedADayLater()
 	{
-		string dialog = Play(GameStartTests.SignUp) + HostTests.Run("show dailyRewardDialog");
+		// The first reward comes a day after signing up.
+		Assert.Contains("not found: dailyRewardDialog", Play(GameStartTests.SignUp) + HostTests.Run("show dailyRewardDialog"));
+		ChangeStoredPlayer(user => user["daily_claimed_at"] = (long)user["daily_claimed_at"] - 86400);
+		StartAgain();
+		string dialog = HostTests.Run("wait 2", "show dailyRewardDialog");
 		Assert.Contains("dayLabel \"Day 1\"", dialog);
 		Assert.Contains("dayLabel \"Day 7\"", dialog);
-		Assert.Contains("coinsLabel \"550\"", HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 1", "show GameScene/coinsLabel"));
+		Assert.Contains("coinsLabel \"550\"", HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 0.5", "show GameScene/coinsLabel"));
 
 		// Today's reward is collected: the next start offers none.
 		StartAgain();
-		Assert.Contains("not found: dailyRewardDialog", HostTests.Run("wait 3", "show dailyRewardDialog"));
+		Assert.Contains("not found: dailyRewardDialog", HostTests.Run("wait 2", "show dailyRewardDialog"));
 
 		ChangeStoredPlayer(user => user["daily_claimed_at"] = (long)user["daily_claimed_at"] - 86400);
 		StartAgain();
-		Assert.Contains("dayLabel \"Day 2\"", HostTests.Run("wait 3", "show dailyRewardDialog"));
-		Assert.Contains("foodLabel \"70\"", HostTests.Run("tap dailyRewardDialog/closeBtn", "wait 1", "show GameScene/foodLabel"));
+		Assert.Contains("dayLabel \"Day 2\"", HostTests.Run("wait 2", "show dailyRewardDialog"));
+		Assert.Contains("foodLabel \"70\"", HostTests.Run("tap dailyRewardDialog/closeBtn", "wait 0.5", "show GameScene/foodLabel"));
 	}
 }
