@@ -7,6 +7,18 @@ public class CarouselDialog : Dialog
 {
 	public UILabel titleLabel;
 	public UILabel tapLabel;
+	/// <summary>
+	/// The carousel of cards that spins for the prize.
+	/// </summary>
+	public CreateCarousel carousel;
+
+	/// <summary>
+	/// Put ahead of the waiting dialogs.
+	/// </summary>
+	public override void InitDialogMode()
+	{
+		dialogModes.Add(MODE_TYPE_QUEUE_FIRST);
+	}
 
 	public void Init()
 	{

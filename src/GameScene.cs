@@ -114,7 +114,7 @@ public class GameScene : MonoBehaviour
 	public PackDialog packDialog;
 	public Dialog helpDialog;
 	public GoalsDialog goalsDialogScript;
-	public Dialog breedCompletedScript;
+	public BreedCompleteDialog breedCompletedScript;
 	public Dialog allCleanDialogScript;
 	public Dialog producerItemDialog;
 	public Loading loadingDialog;
@@ -122,6 +122,7 @@ public class GameScene : MonoBehaviour
 	public LoadingBlack loadingBlackDialog;
 	public RouletteEggDialog rouletteEggDialogScript;
 	public DailyRewardDialog dailyRewardDialog;
+	public WheelSelectDialog wheelSelectDialog;
 
 	/// <summary>
 	/// The brown of the dialogs' texts.
@@ -162,6 +163,11 @@ public class GameScene : MonoBehaviour
 	private const string GIFT_BOX = "gift_box";
 
 	public CurrencyCollectorFactory currencyCollectorFactory;
+
+	/// <summary>
+	/// The room's nest, where dogs breed.
+	/// </summary>
+	public Nest nest;
 
 	/// <summary>
 	/// Stands for a dog's model; each dog of the room is a copy of it.

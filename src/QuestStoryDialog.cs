@@ -2122,10 +2122,16 @@ public class QuestStoryDialog : Dialog {
         Hide();
     }
 
+    /// <summary>
+    /// The pair's wheel is chosen first; the wheel dialog's start begins the breeding.
+    /// </summary>
     public void StartBreed()
     {
-        QuestsBreedManager.GetInstance().InitBreeding();
-        Hide();
+        if (QuestsBreedManager.GetInstance().breedSelectedDogs.Count == 2)
+        {
+            DialogQueueManager.instance.PrepareDialog(GameScene.instance.wheelSelectDialog, MODE_TYPE_SUB_DIALOG);
+            GameScene.instance.wheelSelectDialog.init();
+        }
     }
 
     public void StartStoryQuest()

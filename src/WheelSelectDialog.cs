@@ -26,6 +26,14 @@ public class WheelSelectDialog : Dialog
     /// </summary>
     private string[] moreText = new string[5];
 
+    /// <summary>
+    /// Opened over the quest dialog's breed tab.
+    /// </summary>
+    public override void InitDialogMode()
+    {
+        dialogModes.Add(MODE_TYPE_SUB_DIALOG);
+    }
+
     // Use this for initialization
     private void Start()
     {
@@ -37,10 +45,11 @@ public class WheelSelectDialog : Dialog
 
         EventDelegate.Add(StartBtn.onClick, () =>
             {
-                // The chosen tier is stored both on the breed manager and in preferences.
-                QuestsBreedManager.GetInstance().InitBreeding();
+                // The chosen tier is stored both on the breed manager and in preferences, before
+                // the breeding starts.
                 QuestsBreedManager.GetInstance().wheelIndex = WheelIndex;
                 PreferenceManager.getInstance().SetWheelIndex(WheelIndex);
+                QuestsBreedManager.GetInstance().InitBreeding();
                 Hide();
                 if (GameScene.instance.questStoryDialog.IsOpen)
                 {

@@ -135,6 +135,32 @@ public class QuestsAndLevelsTests : ServerTest
 	}
 
 	[Fact]
+	public void TwoDogsBreedAreSpedUpAndClaimedAndTheCarouselsPuppyComesIntoTheRoom()
+	{
+		// The breed tab opens at level 3.
+		Play(GameStartTests.SignUp);
+		ChangeStoredPlayer(user => { user["level"] = 3; user["experience"] = 250; });
+		StartAgain();
+		HostTests.Run("wait 2", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5");
+		// Without a pair the wheel isn't offered.
+		HostTests.Run("tap questStoryDialog/breedStartBtn", "wait 0.5");
+		Assert.False(GameScene.instance.wheelSelectDialog.IsOpen);
+		string wheel = HostTests.Run("tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/questGridView/gene2", "tap questStoryDialog/breedStartBtn", "wait 0.5", "show wheelSelectDialog");
+		Assert.Contains("points \"4\"", wheel);
+		HostTests.Run("tap wheelSelectDialog/StartBtn", "wait 1.5");
+		Assert.All(QuestsBreedManager.GetInstance().breedSelectedDogs, dog => Assert.True(dog.isBreeding && dog.breedTime > 0 && dog.breedTime < 60));
+
+		Assert.Contains("feathersLabel \"19\"", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5", "tap questStoryDialog/breedSpeedupButton", "wait 0.5", "show GameScene/feathersLabel"));
+		HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5", "tap questStoryDialog/breedClaimBtn", "wait 0.5", "tap breedCompletedScript/okBtn", "wait 0.5");
+		Assert.True(GameScene.instance.carouselDialog.IsOpen);
+		// The prize is a dog of the pair's child gene (3).
+		Assert.Equal(3, PreferenceManager.getInstance().GetCarouselRewardDogID());
+		HostTests.Run("send carouselDialog/carousel HideCarousel", "wait 1");
+		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
+		Assert.Equal("3", DataManager.GetInstanse().birdObjects[2].GetComponent<DogAI>().dogData.birdId);
+	}
+
+	[Fact]
 	public void TheDailyRewardIsCollectedOnceAndTheNextDayIsOfferedADayLater()
 	{
 		// The first reward comes a day after signing up.

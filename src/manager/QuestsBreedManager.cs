@@ -31,6 +31,8 @@ namespace manager
 
 		private Nest currentNest;
 
+		private Timer breedTimer;
+
 		public static QuestsBreedManager GetInstance()
 		{
 			if (instance == null)
@@ -59,18 +61,50 @@ namespace manager
 			breedSelectedDogs.RemoveAll(dog => !dog.isBreeding);
 		}
 
+		/// <summary>
+		/// The pair breeds for the longer of the parents' breed periods, sitting in the room's nest.
+		/// </summary>
 		public void InitBreeding()
 		{
 			if (breedSelectedDogs.Count != 2)
 			{
 				return;
 			}
+			long breedPeriod = System.Math.Max(breedSelectedDogs[0].breedPeriod, breedSelectedDogs[1].breedPeriod);
 			foreach (BirdData dog in breedSelectedDogs)
 			{
 				dog.isBreeding = true;
+				dog.breedTime = breedPeriod;
+				// A parent in the room walks to the nest.
+				GameObject dogObject = GameScene.instance.getBirdById(dog.userBirdId);
+				if (dogObject != null)
+				{
+					DogAI dogAI = dogObject.GetComponent<DogAI>();
+					dogAI.Interrupt(dogAI.GetInterruptionByType<BreedInterruption>());
+				}
 			}
+			nest.firstDogData = breedSelectedDogs[0];
+			nest.secondDogData = breedSelectedDogs[1];
 			SetChildGeneAndRouletteTile();
-			AnalyticsManager.instance.LogCreaturesBreedEvent(breedSelectedDogs[0], breedSelectedDogs[1], "quest", childGeneId.ToString());
+			if (breedTimer == null)
+			{
+				breedTimer = new Timer(1, true, true);
+				breedTimer.completeTimerHandler += CountBreedTime;
+			}
+			GameScene.instance.AddUpdateable(breedTimer);
+			// The breed place is the room's index.
+			AnalyticsManager.instance.LogCreaturesBreedEvent(breedSelectedDogs[0], breedSelectedDogs[1], DataManager.GetInstanse().userData.curCage.ToString(), childGeneId.ToString());
+		}
+
+		private void CountBreedTime()
+		{
+			foreach (BirdData dog in breedSelectedDogs)
+			{
+				if (dog.isBreeding && dog.breedTime > 0)
+				{
+					dog.breedTime--;
+				}
+			}
 		}
 
 		/// <summary>The selected pair's train points, which pick the reachable roulette tiers.</summary>
@@ -143,6 +177,19 @@ namespace manager
 				dog.isBreeding = false;
 			}
 			breedSelectedDogs.Clear();
+			nest.firstDogData = null;
+			nest.secondDogData = null;
+			// The puppy is the carousel's prize: a dog of the child's gene.
+			CreateCarousel.geneId = childGeneId.ToString();
+			CreateCarousel.rewardCount = 1;
+			foreach (ShopBirdData shopDog in ShopDataManager.GetInstance().allShopBirds)
+			{
+				if (shopDog.geneId == childGeneId)
+				{
+					CreateCarousel.dogId = int.Parse(shopDog.birdId);
+					break;
+				}
+			}
 			DialogManager.GetInstance().ShowBreedCompleteDialog(nest);
 			GameScene.instance.callSyncCage();
 		}
