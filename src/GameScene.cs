@@ -12,6 +12,8 @@ using util;
 [RequireComponent(typeof(InputController))]
 [RequireComponent(typeof(DialogQueueManager))]
 [RequireComponent(typeof(TutorialManager))]
+[RequireComponent(typeof(TutorialGuideManager))]
+[RequireComponent(typeof(GestureTutorialManager))]
 [RequireComponent(typeof(ZoomController))]
 [RequireComponent(typeof(LookAtCam))]
 [RequireComponent(typeof(Camera))]
@@ -181,6 +183,11 @@ public class GameScene : MonoBehaviour
 	public int birdcounter { get; set; }
 
 	private readonly List<Timer> updateables = new List<Timer>();
+
+	/// <summary>
+	/// The index of the visited friend's room in his list.
+	/// </summary>
+	private int friendCageIndex;
 
 	private void Awake()
 	{
@@ -383,7 +390,11 @@ public class GameScene : MonoBehaviour
 	/// </summary>
 	private void PlaceDogs()
 	{
-		CageData cage = DataManager.GetInstanse().GetUserCurCage();
+		PlaceDogs(DataManager.GetInstanse().GetUserCurCage());
+	}
+
+	private void PlaceDogs(CageData cage)
+	{
 		cageNameLabel.text = cage.name;
 		HttpClientManager.getInstance().userCageId = cage.userCageId;
 		currencyCollectorFactory.InitFactory();
@@ -539,11 +550,26 @@ public class GameScene : MonoBehaviour
 
 	/// <summary>
 	/// Switches the room to another of the player's cages and puts its dogs in it. friendData names
-	/// whose rooms are visited (null for the player's own; the game has no visits to friends yet).
+	/// whose rooms are visited (null for the player's own).
 	/// </summary>
 	public void setCage(FriendData friendData, string userCageId)
 	{
 		UserData userData = DataManager.GetInstanse().userData;
+		if (friendData != null)
+		{
+			for (int i = 0; i < friendData.Cages.Count; i++)
+			{
+				if (friendData.Cages[i].userCageId == userCageId)
+				{
+					ClearDogs();
+					ClearItems();
+					friendCageIndex = i;
+					PlaceDogs(friendData.Cages[i]);
+					return;
+				}
+			}
+			return;
+		}
 		for (int i = 0; i < userData.cages.Count; i++)
 		{
 			if (userData.cages[i].userCageId == userCageId)
@@ -563,9 +589,28 @@ public class GameScene : MonoBehaviour
 		DialogManager.GetInstance().ShowSettingsDialog();
 	}
 
+	/// <summary>
+	/// Visits a friend: his first room with its dogs, and the menus of the friend's view (Home in
+	/// place of the shop).
+	/// </summary>
+	public void VisitFriend(FriendData friendData)
+	{
+		callSyncCage();
+		DataManager.GetInstanse().userData.currentFriend = friendData;
+		Global.currentViewMode = Global.ViewMode.viewModeFriend;
+		DialogManager.GetInstance().HideFriendsDialog();
+		menuDialogScript.ChangeToFriendView();
+		menuDialogScript.SetCageButtonMode();
+		roomMenuDialogScript.ShowFriendsModeView();
+		setCage(friendData, friendData.Cages[0].userCageId);
+	}
+
 	public void HomeBtnPressed()
 	{
 		Global.currentViewMode = Global.ViewMode.viewModeUser;
+		menuDialogScript.ChangeToUserView();
+		menuDialogScript.SetCageButtonMode();
+		roomMenuDialogScript.HideFriendsModeView();
 		setCage(null, DataManager.GetInstanse().GetUserCurCage().userCageId);
 	}
 
@@ -590,6 +635,12 @@ public class GameScene : MonoBehaviour
 	public void InitCageCells()
 	{
 		UserData userData = DataManager.GetInstanse().userData;
+		if (Global.currentViewMode == Global.ViewMode.viewModeFriend)
+		{
+			cagesDialogScript.InitView(userData.currentFriend.Cages, false, userData.level, friendCageIndex, userData.currentFriend.Cages.Count);
+			DialogManager.GetInstance().ShowCageDialog();
+			return;
+		}
 		cagesDialogScript.InitView(userData.cages, true, userData.level, userData.curCage, userData.configData.cageLevelsList.Count);
 		DialogManager.GetInstance().ShowCageDialog();
 	}
