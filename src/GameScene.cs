@@ -125,6 +125,7 @@ public class GameScene : MonoBehaviour
 	public RouletteEggDialog rouletteEggDialogScript;
 	public DailyRewardDialog dailyRewardDialog;
 	public WheelSelectDialog wheelSelectDialog;
+	public NewDogDialog newDogDialog;
 
 	/// <summary>
 	/// The brown of the dialogs' texts.
@@ -245,6 +246,7 @@ public class GameScene : MonoBehaviour
 		menuDialogScript.BlockButtonsByLevel();
 		QuestsManager.GetInstance().GetUserQuests();
 		GoalManager.getInstance().LoadGoals();
+		InitNewDogSale();
 		DialogManager.GetInstance().ShowFirstDialogsInGame();
 		// The player's special offers open from their own button, once the shop data is there.
 		if (SpecialOfferManager.GetInstance().OfferExists())
@@ -622,6 +624,28 @@ public class GameScene : MonoBehaviour
 		DialogManager.GetInstance().ShowQuestsStoryDialog(true);
 		questStoryDialog.CheckQuestTab();
 		questStoryDialog.InitQuestTab();
+	}
+
+	/// <summary>
+	/// A shop dog on sale as a new dog: the HUD's new-dog button shows while its sale runs.
+	/// </summary>
+	private void InitNewDogSale()
+	{
+		ShopBirdData newDog = ShopDataManager.GetInstance().allShopBirds.Find(dog => dog.IsNew && dog.sellEndDate > 0);
+		if (newDog != null)
+		{
+			newDogDialog.InitData(newDog);
+		}
+		LeftButtonsUpdateState(LeftButtons.NewDog, newDog != null);
+		RepositionTables();
+	}
+
+	/// <summary>
+	/// The new-dog button: the new dog's sale.
+	/// </summary>
+	public void NewDogBtnClick()
+	{
+		DialogQueueManager.instance.PrepareDialog(newDogDialog, Dialog.MODE_TYPE_FORCE_SHOW);
 	}
 
 	/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.Json.Nodes;
 using manager;
 using UnityEngine;
@@ -25,16 +26,24 @@ public class QuestsAndLevelsTests : ServerTest
 	static readonly string[] FirstStoryQuest = { "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 0.5",
 		"send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 0.5", "tap questStoryDialog/claimBtn", "wait 1" };
 
-	// The program starts again; its singletons start over, as in a new process.
+	// The program starts again; the game's singletons start over, as in a new process.
+	static void NewProcess()
+	{
+		foreach (Type manager in new[] { typeof(QuestsManager), typeof(QuestsBreedManager), typeof(ShopDataManager), typeof(GoalManager) })
+		{
+			manager.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		}
+	}
+
 	static string Play(params string[] commands)
 	{
-		QuestsManager.ClearInstance();
+		NewProcess();
 		return HostTests.Play(commands);
 	}
 
 	static void StartAgain()
 	{
-		QuestsManager.ClearInstance();
+		NewProcess();
 		Host.Start();
 	}
 
@@ -158,6 +167,23 @@ public class QuestsAndLevelsTests : ServerTest
 		HostTests.Run("send carouselDialog/carousel HideCarousel", "wait 1");
 		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
 		Assert.Equal("3", DataManager.GetInstanse().birdObjects[2].GetComponent<DogAI>().dogData.birdId);
+	}
+
+	[Fact]
+	public void TheNewDogOnSaleIsBoughtAndItsSaleRunsOut()
+	{
+		string sale = Play(GameStartTests.SignUp.Take(4).ToArray()) + HostTests.Run("wait 1", "show GameScene/newDogBtn");
+		Assert.Contains("timer \"00:0", sale);
+		string bought = HostTests.Run("send GameScene NewDogBtnClick", "wait 0.5", "show newDogDialog/priceText", "tap newDogDialog/buyBtn", "wait 1", "show GameScene/feathersLabel");
+		Assert.Contains("priceText \"15\"", bought);
+		Assert.Contains("feathersLabel \"5\"", bought);
+		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
+		Assert.False(GameScene.instance.newDogBtn.activeSelf);
+
+		// Unbought, the sale ends after its 3 seconds.
+		Play(GameStartTests.SignUp);
+		HostTests.Run("wait 1");
+		Assert.False(GameScene.instance.newDogBtn.activeSelf);
 	}
 
 	[Fact]
