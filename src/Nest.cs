@@ -40,6 +40,14 @@ public class Nest : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// A tap on the nest opens its panel: the breeding couple and the nursery.
+	/// </summary>
+	void OnClick()
+	{
+		GameScene.instance.nestPropetiesDialogScript.Show();
+	}
+
 	public void InNest()
 	{
 		dogsInNest++;
@@ -83,14 +91,15 @@ public class Nest : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Gives the prize carousel's prize: count puppies of the shop dog dogId come into the room,
-	/// and the prize saved when the carousel was built is cleared.
+	/// Gives the prize carousel's prize: count puppies of the shop dog dogId come into the room
+	/// and wait in the nursery's basket, and the prize saved when the carousel was built is
+	/// cleared.
 	/// </summary>
 	public void ClaimNest(int dogId, int count)
 	{
 		for (int i = 0; i < count; i++)
 		{
-			RewardManager.GetInstance().AddCreature(dogId.ToString());
+			RewardManager.GetInstance().AddCreature(dogId.ToString(), BirdFromShopDownloadSuccess);
 		}
 		PreferenceManager.getInstance().ClearCarouselRewardDogID();
 		PreferenceManager.getInstance().ClearCarouselRewardCount();

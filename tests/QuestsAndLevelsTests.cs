@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using data;
 using manager;
 using UnityEngine;
 using util;
@@ -144,7 +145,7 @@ public class QuestsAndLevelsTests : ServerTest
 	}
 
 	[Fact]
-	public void TwoDogsBreedAreSpedUpAndClaimedAndTheCarouselsPuppyComesIntoTheRoom()
+	public void TwoDogsBreedAreSpedUpAndClaimedAndTheCarouselsPuppyLeavesTheNurseryForTheRoom()
 	{
 		// The breed tab opens at level 3.
 		Play(GameStartTests.SignUp);
@@ -166,7 +167,13 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.Equal(3, PreferenceManager.getInstance().GetCarouselRewardDogID());
 		HostTests.Run("send carouselDialog/carousel HideCarousel", "wait 1");
 		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
-		Assert.Equal("3", DataManager.GetInstanse().birdObjects[2].GetComponent<DogAI>().dogData.birdId);
+		BirdData puppy = DataManager.GetInstanse().birdObjects[2].GetComponent<DogAI>().dogData;
+		Assert.Equal("3", puppy.birdId);
+		// The puppy waits in the nursery; the nest's panel moves it into the room.
+		Assert.Same(puppy, GameScene.instance.nest.basketParrot);
+		HostTests.Run("tap GameScene/nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5");
+		Assert.Null(GameScene.instance.nest.basketParrot);
+		Assert.False(puppy.isBusket);
 	}
 
 	[Fact]

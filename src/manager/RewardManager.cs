@@ -63,9 +63,9 @@ namespace manager
 
 		/// <summary>
 		/// Gives the player a dog of the shop's kind birdId that the caller has paid for: the server
-		/// adds it to the current cage and it comes into the room.
+		/// adds it to the current cage and it comes into the room, then goes to onDogReady.
 		/// </summary>
-		public void AddCreature(string birdId)
+		public void AddCreature(string birdId, Action<GameObject> onDogReady = null)
 		{
 			int gender = UnityEngine.Random.Range(0, 2);
 			string name = gender == 0 ? LocalizationManager.instance.GetDogFemaleName() : LocalizationManager.instance.GetDogMaleName();
@@ -73,7 +73,7 @@ namespace manager
 			request.onSuccess += response => GameScene.instance.RunOnMainThread(() =>
 			{
 				BirdData dogData = new BirdData((IDictionary)((IDictionary)response)["parrot"]);
-				GameScene.instance.AddBirdByDataWithResourceDownload(dogData, dog => { }, true);
+				GameScene.instance.AddBirdByDataWithResourceDownload(dogData, onDogReady ?? (dog => { }), true);
 			});
 			HttpClientManager.getInstance().AddCreature(birdId, name, gender, BirdData.egg, DataManager.GetInstanse().GetUserCurCage().userCageId, request);
 		}
