@@ -111,6 +111,18 @@ public static class Host
 		GameScene scene = root.GetComponent<GameScene>();
 		scene.questsBtn.AddComponent<QuestButton>();
 		scene.newDogBtn.AddComponent<NewDogIconScript>();
+		// The prize carousel's frame, and the rate dialog's five stars: each a button with its lit star's sprite.
+		Child(scene.carouselDialog.carousel.gameObject, "GoldenFrame");
+		RateDialog rate = scene.rateDialogScript;
+		rate.starBtns = new UIButton[5];
+		rate.starBtnSprites = new UISprite[5];
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject star = Child(rate.gameObject, "star" + (i + 1));
+			rate.starBtns[i] = star.AddComponent<UIButton>();
+			star.AddComponent<BoxCollider>();
+			rate.starBtnSprites[i] = Child(star, "starSprite").AddComponent<UISprite>();
+		}
 		foreach (Dialog dialog in root.GetComponentsInChildren<Dialog>(true))
 		{
 			if (dialog.transform.parent == root.transform)

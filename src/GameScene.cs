@@ -193,7 +193,6 @@ public class GameScene : MonoBehaviour
 	private void Awake()
 	{
 		instance = this;
-		AddRateStars();
 		// The scene keeps its dialogs closed until they are shown.
 		foreach (MonoBehaviour dialog in GetComponentsInChildren<MonoBehaviour>(true))
 		{
@@ -201,26 +200,6 @@ public class GameScene : MonoBehaviour
 			{
 				dialog.gameObject.SetActive(false);
 			}
-		}
-	}
-
-	/// <summary>
-	/// The rate dialog's five stars, as the scene holds them: each a button with its lit star's
-	/// sprite.
-	/// </summary>
-	private void AddRateStars()
-	{
-		rateDialogScript.starBtns = new UIButton[5];
-		rateDialogScript.starBtnSprites = new UISprite[5];
-		for (int i = 0; i < 5; i++)
-		{
-			GameObject star = new GameObject("star" + (i + 1));
-			star.transform.SetParent(rateDialogScript.transform, false);
-			rateDialogScript.starBtns[i] = star.AddComponent<UIButton>();
-			star.AddComponent<BoxCollider>();
-			GameObject starSprite = new GameObject("starSprite");
-			starSprite.transform.SetParent(star.transform, false);
-			rateDialogScript.starBtnSprites[i] = starSprite.AddComponent<UISprite>();
 		}
 	}
 

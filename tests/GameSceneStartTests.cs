@@ -10,7 +10,7 @@ public class GameSceneStartTests : ServerTest
 		HostTests.Play(GameStartTests.SignUp);
 		// The returning player's start runs frame by frame, so the frame that places the room can be seen.
 		GameScene earlier = GameScene.instance;
-		Host.Start();
+		HostTests.Start();
 		for (int frame = 0; frame < 150 && (GameScene.instance == earlier || !GameScene.instance.loadingBlackDialog.isOpen); frame++)
 		{
 			HostTests.Run("frame");

@@ -79,7 +79,7 @@ public class GameStartTests : ServerTest
 		HostTests.Run("type LoadingScene/ageDialog/input 30", "tap LoadingScene/ageDialog/okBtn", "wait 3");
 		Assert.NotNull(GameObject.Find("GameScene"));
 		// The next start signs the stored player in without the age dialog.
-		Host.Start();
+		HostTests.Start();
 		string returning = HostTests.Run("wait 3", "show GameScene/levelLabel");
 		Assert.DoesNotContain("action_name=open", returning);
 		Assert.Contains("levelLabel \"1\"", returning);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -11,8 +12,24 @@ public class HostTests
 	public static string Play(params string[] commands)
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Directory.CreateTempSubdirectory("game-data").FullName);
-		Host.Start();
+		Start();
 		return Run(commands);
+	}
+
+	// Starts the game again as a new run of the program does: the game's singletons start empty.
+	public static void Start()
+	{
+		foreach (Type type in typeof(GameScene).Assembly.GetTypes())
+		{
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (field.FieldType == type && !field.IsInitOnly && !field.IsLiteral)
+				{
+					field.SetValue(null, null);
+				}
+			}
+		}
+		Host.Start();
 	}
 
 	// Runs more commands on the game as it stands.

@@ -28,40 +28,21 @@ public class QuestsAndLevelsTests : ServerTest
 		"send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 0.5", "tap questStoryDialog/claimBtn", "wait 1" };
 
 	// The program starts again; the game's singletons start over, as in a new process.
-	static void NewProcess()
-	{
-		foreach (Type manager in new[] { typeof(QuestsManager), typeof(QuestsBreedManager), typeof(ShopDataManager), typeof(GoalManager) })
-		{
-			manager.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		}
-	}
-
-	static string Play(params string[] commands)
-	{
-		NewProcess();
-		return HostTests.Play(commands);
-	}
-
-	static void StartAgain()
-	{
-		NewProcess();
-		Host.Start();
-	}
 
 	// A player whose tutorial is behind him, with the stored level and experience.
 	static void StartPastTheTutorial(int level, int experience)
 	{
-		Play(GameStartTests.SignUp);
+		HostTests.Play(GameStartTests.SignUp);
 		PreferenceManager.getInstance().SetTutorialPassed(true);
 		ChangeStoredPlayer(user => { user["level"] = level; user["experience"] = experience; });
-		StartAgain();
+		HostTests.Start();
 		HostTests.Run("wait 2");
 	}
 
 	[Fact]
 	public void AStoryQuestIsStartedSpedUpAndClaimedAndADailyQuestToo()
 	{
-		Play(GameStartTests.SignUp);
+		HostTests.Play(GameStartTests.SignUp);
 		// Its slot is empty: the quest can't start.
 		Assert.Contains("Toast: All slots must be occupied", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/startBtn", "wait 0.5"));
 		string slot = HostTests.Run("tap questStoryDialog/questGridView/gene1", "show questStoryDialog/selectedQuestDogsGrid");
@@ -95,7 +76,7 @@ public class QuestsAndLevelsTests : ServerTest
 		HostTests.Run("tap levelUpDialogScript/okButton", "wait 0.5");
 		Assert.False(GameScene.instance.levelUpDialogScript.IsOpen);
 
-		StartAgain();
+		HostTests.Start();
 		Assert.Contains("levelLabel \"2\"", HostTests.Run("wait 2", "show GameScene/levelLabel"));
 	}
 
@@ -116,7 +97,7 @@ public class QuestsAndLevelsTests : ServerTest
 		string store = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "tap questCompleteDialogScript/okBtn", "wait 0.5", "tap levelUpDialogScript/okButton", "wait 0.5", "tap rateDialogScript/star5", "tap rateDialogScript/sendBtn", "wait 1");
 		Assert.Contains("OpenURL ", store);
 		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);
-		StartAgain();
+		HostTests.Start();
 		HostTests.Run("wait 2");
 		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);
 	}
@@ -124,7 +105,7 @@ public class QuestsAndLevelsTests : ServerTest
 	[Fact]
 	public void AGoalCountsAQuestIsClaimedWithItsRewardAndAnotherIsSkipped()
 	{
-		Play(GameStartTests.SignUp);
+		HostTests.Play(GameStartTests.SignUp);
 		string goals = HostTests.Run("send GameScene GoalsBtnClick", "wait 0.5", "show goalsDialogScript");
 		Assert.Contains("Title \"First quest\"", goals);
 		Assert.Contains("Value \"0 / 1\"", goals);
@@ -148,9 +129,9 @@ public class QuestsAndLevelsTests : ServerTest
 	public void TwoDogsBreedAreSpedUpAndClaimedAndTheCarouselsPuppyLeavesTheNurseryForTheRoom()
 	{
 		// The breed tab opens at level 3.
-		Play(GameStartTests.SignUp);
+		HostTests.Play(GameStartTests.SignUp);
 		ChangeStoredPlayer(user => { user["level"] = 3; user["experience"] = 250; });
-		StartAgain();
+		HostTests.Start();
 		HostTests.Run("wait 2", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5");
 		// Without a pair the wheel isn't offered.
 		HostTests.Run("tap questStoryDialog/breedStartBtn", "wait 0.5");
@@ -179,7 +160,7 @@ public class QuestsAndLevelsTests : ServerTest
 	[Fact]
 	public void TheNewDogOnSaleIsBoughtAndItsSaleRunsOut()
 	{
-		string sale = Play(GameStartTests.SignUp.Take(4).ToArray()) + HostTests.Run("wait 1", "show GameScene/newDogBtn");
+		string sale = HostTests.Play(GameStartTests.SignUp.Take(4).ToArray()) + HostTests.Run("wait 1", "show GameScene/newDogBtn");
 		Assert.Contains("timer \"00:0", sale);
 		string bought = HostTests.Run("send GameScene NewDogBtnClick", "wait 0.5", "show newDogDialog/priceText", "tap newDogDialog/buyBtn", "wait 1", "show GameScene/feathersLabel");
 		Assert.Contains("priceText \"15\"", bought);
@@ -188,7 +169,7 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.False(GameScene.instance.newDogBtn.activeSelf);
 
 		// Unbought, the sale ends after its 3 seconds.
-		Play(GameStartTests.SignUp);
+		HostTests.Play(GameStartTests.SignUp);
 		HostTests.Run("wait 1");
 		Assert.False(GameScene.instance.newDogBtn.activeSelf);
 	}
@@ -197,20 +178,20 @@ public class QuestsAndLevelsTests : ServerTest
 	public void TheDailyRewardIsCollectedOnceAndTheNextDayIsOfferedADayLater()
 	{
 		// The first reward comes a day after signing up.
-		Assert.Contains("not found: dailyRewardDialog", Play(GameStartTests.SignUp) + HostTests.Run("show dailyRewardDialog"));
+		Assert.Contains("not found: dailyRewardDialog", HostTests.Play(GameStartTests.SignUp) + HostTests.Run("show dailyRewardDialog"));
 		ChangeStoredPlayer(user => user["daily_claimed_at"] = (long)user["daily_claimed_at"] - 86400);
-		StartAgain();
+		HostTests.Start();
 		string dialog = HostTests.Run("wait 2", "show dailyRewardDialog");
 		Assert.Contains("dayLabel \"Day 1\"", dialog);
 		Assert.Contains("dayLabel \"Day 7\"", dialog);
 		Assert.Contains("coinsLabel \"550\"", HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 0.5", "show GameScene/coinsLabel"));
 
 		// Today's reward is collected: the next start offers none.
-		StartAgain();
+		HostTests.Start();
 		Assert.Contains("not found: dailyRewardDialog", HostTests.Run("wait 2", "show dailyRewardDialog"));
 
 		ChangeStoredPlayer(user => user["daily_claimed_at"] = (long)user["daily_claimed_at"] - 86400);
-		StartAgain();
+		HostTests.Start();
 		Assert.Contains("dayLabel \"Day 2\"", HostTests.Run("wait 2", "show dailyRewardDialog"));
 		Assert.Contains("foodLabel \"70\"", HostTests.Run("tap dailyRewardDialog/closeBtn", "wait 0.5", "show GameScene/foodLabel"));
 	}

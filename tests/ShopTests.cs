@@ -13,22 +13,12 @@ public class ShopTests : ServerTest
 {
 	static readonly string[] OpenShop = { "send GameScene/menuDialogScript Show false", "wait 0.5", "tap GameScene/menuDialogScript/shopBtn", "wait 0.5" };
 
-	// A new player with the game's shop, chest, offer and inventory managers started afresh, as a new run of the game has them.
-	static void SignUp()
-	{
-		foreach (Type manager in new[] { typeof(ShopDataManager), typeof(ChestManager), typeof(SpecialOfferManager), typeof(InventoryManager) })
-		{
-			manager.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		}
-		HostTests.Play(GameStartTests.SignUp);
-	}
-
 	static JsonObject StoredUser() => (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_SERVER_STATE"), "state.json")))["profile"]["user_info"];
 
 	[Fact]
 	public void AnItemIsBoughtIntoTheRoomAndTheInventorySellsAndPutsUpWhatItHolds()
 	{
-		SignUp();
+		HostTests.Play(GameStartTests.SignUp);
 		string bought = HostTests.Run(OpenShop.Concat(new[] { "tap ShopDialogScript/decorButton", "wait 0.5", "tap ShopDialogScript/WrapContentGO/flingerItemPrefab(Clone)/buyBtn", "wait 0.5",
 			"show itemBuyDialogScript/priceLabel", "tap itemBuyDialogScript/buyBtn", "wait 0.5", "show GameScene/coinsLabel", "show ShopDialogScript/shopPanelCoinLabel" }).ToArray());
 		Assert.Contains("priceLabel \"200\"", bought);
@@ -45,7 +35,7 @@ public class ShopTests : ServerTest
 		Assert.Equal("2", DataManager.GetInstanse().GetUserCurCage().getCurrentThemeByType("wall").themeId);
 
 		// All of it lasts: the next start finds the sofa in the room, the wall up and the room's old wall in the inventory.
-		Host.Start();
+		HostTests.Start();
 		Assert.Contains("coinsLabel \"380\"", HostTests.Run("wait 3", "show GameScene/coinsLabel"));
 		Assert.Contains(DataManager.GetInstanse().GetUserCurCage().itemDataList, item => item.itemId == "10");
 		Assert.Equal("2", DataManager.GetInstanse().GetUserCurCage().getCurrentThemeByType("wall").themeId);
@@ -56,7 +46,7 @@ public class ShopTests : ServerTest
 	[Fact]
 	public void TheDiamondPacksListAndBillingAnswersUnpaid()
 	{
-		SignUp();
+		HostTests.Play(GameStartTests.SignUp);
 		string packs = HostTests.Run(OpenShop.Concat(new[] { "tap ShopDialogScript/shopPanelFeatherButton", "wait 0.5", "show buyFeathersDialog", "tap buyFeathersDialog/row2BuyBtn", "wait 0.5",
 			"send buyFeathersDialog WatchVideo", "wait 0.5", "show GameScene/feathersLabel" }).ToArray());
 		Assert.Contains("row2FeatherLabel \"60\"", packs);
@@ -69,7 +59,7 @@ public class ShopTests : ServerTest
 	[Fact]
 	public void TheOffersListRunOutAndADiamondBundleIsBoughtWhileAPaidOneIsRefused()
 	{
-		SignUp();
+		HostTests.Play(GameStartTests.SignUp);
 		string listed = HostTests.Run("tap GameScene/specialOfferBtn", "wait 4", "show specialBundlesDialogScript/gridView");
 		Assert.Contains("title \"Golden bundle\"", listed);
 		Assert.Contains("title \"Pick your dog\"", listed);
@@ -92,7 +82,7 @@ public class ShopTests : ServerTest
 	[Fact]
 	public void TheGoldenPackIsBoughtOpenedAndClaimedAndTheFreePackWantsAnAd()
 	{
-		SignUp();
+		HostTests.Play(GameStartTests.SignUp);
 		string packs = HostTests.Run(OpenShop.Concat(new[] { "tap ShopDialogScript/cashBtn", "wait 0.5", "tap ShopDialogScript/WrapContentGO/flingerItemPrefab(Clone)/chestWatchButton", "wait 0.5",
 			"tap ShopDialogScript/WrapContentGO/flingerItemPrefab(Clone)/chestBuyButton", "wait 0.5", "show alertDialogScript/description", "tap alertDialogScript/okButton", "wait 0.5",
 			"show GameScene/feathersLabel", "show GameScene/coinsLabel", "show packDialog/gridView" }).ToArray());
@@ -114,7 +104,7 @@ public class ShopTests : ServerTest
 	[Fact]
 	public void TheAlmanacFiltersItsBreedsShowsTheBreedingTipAndTheMiniShopSellsACard()
 	{
-		SignUp();
+		HostTests.Play(GameStartTests.SignUp);
 		// The tutorial keeps the almanac button hidden; this player has done it.
 		InputController.GetInstance().isTutorialMode = false;
 		string hounds = HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5", "tap GameScene/menuDialogScript/almanacBtn", "wait 0.5", "tap almanacDialog/dogHoundBtn", "wait 0.5", "show almanacDialog/almanacItemsGrid");
