@@ -116,13 +116,16 @@ public class GameScene : MonoBehaviour
 	public PackDialog packDialog;
 	public Dialog helpDialog;
 	public GoalsDialog goalsDialogScript;
-	public Dialog breedCompletedScript;
+	public BreedCompleteDialog breedCompletedScript;
 	public Dialog allCleanDialogScript;
 	public Dialog producerItemDialog;
 	public Loading loadingDialog;
 	public Loading loadingDialogDynamic;
 	public LoadingBlack loadingBlackDialog;
 	public RouletteEggDialog rouletteEggDialogScript;
+	public DailyRewardDialog dailyRewardDialog;
+	public WheelSelectDialog wheelSelectDialog;
+	public NewDogDialog newDogDialog;
 
 	/// <summary>
 	/// The brown of the dialogs' texts.
@@ -163,6 +166,11 @@ public class GameScene : MonoBehaviour
 	private const string GIFT_BOX = "gift_box";
 
 	public CurrencyCollectorFactory currencyCollectorFactory;
+
+	/// <summary>
+	/// The room's nest, where dogs breed.
+	/// </summary>
+	public Nest nest;
 
 	/// <summary>
 	/// Stands for a dog's model; each dog of the room is a copy of it.
@@ -216,6 +224,9 @@ public class GameScene : MonoBehaviour
 		menuDialogScript.SetFriendButtonMode();
 		menuDialogScript.BlockButtonsByLevel();
 		QuestsManager.GetInstance().GetUserQuests();
+		GoalManager.getInstance().LoadGoals();
+		InitNewDogSale();
+		DialogManager.GetInstance().ShowFirstDialogsInGame();
 		// The player's special offers open from their own button, once the shop data is there.
 		if (SpecialOfferManager.GetInstance().OfferExists())
 		{
@@ -592,6 +603,36 @@ public class GameScene : MonoBehaviour
 		DialogManager.GetInstance().ShowQuestsStoryDialog(true);
 		questStoryDialog.CheckQuestTab();
 		questStoryDialog.InitQuestTab();
+	}
+
+	/// <summary>
+	/// A shop dog on sale as a new dog: the HUD's new-dog button shows while its sale runs.
+	/// </summary>
+	private void InitNewDogSale()
+	{
+		ShopBirdData newDog = ShopDataManager.GetInstance().allShopBirds.Find(dog => dog.IsNew && dog.sellEndDate > 0);
+		if (newDog != null)
+		{
+			newDogDialog.InitData(newDog);
+		}
+		LeftButtonsUpdateState(LeftButtons.NewDog, newDog != null);
+		RepositionTables();
+	}
+
+	/// <summary>
+	/// The new-dog button: the new dog's sale.
+	/// </summary>
+	public void NewDogBtnClick()
+	{
+		DialogQueueManager.instance.PrepareDialog(newDogDialog, Dialog.MODE_TYPE_FORCE_SHOW);
+	}
+
+	/// <summary>
+	/// The goals button: the goals screen.
+	/// </summary>
+	public void GoalsBtnClick()
+	{
+		DialogManager.GetInstance().ShowGoalsDialog();
 	}
 
 	public void InitCageCells()
