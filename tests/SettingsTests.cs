@@ -29,11 +29,27 @@ public class SettingsTests : ServerTest
 		Assert.Contains("SendMail: ", sent);
 		Assert.Contains("title=Lost dog", sent);
 
-		Host.Start();
+		HostTests.Start();
 		string again = HostTests.Run("wait 3", OpenSettings, "wait 1", "tap settingsDialog/supportBtn", "wait 1");
 		Assert.False(GameScene.instance.settingsDialog.supportBtn.isEnabled);
 		Assert.False(GameScene.instance.supportDialog.IsOpen);
 		Assert.DoesNotContain("SendMail: ", again);
+	}
+
+	[Fact]
+	public void AQuestUnderWayIsNotifiedOnlyWhileNotificationsAreOn()
+	{
+		HostTests.Play(GameStartTests.SignUp);
+		HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 0.5");
+		// The next start schedules the notification for the story quest under way.
+		HostTests.Start();
+		string on = HostTests.Run("wait 3", OpenSettings, "wait 1", "show settingsDialog/notificationLbl");
+		Assert.Contains("[notification] 4 in ", on);
+		Assert.Contains("notificationLbl \"On\"", on);
+
+		Assert.Contains("notificationLbl \"Off\"", HostTests.Run("tap settingsDialog/notificationToggle", "show settingsDialog/notificationLbl"));
+		HostTests.Start();
+		Assert.DoesNotContain("[notification]", HostTests.Run("wait 3"));
 	}
 
 	[Fact]
