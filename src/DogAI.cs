@@ -23,6 +23,12 @@ public class DogAI : Egg
 	private readonly static int COIN_TO_CLAIM_COUNT_PROCENT = 30;
 	private readonly static string updatePriorityMethodName = "UpdatePrioritiesTimerComplete";
 
+	/// <summary>
+	/// Hunger and happiness lost every second: a full meter of 100 reaches the bubbles' 30% in
+	/// under five minutes.
+	/// </summary>
+	private const float needLossPerSecond = 0.25f;
+
 	public IList<IAnimAction>[] blockedActions;
 	public IList<IAnimAction>[] actionsToChoose;
 	public IList<AnimAction>[] allActions;
@@ -1435,6 +1441,9 @@ public class DogAI : Egg
 
 	public void UpdatePrioritiesTimerComplete()
 	{
+		// Hunger and happiness wear off a little every second, until a meal or a stroke.
+		dogData.hunger = Math.Max(0f, dogData.hunger - needLossPerSecond);
+		dogData.happy = Math.Max(0f, dogData.happy - needLossPerSecond);
 		for (int i = 0; i < locomotion.layerCount; i++)
 		{
 			UpdateValues(i);

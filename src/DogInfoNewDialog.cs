@@ -339,12 +339,12 @@ public class DogInfoNewDialog : SemiDialog
     }
 
     /// <summary>
-    /// The value is only applied while the bar is visible, so the card layout or the max level
-    /// value of 1 is not overwritten.
+    /// The value is only applied while the bar is visible and the dog is below max level, so the
+    /// card layout or the max level value of 1 is not overwritten.
     /// </summary>
     public void InitLevelSlideBar(float value)
     {
-        if (dogLevelProgressBar.gameObject.activeSelf)
+        if (dogLevelProgressBar.gameObject.activeSelf && !(birdController != null && birdController.dogData.IsMaxLevel()))
         {
             dogLevelProgressBar.value = value;
         }

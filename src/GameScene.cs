@@ -15,6 +15,7 @@ using util;
 [RequireComponent(typeof(ZoomController))]
 [RequireComponent(typeof(LookAtCam))]
 [RequireComponent(typeof(Camera))]
+[RequireComponent(typeof(FoodDelivery))]
 public class GameScene : MonoBehaviour
 {
 	public static GameScene instance;
@@ -46,6 +47,8 @@ public class GameScene : MonoBehaviour
 	public UIButton settingsBtn;
 	public OvenButton ovenButton;
 	public DogMoodProgress dogMoodProgress;
+	// Reads the finger's swipes into gestures for the dog in play
+	public SwipeManager swipeManager;
 	// The camera's rotate buttons and the full-screen button, shown again when the prize carousel closes
 	public GameObject cameraRotateButtonsContainer;
 	public UIButton fullScreenBtn;
@@ -159,6 +162,11 @@ public class GameScene : MonoBehaviour
 	public readonly List<ItemController> roomItems = new List<ItemController>();
 
 	private const string GIFT_BOX = "gift_box";
+	// The item kinds the dogs use, by their subcategory
+	private const string ITEM_FEEDER = "food";
+	private const string ITEM_TV = "tv";
+	private const string ITEM_SOFA = "sofa";
+	private const string ITEM_BED = "bed";
 
 	public CurrencyCollectorFactory currencyCollectorFactory;
 
@@ -200,6 +208,7 @@ public class GameScene : MonoBehaviour
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
 		QuestsManager.GetInstance().GetUserQuests();
+		FoodDelivery.instance.Init();
 	}
 
 	private void Update()
@@ -330,9 +339,48 @@ public class GameScene : MonoBehaviour
 	/// </summary>
 	public void AddItem(ItemData itemData)
 	{
-		ItemController item = new GameObject("Item " + itemData.userItemId).AddComponent<ItemController>();
-		item.itemData = itemData;
-		roomItems.Add(item);
+		// Each kind of item is its own controller. The item's model is art this project does not
+		// have: a blank object at the kind's spot, with the points the dogs use and a collider for taps.
+		GameObject itemObject = new GameObject("Item " + itemData.userItemId);
+		itemObject.AddComponent<BoxCollider>();
+		ItemController controller;
+		if (itemData.subCategory == ITEM_FEEDER)
+		{
+			itemObject.transform.position = new Vector3(1.5f, 0f, 1.5f);
+			AddItemPoint(itemObject, "eat point", new Vector3(0f, 0f, -0.2f), 180f);
+			AddItemPoint(itemObject, "eat point", new Vector3(-0.2f, 0f, 0f), 270f);
+			controller = itemObject.AddComponent<item.FeederItem>();
+		}
+		else if (itemData.subCategory == ITEM_TV)
+		{
+			itemObject.transform.position = new Vector3(-2f, 0f, 2.5f);
+			AddItemPoint(itemObject, "watch point", new Vector3(0f, 0f, -1.5f), 0f).AddComponent<DecorInteractionPoint>();
+			TVItem tv = itemObject.AddComponent<TVItem>();
+			tv.screen = AddItemPoint(itemObject, "screen", new Vector3(0f, 0.5f, 0f), 180f).AddComponent<UITexture>();
+			tv.watchTarget = tv.screen.transform;
+			controller = tv;
+		}
+		else if (itemData.subCategory == ITEM_SOFA || itemData.subCategory == ITEM_BED)
+		{
+			itemObject.transform.position = new Vector3(2f, 0f, -2f);
+			AddItemPoint(itemObject, "lie point", new Vector3(0f, 0.4f, 0f), 315f).AddComponent<DecorInteractionPoint>();
+			controller = itemObject.AddComponent<JumpableItem>();
+		}
+		else
+		{
+			controller = itemObject.AddComponent<ItemController>();
+		}
+		controller.itemData = itemData;
+		roomItems.Add(controller);
+	}
+
+	private GameObject AddItemPoint(GameObject itemObject, string name, Vector3 localPosition, float rotation)
+	{
+		GameObject point = new GameObject(name);
+		point.transform.SetParent(itemObject.transform);
+		point.transform.localPosition = localPosition;
+		point.transform.rotation = Quaternion.Euler(0f, rotation, 0f);
+		return point;
 	}
 
 	public ItemController GetItemById(string userItemId)
@@ -397,6 +445,9 @@ public class GameScene : MonoBehaviour
 		GameObject model = new GameObject("model");
 		model.transform.SetParent(dog.transform);
 		new GameObject("skin").transform.SetParent(model.transform);
+		GameObject focus = new GameObject("camera_focus");
+		focus.transform.SetParent(dog.transform);
+		focus.transform.localPosition = new Vector3(0f, 0.3f, 0f);
 		if (!DataManager.GetInstanse().anim.ContainsKey(dogData.animationBase))
 		{
 			DataManager.GetInstanse().anim[dogData.animationBase] = new Object[0];
@@ -492,6 +543,11 @@ public class GameScene : MonoBehaviour
 	/// <summary>
 	/// The quests button: the quests dialog on its story tab.
 	/// </summary>
+	public void OvenBtnClick()
+	{
+		DialogManager.GetInstance().ShowFoodDeliveryDialog();
+	}
+
 	public void QuestsBtnClick()
 	{
 		DialogManager.GetInstance().ShowQuestsStoryDialog(true);
@@ -618,7 +674,7 @@ public class GameScene : MonoBehaviour
 		List<object> dogs = new List<object>();
 		foreach (BirdData dog in cage.birdDataList)
 		{
-			dogs.Add(new Dictionary<string, object> { { "user_parrot_id", dog.userBirdId }, { "hunger", dog.hunger }, { "happy", dog.happy }, { "collected_amount", dog.collectedAmount } });
+			dogs.Add(new Dictionary<string, object> { { "user_parrot_id", dog.userBirdId }, { "hunger", dog.hunger }, { "happy", dog.happy }, { "collected_amount", dog.collectedAmount }, { "level", dog.level } });
 		}
 		HttpClientManager.RequestObject request = new HttpClientManager.RequestObject();
 		request.onSuccess += (object json) => RunOnMainThread(() => OnCageSynced(json as IDictionary));

@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Drives a dog's Animator: the state each layer plays (body, head, tail), the transition states
-/// between actions, walking (speed and heading) and turning in place, the head's look-at focus,
-/// and the root motion DogAI applies in OnAnimatorMove. It also counts each layer's clip time and
+/// between actions, walking (speed and heading, and the Walk clip's own) and turning in place, the
+/// head's look-at focus, and the root motion DogAI applies in OnAnimatorMove. It also counts each layer's clip time and
 /// reports the end of every clip loop to DogAI.AnimationCompleteEvent.
 /// </summary>
 public class Locomotion
@@ -22,6 +22,13 @@ public class Locomotion
 	/// Degrees per second for turning in place and for steering while walking.
 	/// </summary>
 	public const float turnSpeed = 180f;
+
+	/// <summary>
+	/// The body state whose clip carries its own root motion: the dog walks straight ahead at the
+	/// walk parameter walkClipSpeed.
+	/// </summary>
+	public const string walkStateName = "Walk";
+	public const float walkClipSpeed = 0.5f;
 
 	private static readonly string[] layerNames = new string[3] { "Body", "Head", "Tail" };
 
@@ -254,6 +261,10 @@ public class Locomotion
 		if (isWalking)
 		{
 			deltaPosition = rootRotation * Vector3.forward * (speed * walkSpeedScale * dog.transform.localScale.x * deltaTime);
+		}
+		else if (states[body_layer] == walkStateName && !inTransition[body_layer])
+		{
+			deltaPosition = rootRotation * Vector3.forward * (walkClipSpeed * walkSpeedScale * dog.transform.localScale.x * deltaTime);
 		}
 		for (int i = 0; i < layerCount; i++)
 		{

@@ -16,6 +16,15 @@ public class TVItem : WatchableItem
 
 	public bool isCartoonOn;
 
+	/// <summary>
+	/// A TV in the room is on: it shows noise until a dog watches.
+	/// </summary>
+	protected override void Awake()
+	{
+		base.Awake();
+		isOn = true;
+	}
+
 	public string GetRandomGif()
 	{
 		return cartoons.Length == 0 ? NOISE : cartoons[Random.Range(0, cartoons.Length)];

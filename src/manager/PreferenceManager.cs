@@ -65,11 +65,7 @@ namespace manager
 		public static readonly string PREFERENCE_MUSTE_SHOW_PROLOGE_DIALOG = "preference.prologueDialog";
 		
 		public static readonly string PREFERENCE_SHOW_QUEST_BUTTON = "preference.show.quest.button";
-		/// <summary>
-		/// This key string is identical to PREFERENCE_SHOW_QUEST_BUTTON, so the closeup-icon flag
-		/// and the quest-button flag read and write the same stored int.
-		/// </summary>
-		public static readonly string PREFERENCE_SHOW_CLOSEUP_NEW_ICON = "preference.show.quest.button";
+		public static readonly string PREFERENCE_SHOW_CLOSEUP_NEW_ICON = "preference.show.closeup.new.icon";
 
 		public static readonly string CAROUSEL_REWARD_DOG_ID = "carousel.reward.dog.id";
 		public static readonly string CAROUSEL_REWARD_COUNT = "carousel.reward.count";

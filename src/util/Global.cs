@@ -10,7 +10,8 @@ namespace util
 			viewModeUser,
 			viewModeFriend,
 			viewModeScout,
-			MEADOW,
+			// The player's own dogs in their room, as the dogs' bubbles and outline name that mode.
+			MEADOW = viewModeUser,
 			// The player's own rooms, as the room list names that mode.
 			VIEW_MODE_NORMAL = viewModeUser
 		}
