@@ -331,8 +331,8 @@ public class FoodDeliveryDialog : Dialog {
 			foodLabel.text = foodDelivery.GetproducedFood();
 
 
-			// Stops the kitchen loop once no upgrade time remains, even if the dialog stays open.
-			if(foodDelivery.GetUpgradeRemainingTime() <= 0 && GameScene.instance.dialogSoundSource!= null && GameScene.instance.dialogSoundSource.isPlaying) {
+			// Stops the kitchen loop once nothing is cooking, even if the dialog stays open.
+			if(foodDelivery.GetFoodProduceRemainingTime() <= 0 && GameScene.instance.dialogSoundSource!= null && GameScene.instance.dialogSoundSource.isPlaying) {
 				GameScene.instance.dialogSoundSource.Stop();
 			}
 
