@@ -499,6 +499,7 @@ public class CageCell : MonoBehaviour {
 		GoalManager.getInstance().HandleGoal(37, 0, curCageData.GetBirdDataByUserBirdId(CagesDialog.dogData.userBirdId).geneId, index.ToString());
 		GoalManager.getInstance().HandleGoal(38, 0, int.Parse(curCageData.GetBirdDataByUserBirdId(CagesDialog.dogData.userBirdId).specie), string.Empty);
 		cagesDialogScript.IsOpen = false;
+		DialogManager.GetInstance().HideLoadingScreen();
 		Util.ShowToastMassage(StringsConstants.change_cage_success, Color.white, UtilConstants.TOAST_TIME);
 	}
 

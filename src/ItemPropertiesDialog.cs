@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The panel of a room item the player tapped.
+/// The panel of a room item the player tapped: its name and a button to move it to another room.
 /// </summary>
 public class ItemPropertiesDialog : SemiDialog
 {
@@ -10,14 +10,36 @@ public class ItemPropertiesDialog : SemiDialog
 	/// </summary>
 	public static string userItemId;
 
+	public UILabel nameLabel;
+	public UIButton moveBtn;
+
 	public ItemController itemController { get; set; }
 	public data.ItemData itemData { get; set; }
+
+	private void Awake()
+	{
+		// The room list finds the panel by this name when an item has moved (CageCell.SwitchingItem).
+		name = manager.LayoutManager.ITEM_PROPERTIES;
+	}
 
 	public void Show(ItemController itemController)
 	{
 		this.itemController = itemController;
 		itemData = itemController.itemData;
 		userItemId = itemData.userItemId;
+		nameLabel.text = itemData.name;
+		moveBtn.onClick.Clear();
+		EventDelegate.Add(moveBtn.onClick, Move);
 		Show();
+	}
+
+	/// <summary>
+	/// The rooms to move the item to; the panel stays open behind them until the move is done.
+	/// </summary>
+	public void Move()
+	{
+		data.UserData userData = DataManager.GetInstanse().userData;
+		manager.DialogManager.GetInstance().ShowCageSwitchDialog();
+		GameScene.instance.cagesSwitchDialogScript.InitSwitchCageView(userData.cages, DataManager.GetInstanse().GetUserCurCage().index, null, userData.configData.cageLevelsList.Count, false, false, false);
 	}
 }
