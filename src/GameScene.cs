@@ -543,6 +543,14 @@ public class GameScene : MonoBehaviour
 	/// <summary>
 	/// The quests button: the quests dialog on its story tab.
 	/// </summary>
+	/// <summary>
+	/// The pencil by the room's name.
+	/// </summary>
+	public void RenameCageBtnClick()
+	{
+		DialogManager.GetInstance().ShowCageRenameDialog();
+	}
+
 	public void OvenBtnClick()
 	{
 		DialogManager.GetInstance().ShowFoodDeliveryDialog();

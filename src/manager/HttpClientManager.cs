@@ -154,14 +154,16 @@ namespace manager
 		public void SyncCage(string userCageId, string dogs, RequestObject requestObject)
 		{
 			UserData userData = DataManager.GetInstanse().userData;
-			// The player's cards and the oven's upgrade time left (a speed-up ends it) go along.
+			// The room's level, the player's cards and the oven's upgrade time left (a speed-up ends it) go
+			// along.
 			List<object> cards = new List<object>();
 			foreach (CardData card in userData.userCardDataList)
 			{
 				cards.Add(new Dictionary<string, object> { { "card_id", card.id }, { "count", card.count } });
 			}
 			object upgradeRemainingTime = userData.userFoodContractData != null ? (object)userData.userFoodContractData.upgradeRemainingTime : null;
-			Send("SyncCage", requestObject, "user_cage_id", userCageId, "user_parrots", dogs, "coin", userData.coin, "feather", userData.feather,
+			CageData cage = DataManager.GetInstanse().GetCageByUserCageId(userCageId);
+			Send("SyncCage", requestObject, "user_cage_id", userCageId, "cage_level", cage != null ? (object)cage.level : null, "user_parrots", dogs, "coin", userData.coin, "feather", userData.feather,
 				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards),
 				"upgrade_remaining_time", upgradeRemainingTime);
 		}
