@@ -162,6 +162,7 @@ public class GameScene : MonoBehaviour
 	public readonly List<ItemController> roomItems = new List<ItemController>();
 
 	private const string GIFT_BOX = "gift_box";
+	private const string ANIMATE_COIN_PREFAB_PATH = "Prefabs/AnimateCoinPrefab";
 	// The item kinds the dogs use, by their subcategory
 	private const string ITEM_FEEDER = "food";
 	private const string ITEM_TV = "tv";
@@ -625,9 +626,19 @@ public class GameScene : MonoBehaviour
 		Util.PunchScaleGO(currencyDiamondImage.gameObject);
 	}
 
+	/// <summary>
+	/// A collect's coins fly from the middle of the screen to the HUD's coin icon, which bounces when
+	/// the last one lands (AnimateCoinPrefab).
+	/// </summary>
 	public void PlayCoinShine()
 	{
 		Util.PunchScaleGO(coinsLabel.gameObject);
+		for (int i = 0; i < UtilConstants.ANIMATED_COIN_COUNT; i++)
+		{
+			GameObject coin = NGUITools.AddChild(mainUIPnael.gameObject, Resources.Load<GameObject>(ANIMATE_COIN_PREFAB_PATH));
+			coin.GetComponent<AnimateCoinPrefab>();
+			iTween.MoveTo(coin, iTween.Hash("position", currencyCoinImage.transform.position, "time", 0.5f, "delay", i * 0.03f, "oncomplete", "OnCoinAnimateComplete", "oncompleteparams", i));
+		}
 	}
 
 	public void InitFoodUpgradeDoneView()
