@@ -18,8 +18,14 @@ public class ItemPropertiesDialog : SemiDialog
 
 	private void Awake()
 	{
-		// The room list finds the panel by this name when an item has moved (CageCell.SwitchingItem).
-		name = manager.LayoutManager.ITEM_PROPERTIES;
+		// As the scene holds it: the phone layout ("Small") of the "Item Properties Panel", where the
+		// room list finds it when an item has moved (LayoutManager.GetLayoutByName).
+		GameObject panel = new GameObject(manager.LayoutManager.ITEM_PROPERTIES);
+		panel.transform.SetParent(transform.parent, false);
+		transform.SetParent(panel.transform, false);
+		name = "Small";
+		// Keeps the panel open behind the room list while its item moves.
+		stayAfterDialog = true;
 	}
 
 	public void Show(ItemController itemController)
@@ -34,7 +40,7 @@ public class ItemPropertiesDialog : SemiDialog
 	}
 
 	/// <summary>
-	/// The rooms to move the item to; the panel stays open behind them until the move is done.
+	/// The rooms to move the item to.
 	/// </summary>
 	public void Move()
 	{

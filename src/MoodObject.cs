@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A smile that pops up over a petted dog after a delay, rises and then removes itself.
+/// A smile that pops up over a petted dog after a delay, rises into the mood meter (a step of it)
+/// and then removes itself.
 /// </summary>
 public class MoodObject : MonoBehaviour
 {
@@ -29,6 +30,8 @@ public class MoodObject : MonoBehaviour
 		transform.position = startPosition + Vector3.up * RISE * Mathf.Clamp01((time - delay) / LIFE_TIME);
 		if (time >= delay + LIFE_TIME)
 		{
+			// The smile has risen into the mood meter: one step of it.
+			GameScene.instance.dogMoodProgress.IncrementValue();
 			Destroy(gameObject);
 		}
 	}

@@ -1,50 +1,232 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The dogs, their cards and coins, the rooms and the oven, with the game server's stand-in running on this machine.
-public class DogsAndRoomsTests : IDisposable
+// The dogs' life in the room, their mood and cards, the rooms, the coins and the oven.
+public class DogsAndRoomsTests : ServerTest
 {
-	public DogsAndRoomsTests()
+	static DogAI Dog(string name)
 	{
-		int port = GameStartTests.FreePort();
-		Environment.SetEnvironmentVariable("GAME_SERVER_STATE", Directory.CreateTempSubdirectory("game-server").FullName);
-		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port + "/");
-		GameServer.Start(port);
+		return DataManager.GetInstanse().birdObjects.Find(dog => dog.GetComponent<DogAI>().dogData.name == name).GetComponent<DogAI>();
 	}
 
-	public void Dispose()
+	static string Actions(DogAI dog)
 	{
-		GameServer.Stop();
+		string actions = "";
+		for (GlobalAction action = dog.GetCurGlobalAction(0); action != null; action = action.subAction)
+		{
+			actions += action.actionName + ">";
+		}
+		return actions;
 	}
 
-	static DogAI Dog(int index)
+	// Runs the game until the condition holds, at most for the seconds given; whether it held.
+	static bool Until(Func<bool> condition, float seconds)
 	{
-		return DataManager.GetInstanse().birdObjects[index].GetComponent<DogAI>();
+		for (float waited = 0f; waited < seconds && !condition(); waited += 0.5f)
+		{
+			HostTests.Run("wait 0.5");
+		}
+		return condition();
+	}
+
+	// A new player in the game scene. The close-up mode is static and so outlives an earlier
+	// test's game: it starts over as a new game would.
+	static void SignUp()
+	{
+		manager.GameModeManager.instance.EndCloseUpView();
+		HostTests.Play(GameStartTests.SignUp);
+	}
+
+	// Quits with the back key (the game syncs its room first) and starts the game again.
+	static string Restart(params string[] commands)
+	{
+		HostTests.Run("back", "wait 1");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		Host.Start();
+		return HostTests.Run(commands);
 	}
 
 	[Fact]
-	public void Explore()
+	public void TheDogsWalkEatWatchTheTVNapOnTheSofaAndGetHungry()
 	{
-		HostTests.Play(GameStartTests.SignUp);
-		HashSet<string> seen = new HashSet<string>();
-		Vector3 start = Dog(0).transform.position;
-		for (int i = 0; i < 30; i++)
+		SignUp();
+		DogAI bella = Dog("Bella"), banjo = Dog("Banjo");
+		// Bella holds coins to collect, Banjo has no mood yet.
+		Assert.Equal("bubble_coin", bella.bubbleScript.bubbleSprite.spriteName);
+		Assert.Equal("bubble_sad", banjo.bubbleScript.bubbleSprite.spriteName);
+
+		// A walk moves the dog ahead; hunger wears off meanwhile.
+		float hunger = bella.dogData.hunger;
+		Assert.True(Until(() => bella.ForceDoAction("Walk"), 3));
+		Assert.True(Until(() => Actions(bella) == "Walk>", 3));
+		Vector3 start = bella.transform.position;
+		Assert.True(Until(() => Vector3.Distance(start, bella.transform.position) > 0.3f, 3));
+		Assert.Equal("Walk>", Actions(bella));
+		Assert.True(bella.dogData.hunger < hunger);
+
+		// Bella eats at the feeder until she is full while Banjo naps on the sofa, then Bella
+		// watches the TV. A dog that finds its way blocked gives up; it is sent again.
+		bool full = false, napped = false;
+		Assert.True(Until(() =>
 		{
-			HostTests.Run("wait 0.5");
-			for (int d = 0; d < 2; d++)
-			{
-				for (GlobalAction a = Dog(d).GetCurGlobalAction(0); a != null; a = a.subAction)
-				{
-					seen.Add(d + ":" + a.actionName);
-				}
-			}
-			string chain = "";
-			for (GlobalAction a = Dog(1).GetCurGlobalAction(0); a != null; a = a.subAction) chain += a.actionName + "(" + a.curTime + "," + (a.timerComplete != null) + "," + a.actionEnded + ")>";
-			Console.WriteLine(Dog(0).GetCurGlobalAction(0)?.actionName + " " + Dog(0).transform.position + " h" + Dog(0).dogData.hunger + " | " + chain + " " + Dog(1).transform.position + " happy" + Dog(1).dogData.happy);
+			full = full || (Keep(bella, "EatCustom", () => bella.ForceDoAction<EatCustomAction>()) && bella.dogData.hunger == bella.dogData.maxValue);
+			napped = napped || (Keep(banjo, "JumpSofa", () => banjo.ForceDoAction<JumpSofaAction>()) && Actions(banjo).StartsWith("JumpSofa>Sleep") && Math.Abs(banjo.transform.position.y - 0.4f) < 0.001f);
+			return full && napped;
+		}, 15));
+		Assert.True(Until(() => Keep(bella, "Watch", () => bella.ForceDoAction<WatchAction>()) && Actions(bella) == "Watch>Sit>", 10));
+		// She sits at the TV's watch point, in front of its screen.
+		Assert.True(Vector3.Distance(new Vector3(-2f, 0f, 1f), bella.transform.position) < 0.5f);
+	}
+
+	// Keeps the dog at its action: starts it again when the dog is at another. Always true.
+	static bool Keep(DogAI dog, string action, Func<bool> start)
+	{
+		if (!Actions(dog).StartsWith(action))
+		{
+			start();
 		}
-		Console.WriteLine(string.Join(",", seen));
+		return true;
+	}
+
+	[Fact]
+	public void AStrokeAndSwipesInPlayFillTheMoodMeterUntilTheDogIsHappy()
+	{
+		SignUp();
+		DogAI bella = Dog("Bella"), banjo = Dog("Banjo");
+		bella.dogData.happy = 50;
+		HostTests.Run("drag " + bella.name + " 600 360 760 360 1", "wait 1");
+		Assert.True(bella.dogData.happy > bella.dogData.maxValueHappy * 0.9f);
+
+		// A double tap starts play: the dog faces the player in its Tap pose and the mood meter shows.
+		banjo.ForceDoAction("Sit");
+		HostTests.Run("wait 1", "tap " + banjo.name, "tap " + banjo.name, "wait 2");
+		Assert.Equal("Tap>Tap>", Actions(banjo));
+		Assert.True(GameScene.instance.dogMoodProgress.sadSprite.gameObject.activeSelf);
+
+		HostTests.Run("drag - 400 360 900 360 0.3", "wait 1.5", "drag - 900 360 400 360 0.3", "wait 1.5", "drag - 400 360 900 360 0.3", "wait 4");
+		Assert.False(GameScene.instance.dogMoodProgress.sadSprite.gameObject.activeSelf);
+		Assert.True(banjo.dogData.hasMood);
+		// The back key ends play.
+		HostTests.Run("back", "wait 1");
+		Assert.False(manager.GameModeManager.instance.IsCloseUpView());
+	}
+
+	[Fact]
+	public void TheCardGrowsADogWithFoodAndCardsUntilTheFoodRunsOutAndTheLevelLasts()
+	{
+		SignUp();
+		DogAI bella = Dog("Bella");
+		HostTests.Run("tap " + bella.name, "wait 1", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "wait 1");
+		Assert.Contains("dogLevel \"2\"", HostTests.Run("show dogInfoNewDialog/dogLevel"));
+		Assert.Contains("foodLabel \"40\"", HostTests.Run("show GameScene/foodLabel"));
+
+		HostTests.Run("tap dogInfoNewDialog/cardBtn", "wait 1");
+		Assert.Contains("dogLevel \"3\"", HostTests.Run("show dogInfoNewDialog/dogLevel"));
+		Assert.Equal(0, DataManager.GetInstanse().userData.GetUserCardById(1).count);
+
+		// Level 4 takes 60 food in three portions of 20: the third finds the bowl empty.
+		string fed = HostTests.Run("tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "wait 1", "show dogInfoNewDialog/dogLevel", "show GameScene/foodLabel");
+		Assert.Contains("Toast: You dont have 20 food", fed);
+		Assert.Contains("dogLevel \"3\"", fed);
+		Assert.Contains("foodLabel \"0\"", fed);
+
+		HostTests.Run("back", "wait 1");
+		Restart("wait 3", "tap " + bella.name, "wait 1");
+		Assert.Equal("3", Dog("Bella").dogData.level);
+		Assert.Equal(0, DataManager.GetInstanse().userData.GetUserCardById(1).count);
+	}
+
+	[Fact]
+	public void TheCardRenamesADogButNotToNothingAndGivesItAway()
+	{
+		SignUp();
+		DogAI banjo = Dog("Banjo");
+		string renamed = HostTests.Run("tap " + banjo.name, "wait 1", "tap dogInfoNewDialog/renameBtn", "wait 1", "type renameBirdScript/input ", "send renameBirdScript Rename", "wait 1",
+			"type renameBirdScript/input Rex", "send renameBirdScript Rename", "wait 1", "tap " + banjo.name, "wait 1", "show dogInfoNewDialog/title");
+		Assert.Contains("Toast: You have to write something", renamed);
+		Assert.Contains("title \"Rex\"", renamed);
+
+		string sold = HostTests.Run("tap dogInfoNewDialog/giveAwayBtn", "wait 1", "tap alertDialogScript/okButton", "wait 2", "show GameScene/coinsLabel");
+		Assert.DoesNotContain("SyncCage", sold);
+		// 50 for Rex and the 10 coins he held.
+		Assert.Contains("coinsLabel \"560\"", sold);
+		Assert.Single(DataManager.GetInstanse().birdObjects);
+	}
+
+	[Fact]
+	public void ADogAndAnItemMoveToARoomJustBought()
+	{
+		SignUp();
+		HostTests.Run("send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 1", "tap alertDialogScript/okButton", "wait 2");
+		Assert.Contains("cageNameLabel \"Garden room\"", HostTests.Run("show GameScene/cageNameLabel"));
+		HostTests.Run("send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 0/cageBtn", "wait 2");
+
+		DogAI bella = Dog("Bella");
+		string rooms = HostTests.Run("tap " + bella.name, "wait 1", "tap dogInfoNewDialog/moveBtn", "wait 1", "tap alertDialogScript/okButton", "wait 1", "show cagesSwitchDialogScript/uiGrid");
+		Assert.Contains("roomName \"Garden room\"", rooms);
+		HostTests.Run("tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 2");
+		Assert.False(GameScene.instance.loadingDialogDynamic.isOpen);
+		Assert.Single(DataManager.GetInstanse().birdObjects);
+
+		Assert.Contains("nameLabel \"Sofa\"", HostTests.Run("tap Item 3", "wait 1", "show Item Properties Panel/Small"));
+		HostTests.Run("tap Item Properties Panel/Small/moveBtn", "wait 1", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 2");
+		Assert.Null(GameScene.instance.GetItemById("3"));
+		Assert.Equal(2, DataManager.GetInstanse().userData.cages[1].itemDataList.Count + DataManager.GetInstanse().userData.cages[1].birdDataList.Count);
+	}
+
+	[Fact]
+	public void TheRoomsCoinsFlyToTheHUDAndLast()
+	{
+		SignUp();
+		Assert.Contains("collectVal \"30 / 200\"", HostTests.Run("send roomMenuDialogScript Show false", "wait 1", "show roomMenuDialogScript/collectVal"));
+		Assert.Contains("AnimateCoinPrefab(Clone)", HostTests.Run("tap roomMenuDialogScript/roomCollectBtn", "wait 0.2", "show mainUIPnael"));
+		Assert.Contains("coinsLabel \"530\"", HostTests.Run("wait 2", "show GameScene/coinsLabel"));
+		Assert.DoesNotContain("AnimateCoinPrefab(Clone)", HostTests.Run("show mainUIPnael"));
+
+		HostTests.Run("back", "wait 1");
+		Assert.Contains("coinsLabel \"530\"", Restart("wait 3", "show GameScene/coinsLabel"));
+	}
+
+	[Fact]
+	public void ARoomIsRenamedButNotToNothingAndUpgradedForGood()
+	{
+		SignUp();
+		string renamed = HostTests.Run("send GameScene RenameCageBtnClick", "wait 1", "type renameCageScript/input ", "send renameCageScript Rename", "wait 1",
+			"type renameCageScript/input Den", "send renameCageScript Rename", "wait 1", "show GameScene/cageNameLabel");
+		Assert.Contains("Toast: You have to write something", renamed);
+		Assert.Contains("cageNameLabel \"Den\"", renamed);
+
+		string upgrade = HostTests.Run("send roomMenuDialogScript UpgradeRoom", "wait 1", "show roomUpgradeDialog", "tap roomUpgradeDialog/infoBtn", "wait 1", "show cageUpgradeDialog/itemsGrid");
+		Assert.DoesNotContain("cant be this type", upgrade);
+		Assert.Contains("priceLabel \"200\"", upgrade);
+		Assert.Contains("levelLabel \"Level 3\"", upgrade);
+		HostTests.Run("tap cageUpgradeDialog/closeBtn", "wait 1", "tap roomUpgradeDialog/upgradeBtn", "wait 1");
+		Assert.Contains("coinsLabel \"300\"", HostTests.Run("show GameScene/coinsLabel"));
+
+		Restart("wait 3");
+		Assert.Equal(2, DataManager.GetInstanse().GetUserCurCage().level);
+		Assert.Equal("Den", DataManager.GetInstanse().GetUserCurCage().name);
+	}
+
+	[Fact]
+	public void TheOvenCooksAnOrderThatIsClaimedThenUpgradesAndIsSpedUpForGood()
+	{
+		SignUp();
+		Assert.Contains("levelLabel \"LV. 1\"", HostTests.Run("send GameScene OvenBtnClick", "wait 1", "show foodDeliveryDialog/levelLabel"));
+		string cooked = HostTests.Run("tap foodDeliveryDialog/orderBtn", "wait 4", "show foodDeliveryDialog/foodLabel", "tap foodDeliveryDialog/tapToClaimBtn", "wait 1", "show GameScene/foodLabel", "show GameScene/coinsLabel");
+		Assert.Contains("foodLabel \"8\"", cooked);
+		Assert.Contains("foodLabel \"58\"", cooked);
+		Assert.Contains("coinsLabel \"490\"", cooked);
+
+		HostTests.Run("tap foodDeliveryDialog/upgradeBtn", "wait 1", "tap foodDeliveryDialog/upgradeBtn", "wait 1");
+		Assert.Contains("speedUpPriceLbl \"1\"", HostTests.Run("show foodDeliveryDialog/speedUpPriceLbl"));
+		HostTests.Run("tap foodDeliveryDialog/speedUpBtn", "wait 1");
+		Assert.Contains("feathersLabel \"19\"", HostTests.Run("show GameScene/feathersLabel"));
+
+		HostTests.Run("back", "wait 1");
+		Restart("wait 3", "send GameScene OvenBtnClick", "wait 1");
+		Assert.Equal(3, FoodDelivery.instance.currentContractData.level);
+		Assert.Equal(0, FoodDelivery.instance.GetUpgradeRemainingTime());
 	}
 }
