@@ -24,6 +24,7 @@ public static class Host
 	{
 		EngineLoop.Reset();
 		EngineLoop.SceneLoaded = AddSceneObjects;
+		EngineLoop.PrefabLoaded = AddPrefabObjects;
 		EngineLoop.RunTimeOnly.Add(typeof(DogAI));
 		EngineLoop.CreateRoot("GlobalScene", typeof(GlobalScene));
 		EngineLoop.CreateRoot("LoadingScene", typeof(Camera), typeof(LoadingScene)).tag = "MainCamera";
@@ -106,11 +107,28 @@ public static class Host
 		camera.AddComponent<Camera>();
 		GameObject container = Child(Child(camera, "UI Panel"), "Dialog Container");
 		Child(uiRoot, "ScreenLayer").AddComponent<ScreenController>();
+		// The HUD's buttons that carry a script of the game's own.
+		GameScene scene = root.GetComponent<GameScene>();
+		scene.questsBtn.AddComponent<QuestButton>();
+		scene.newDogBtn.AddComponent<NewDogIconScript>();
 		foreach (Dialog dialog in root.GetComponentsInChildren<Dialog>(true))
 		{
 			if (dialog.transform.parent == root.transform)
 			{
 				dialog.transform.SetParent(Child(container, dialog.GetType().Name).transform, false);
+			}
+		}
+	}
+
+	// What a prefab holds beyond its filled fields: the almanac's stars item has its four stars.
+	private static void AddPrefabObjects(string path, GameObject prefab)
+	{
+		if (path == "Prefabs/SelectStarsItem")
+		{
+			Transform stars = prefab.AddComponent<AlmanacStarsItem>().starsContainer;
+			for (int i = 1; i <= 4; i++)
+			{
+				Child(stars.gameObject, "star" + i).AddComponent<UISprite>();
 			}
 		}
 	}

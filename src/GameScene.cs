@@ -12,6 +12,8 @@ using util;
 [RequireComponent(typeof(InputController))]
 [RequireComponent(typeof(DialogQueueManager))]
 [RequireComponent(typeof(TutorialManager))]
+[RequireComponent(typeof(TutorialGuideManager))]
+[RequireComponent(typeof(GestureTutorialManager))]
 [RequireComponent(typeof(ZoomController))]
 [RequireComponent(typeof(LookAtCam))]
 [RequireComponent(typeof(Camera))]
@@ -114,7 +116,7 @@ public class GameScene : MonoBehaviour
 	public GoalCompleteDialog goalCompleteDialogScript;
 	public CardDialog cardDialog;
 	public NestControlProperties nestPropetiesDialogScript;
-	public Dialog packDialog;
+	public PackDialog packDialog;
 	public Dialog helpDialog;
 	public GoalsDialog goalsDialogScript;
 	public Dialog breedCompletedScript;
@@ -184,6 +186,11 @@ public class GameScene : MonoBehaviour
 
 	private readonly List<Timer> updateables = new List<Timer>();
 
+	/// <summary>
+	/// The index of the visited friend's room in his list.
+	/// </summary>
+	private int friendCageIndex;
+
 	private void Awake()
 	{
 		instance = this;
@@ -199,6 +206,12 @@ public class GameScene : MonoBehaviour
 
 	private void Start()
 	{
+		// The tips screen covers the room while it is placed.
+		DialogManager.GetInstance().ShowLoadingBlackScreen();
+		// The shop's data, which the quests button and the breed tab wait for.
+		ShopDataManager.GetInstance();
+		SetCameraPosition(cameraP[cameraIndex], cameraR[cameraIndex]);
+		SoundManager.getInstance().PlayGameMusic(musicSource);
 		UserData userData = DataManager.GetInstanse().userData;
 		SetCoins(userData.coin);
 		SetFeathers(userData.feather);
@@ -208,8 +221,26 @@ public class GameScene : MonoBehaviour
 		// The dogs of an earlier game scene went with it.
 		DataManager.GetInstanse().birdObjects.Clear();
 		PlaceDogs();
+		menuDialogScript.SetCageButtonMode();
+		menuDialogScript.SetFriendButtonMode();
+		menuDialogScript.BlockButtonsByLevel();
 		QuestsManager.GetInstance().GetUserQuests();
 		FoodDelivery.instance.Init();
+		// The player's special offers open from their own button, once the shop data is there.
+		if (SpecialOfferManager.GetInstance().OfferExists())
+		{
+			SpecialOfferManager.GetInstance().ShowSpecialOfferButton();
+		}
+		StartCoroutine(HideLoadingBlackScreen());
+	}
+
+	/// <summary>
+	/// The placed room's objects start in the next frame; the tips screen goes then.
+	/// </summary>
+	private IEnumerator HideLoadingBlackScreen()
+	{
+		yield return null;
+		DialogManager.GetInstance().HideLoadingBlackScreen();
 	}
 
 	private void Update()
@@ -223,6 +254,8 @@ public class GameScene : MonoBehaviour
 	public void SetCoins(int coins)
 	{
 		coinsLabel.text = coins.ToString();
+		// Every HUD refresh sets the coins; the shop panel shows all three currencies from the user data.
+		ShopDialogScript.UpdateShopCurrencyLabels();
 	}
 
 	public void SetFeathers(int feathers)
@@ -290,6 +323,25 @@ public class GameScene : MonoBehaviour
 		transform.rotation = Quaternion.Euler(rotation);
 	}
 
+	/// <summary>
+	/// The HUD's rotate buttons: the camera moves to the next preset to the left or to the right.
+	/// </summary>
+	public void RotateLeftBtnPressed()
+	{
+		RotateCamera(cameraP.Length - 1);
+	}
+
+	public void RotateRightBtnPressed()
+	{
+		RotateCamera(1);
+	}
+
+	private void RotateCamera(int step)
+	{
+		cameraIndex = (cameraIndex + step) % cameraP.Length;
+		SetCameraPosition(cameraP[cameraIndex], cameraR[cameraIndex]);
+	}
+
 	public void AddUpdateable(Timer timer)
 	{
 		if (!updateables.Contains(timer))
@@ -318,7 +370,11 @@ public class GameScene : MonoBehaviour
 	/// </summary>
 	private void PlaceDogs()
 	{
-		CageData cage = DataManager.GetInstanse().GetUserCurCage();
+		PlaceDogs(DataManager.GetInstanse().GetUserCurCage());
+	}
+
+	private void PlaceDogs(CageData cage)
+	{
 		cageNameLabel.text = cage.name;
 		HttpClientManager.getInstance().userCageId = cage.userCageId;
 		currencyCollectorFactory.InitFactory();
@@ -516,11 +572,26 @@ public class GameScene : MonoBehaviour
 
 	/// <summary>
 	/// Switches the room to another of the player's cages and puts its dogs in it. friendData names
-	/// whose rooms are visited (null for the player's own; the game has no visits to friends yet).
+	/// whose rooms are visited (null for the player's own).
 	/// </summary>
 	public void setCage(FriendData friendData, string userCageId)
 	{
 		UserData userData = DataManager.GetInstanse().userData;
+		if (friendData != null)
+		{
+			for (int i = 0; i < friendData.Cages.Count; i++)
+			{
+				if (friendData.Cages[i].userCageId == userCageId)
+				{
+					ClearDogs();
+					ClearItems();
+					friendCageIndex = i;
+					PlaceDogs(friendData.Cages[i]);
+					return;
+				}
+			}
+			return;
+		}
 		for (int i = 0; i < userData.cages.Count; i++)
 		{
 			if (userData.cages[i].userCageId == userCageId)
@@ -535,9 +606,33 @@ public class GameScene : MonoBehaviour
 		}
 	}
 
+	public void SettingsBtnPressed()
+	{
+		DialogManager.GetInstance().ShowSettingsDialog();
+	}
+
+	/// <summary>
+	/// Visits a friend: his first room with its dogs, and the menus of the friend's view (Home in
+	/// place of the shop).
+	/// </summary>
+	public void VisitFriend(FriendData friendData)
+	{
+		callSyncCage();
+		DataManager.GetInstanse().userData.currentFriend = friendData;
+		Global.currentViewMode = Global.ViewMode.viewModeFriend;
+		DialogManager.GetInstance().HideFriendsDialog();
+		menuDialogScript.ChangeToFriendView();
+		menuDialogScript.SetCageButtonMode();
+		roomMenuDialogScript.ShowFriendsModeView();
+		setCage(friendData, friendData.Cages[0].userCageId);
+	}
+
 	public void HomeBtnPressed()
 	{
 		Global.currentViewMode = Global.ViewMode.viewModeUser;
+		menuDialogScript.ChangeToUserView();
+		menuDialogScript.SetCageButtonMode();
+		roomMenuDialogScript.HideFriendsModeView();
 		setCage(null, DataManager.GetInstanse().GetUserCurCage().userCageId);
 	}
 
@@ -567,6 +662,12 @@ public class GameScene : MonoBehaviour
 	public void InitCageCells()
 	{
 		UserData userData = DataManager.GetInstanse().userData;
+		if (Global.currentViewMode == Global.ViewMode.viewModeFriend)
+		{
+			cagesDialogScript.InitView(userData.currentFriend.Cages, false, userData.level, friendCageIndex, userData.currentFriend.Cages.Count);
+			DialogManager.GetInstance().ShowCageDialog();
+			return;
+		}
 		cagesDialogScript.InitView(userData.cages, true, userData.level, userData.curCage, userData.configData.cageLevelsList.Count);
 		DialogManager.GetInstance().ShowCageDialog();
 	}
