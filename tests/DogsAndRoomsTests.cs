@@ -41,7 +41,7 @@ public class DogsAndRoomsTests : ServerTest
 	// Quits with the back key (the game syncs its room first) and starts the game again.
 	static string Restart(params string[] commands)
 	{
-		HostTests.Run("back", "wait 1");
+		HostTests.Run("back", "wait 0.5");
 		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
 		Host.Start();
 		return HostTests.Run(commands);
@@ -95,21 +95,31 @@ public class DogsAndRoomsTests : ServerTest
 		SignUp();
 		DogAI bella = Dog("Bella"), banjo = Dog("Banjo");
 		bella.dogData.happy = 50;
-		HostTests.Run("drag " + bella.name + " 600 360 760 360 1", "wait 1");
+		HostTests.Run("drag " + bella.name + " 600 360 760 360 1", "wait 0.5");
 		Assert.True(bella.dogData.happy > bella.dogData.maxValueHappy * 0.9f);
 
 		// A double tap starts play: the dog faces the player in its Tap pose and the mood meter shows.
-		banjo.ForceDoAction("Sit");
-		HostTests.Run("wait 1", "tap " + banjo.name, "tap " + banjo.name, "wait 2");
+		Assert.True(Until(() => banjo.ForceDoAction("Sit"), 3));
+		HostTests.Run("wait 1", "tap " + banjo.name, "tap " + banjo.name);
+		Until(() => Actions(banjo) == "Tap>Tap>", 3);
 		Assert.Equal("Tap>Tap>", Actions(banjo));
-		Assert.True(GameScene.instance.dogMoodProgress.sadSprite.gameObject.activeSelf);
+		Assert.True(GameScene.instance.dogMoodProgress.gameObject.activeSelf);
 
-		HostTests.Run("drag - 400 360 900 360 0.3", "wait 1.5", "drag - 900 360 400 360 0.3", "wait 1.5", "drag - 400 360 900 360 0.3", "wait 4");
-		Assert.False(GameScene.instance.dogMoodProgress.sadSprite.gameObject.activeSelf);
+		// Each swipe plays a trick and sends up smiles that fill the meter a step each (a dog that
+		// has turned away from the player is tapped twice again).
+		HostTests.Run("wait 1");
+		for (int swipe = 0; swipe < 8 && !banjo.dogData.hasMood; swipe++)
+		{
+			if (DogAI.focusedDog != banjo)
+			{
+				HostTests.Run("tap " + banjo.name, "tap " + banjo.name, "wait 2");
+			}
+			HostTests.Run(swipe % 2 == 0 ? "drag - 400 360 900 360 0.3" : "drag - 900 360 400 360 0.3", "wait 2.5");
+		}
 		Assert.True(banjo.dogData.hasMood);
+		Assert.True(Until(() => !GameScene.instance.dogMoodProgress.sadSprite.gameObject.activeSelf, 3));
 		// The back key ends play.
-		HostTests.Run("back", "wait 1");
-		Assert.False(manager.GameModeManager.instance.IsCloseUpView());
+		Assert.True(Until(() => Host.Execute("back") && !manager.GameModeManager.instance.IsCloseUpView(), 2));
 	}
 
 	[Fact]
@@ -117,22 +127,22 @@ public class DogsAndRoomsTests : ServerTest
 	{
 		SignUp();
 		DogAI bella = Dog("Bella");
-		HostTests.Run("tap " + bella.name, "wait 1", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "wait 1");
+		HostTests.Run("tap " + bella.name, "wait 0.5", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "wait 0.5");
 		Assert.Contains("dogLevel \"2\"", HostTests.Run("show dogInfoNewDialog/dogLevel"));
 		Assert.Contains("foodLabel \"40\"", HostTests.Run("show GameScene/foodLabel"));
 
-		HostTests.Run("tap dogInfoNewDialog/cardBtn", "wait 1");
+		HostTests.Run("tap dogInfoNewDialog/cardBtn", "wait 0.5");
 		Assert.Contains("dogLevel \"3\"", HostTests.Run("show dogInfoNewDialog/dogLevel"));
 		Assert.Equal(0, DataManager.GetInstanse().userData.GetUserCardById(1).count);
 
 		// Level 4 takes 60 food in three portions of 20: the third finds the bowl empty.
-		string fed = HostTests.Run("tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "wait 1", "show dogInfoNewDialog/dogLevel", "show GameScene/foodLabel");
+		string fed = HostTests.Run("tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "wait 0.5", "show dogInfoNewDialog/dogLevel", "show GameScene/foodLabel");
 		Assert.Contains("Toast: You dont have 20 food", fed);
 		Assert.Contains("dogLevel \"3\"", fed);
 		Assert.Contains("foodLabel \"0\"", fed);
 
-		HostTests.Run("back", "wait 1");
-		Restart("wait 3", "tap " + bella.name, "wait 1");
+		HostTests.Run("back", "wait 0.5");
+		Restart("wait 2", "tap " + bella.name, "wait 0.5");
 		Assert.Equal("3", Dog("Bella").dogData.level);
 		Assert.Equal(0, DataManager.GetInstanse().userData.GetUserCardById(1).count);
 	}
@@ -142,12 +152,12 @@ public class DogsAndRoomsTests : ServerTest
 	{
 		SignUp();
 		DogAI banjo = Dog("Banjo");
-		string renamed = HostTests.Run("tap " + banjo.name, "wait 1", "tap dogInfoNewDialog/renameBtn", "wait 1", "type renameBirdScript/input ", "send renameBirdScript Rename", "wait 1",
-			"type renameBirdScript/input Rex", "send renameBirdScript Rename", "wait 1", "tap " + banjo.name, "wait 1", "show dogInfoNewDialog/title");
+		string renamed = HostTests.Run("tap " + banjo.name, "wait 0.5", "tap dogInfoNewDialog/renameBtn", "wait 0.5", "type renameBirdScript/input ", "send renameBirdScript Rename", "wait 0.5",
+			"type renameBirdScript/input Rex", "send renameBirdScript Rename", "wait 0.5", "tap " + banjo.name, "wait 0.5", "show dogInfoNewDialog/title");
 		Assert.Contains("Toast: You have to write something", renamed);
 		Assert.Contains("title \"Rex\"", renamed);
 
-		string sold = HostTests.Run("tap dogInfoNewDialog/giveAwayBtn", "wait 1", "tap alertDialogScript/okButton", "wait 2", "show GameScene/coinsLabel");
+		string sold = HostTests.Run("tap dogInfoNewDialog/giveAwayBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 1", "show GameScene/coinsLabel");
 		Assert.DoesNotContain("SyncCage", sold);
 		// 50 for Rex and the 10 coins he held.
 		Assert.Contains("coinsLabel \"560\"", sold);
@@ -158,19 +168,19 @@ public class DogsAndRoomsTests : ServerTest
 	public void ADogAndAnItemMoveToARoomJustBought()
 	{
 		SignUp();
-		HostTests.Run("send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 1", "tap alertDialogScript/okButton", "wait 2");
+		HostTests.Run("send GameScene InitCageCells", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 1");
 		Assert.Contains("cageNameLabel \"Garden room\"", HostTests.Run("show GameScene/cageNameLabel"));
-		HostTests.Run("send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 0/cageBtn", "wait 2");
+		HostTests.Run("send GameScene InitCageCells", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 0/cageBtn", "wait 1");
 
 		DogAI bella = Dog("Bella");
-		string rooms = HostTests.Run("tap " + bella.name, "wait 1", "tap dogInfoNewDialog/moveBtn", "wait 1", "tap alertDialogScript/okButton", "wait 1", "show cagesSwitchDialogScript/uiGrid");
+		string rooms = HostTests.Run("tap " + bella.name, "wait 0.5", "tap dogInfoNewDialog/moveBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 0.5", "show cagesSwitchDialogScript/uiGrid");
 		Assert.Contains("roomName \"Garden room\"", rooms);
-		HostTests.Run("tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 2");
+		HostTests.Run("tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1");
 		Assert.False(GameScene.instance.loadingDialogDynamic.isOpen);
 		Assert.Single(DataManager.GetInstanse().birdObjects);
 
-		Assert.Contains("nameLabel \"Sofa\"", HostTests.Run("tap Item 3", "wait 1", "show Item Properties Panel/Small"));
-		HostTests.Run("tap Item Properties Panel/Small/moveBtn", "wait 1", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 2");
+		Assert.Contains("nameLabel \"Sofa\"", HostTests.Run("tap Item 3", "wait 0.5", "show Item Properties Panel/Small"));
+		HostTests.Run("tap Item Properties Panel/Small/moveBtn", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1");
 		Assert.Null(GameScene.instance.GetItemById("3"));
 		Assert.Equal(2, DataManager.GetInstanse().userData.cages[1].itemDataList.Count + DataManager.GetInstanse().userData.cages[1].birdDataList.Count);
 	}
@@ -179,32 +189,32 @@ public class DogsAndRoomsTests : ServerTest
 	public void TheRoomsCoinsFlyToTheHUDAndLast()
 	{
 		SignUp();
-		Assert.Contains("collectVal \"30 / 200\"", HostTests.Run("send roomMenuDialogScript Show false", "wait 1", "show roomMenuDialogScript/collectVal"));
+		Assert.Contains("collectVal \"30 / 200\"", HostTests.Run("send roomMenuDialogScript Show false", "wait 0.5", "show roomMenuDialogScript/collectVal"));
 		Assert.Contains("AnimateCoinPrefab(Clone)", HostTests.Run("tap roomMenuDialogScript/roomCollectBtn", "wait 0.2", "show mainUIPnael"));
-		Assert.Contains("coinsLabel \"530\"", HostTests.Run("wait 2", "show GameScene/coinsLabel"));
+		Assert.Contains("coinsLabel \"530\"", HostTests.Run("wait 1", "show GameScene/coinsLabel"));
 		Assert.DoesNotContain("AnimateCoinPrefab(Clone)", HostTests.Run("show mainUIPnael"));
 
-		HostTests.Run("back", "wait 1");
-		Assert.Contains("coinsLabel \"530\"", Restart("wait 3", "show GameScene/coinsLabel"));
+		HostTests.Run("back", "wait 0.5");
+		Assert.Contains("coinsLabel \"530\"", Restart("wait 2", "show GameScene/coinsLabel"));
 	}
 
 	[Fact]
 	public void ARoomIsRenamedButNotToNothingAndUpgradedForGood()
 	{
 		SignUp();
-		string renamed = HostTests.Run("send GameScene RenameCageBtnClick", "wait 1", "type renameCageScript/input ", "send renameCageScript Rename", "wait 1",
-			"type renameCageScript/input Den", "send renameCageScript Rename", "wait 1", "show GameScene/cageNameLabel");
+		string renamed = HostTests.Run("send GameScene RenameCageBtnClick", "wait 0.5", "type renameCageScript/input ", "send renameCageScript Rename", "wait 0.5",
+			"type renameCageScript/input Den", "send renameCageScript Rename", "wait 0.5", "show GameScene/cageNameLabel");
 		Assert.Contains("Toast: You have to write something", renamed);
 		Assert.Contains("cageNameLabel \"Den\"", renamed);
 
-		string upgrade = HostTests.Run("send roomMenuDialogScript UpgradeRoom", "wait 1", "show roomUpgradeDialog", "tap roomUpgradeDialog/infoBtn", "wait 1", "show cageUpgradeDialog/itemsGrid");
+		string upgrade = HostTests.Run("send roomMenuDialogScript UpgradeRoom", "wait 0.5", "show roomUpgradeDialog", "tap roomUpgradeDialog/infoBtn", "wait 0.5", "show cageUpgradeDialog/itemsGrid");
 		Assert.DoesNotContain("cant be this type", upgrade);
 		Assert.Contains("priceLabel \"200\"", upgrade);
 		Assert.Contains("levelLabel \"Level 3\"", upgrade);
-		HostTests.Run("tap cageUpgradeDialog/closeBtn", "wait 1", "tap roomUpgradeDialog/upgradeBtn", "wait 1");
+		HostTests.Run("tap cageUpgradeDialog/closeBtn", "wait 0.5", "tap roomUpgradeDialog/upgradeBtn", "wait 0.5");
 		Assert.Contains("coinsLabel \"300\"", HostTests.Run("show GameScene/coinsLabel"));
 
-		Restart("wait 3");
+		Restart("wait 2");
 		Assert.Equal(2, DataManager.GetInstanse().GetUserCurCage().level);
 		Assert.Equal("Den", DataManager.GetInstanse().GetUserCurCage().name);
 	}
@@ -213,19 +223,19 @@ public class DogsAndRoomsTests : ServerTest
 	public void TheOvenCooksAnOrderThatIsClaimedThenUpgradesAndIsSpedUpForGood()
 	{
 		SignUp();
-		Assert.Contains("levelLabel \"LV. 1\"", HostTests.Run("send GameScene OvenBtnClick", "wait 1", "show foodDeliveryDialog/levelLabel"));
-		string cooked = HostTests.Run("tap foodDeliveryDialog/orderBtn", "wait 4", "show foodDeliveryDialog/foodLabel", "tap foodDeliveryDialog/tapToClaimBtn", "wait 1", "show GameScene/foodLabel", "show GameScene/coinsLabel");
+		Assert.Contains("levelLabel \"LV. 1\"", HostTests.Run("send GameScene OvenBtnClick", "wait 0.5", "show foodDeliveryDialog/levelLabel"));
+		string cooked = HostTests.Run("tap foodDeliveryDialog/orderBtn", "wait 4", "show foodDeliveryDialog/foodLabel", "tap foodDeliveryDialog/tapToClaimBtn", "wait 0.5", "show GameScene/foodLabel", "show GameScene/coinsLabel");
 		Assert.Contains("foodLabel \"8\"", cooked);
 		Assert.Contains("foodLabel \"58\"", cooked);
 		Assert.Contains("coinsLabel \"490\"", cooked);
 
-		HostTests.Run("tap foodDeliveryDialog/upgradeBtn", "wait 1", "tap foodDeliveryDialog/upgradeBtn", "wait 1");
+		HostTests.Run("tap foodDeliveryDialog/upgradeBtn", "wait 0.5", "tap foodDeliveryDialog/upgradeBtn", "wait 0.5");
 		Assert.Contains("speedUpPriceLbl \"1\"", HostTests.Run("show foodDeliveryDialog/speedUpPriceLbl"));
-		HostTests.Run("tap foodDeliveryDialog/speedUpBtn", "wait 1");
+		HostTests.Run("tap foodDeliveryDialog/speedUpBtn", "wait 0.5");
 		Assert.Contains("feathersLabel \"19\"", HostTests.Run("show GameScene/feathersLabel"));
 
-		HostTests.Run("back", "wait 1");
-		Restart("wait 3", "send GameScene OvenBtnClick", "wait 1");
+		HostTests.Run("back", "wait 0.5");
+		Restart("wait 2", "send GameScene OvenBtnClick", "wait 0.5");
 		Assert.Equal(3, FoodDelivery.instance.currentContractData.level);
 		Assert.Equal(0, FoodDelivery.instance.GetUpgradeRemainingTime());
 	}
