@@ -63,9 +63,9 @@ namespace manager
 
 		/// <summary>
 		/// Gives the player a dog of the shop's kind birdId that the caller has paid for: the server
-		/// adds it to the current cage and it comes into the room.
+		/// adds it to the current cage and it comes into the room, then goes to onDogReady.
 		/// </summary>
-		public void AddCreature(string birdId)
+		public void AddCreature(string birdId, Action<GameObject> onDogReady = null)
 		{
 			int gender = UnityEngine.Random.Range(0, 2);
 			string name = gender == 0 ? LocalizationManager.instance.GetDogFemaleName() : LocalizationManager.instance.GetDogMaleName();
@@ -73,9 +73,29 @@ namespace manager
 			request.onSuccess += response => GameScene.instance.RunOnMainThread(() =>
 			{
 				BirdData dogData = new BirdData((IDictionary)((IDictionary)response)["parrot"]);
-				GameScene.instance.AddBirdByDataWithResourceDownload(dogData, dog => { }, true);
+				GameScene.instance.AddBirdByDataWithResourceDownload(dogData, onDogReady ?? (dog => { }), true);
 			});
 			HttpClientManager.getInstance().AddCreature(birdId, name, gender, BirdData.egg, DataManager.GetInstanse().GetUserCurCage().userCageId, request);
+		}
+
+		/// <summary>
+		/// Adds experience; each step of the level table it reaches is a level up, with its dialog
+		/// and the menu's buttons of the new level. The HUD shows the experience within the level.
+		/// </summary>
+		private void AddExperience(int count)
+		{
+			UserData userData = DataManager.GetInstanse().userData;
+			userData.experience += count;
+			// The table's last step has no level after it.
+			while (userData.level < userData.configData.leveling.Length - 1 && userData.experience >= userData.configData.leveling[userData.level])
+			{
+				userData.LevelUp();
+				DialogManager.GetInstance().ShowLevelUpDialog(StringsConstants.levelup_title, StringsConstants.levelup_desc, userData.level.ToString(), StringsConstants.ok, DialogManager.GetInstance().HideLevelUp);
+				GameScene.instance.menuDialogScript.SetFriendButtonMode();
+				GameScene.instance.menuDialogScript.SetCageButtonMode();
+				GameScene.instance.menuDialogScript.BlockButtonsByLevel();
+			}
+			GameScene.instance.setExp(userData.experience, userData.configData.leveling[userData.level], userData.configData.leveling[userData.level - 1], userData.level);
 		}
 
 		private void GiveReward(RewardData reward)
@@ -99,7 +119,7 @@ namespace manager
 			}
 			else if (reward.type == TYPE_EXP)
 			{
-				DataManager.GetInstanse().userData.experience += count;
+				AddExperience(count);
 			}
 			else if (reward.type == TYPE_CARD)
 			{

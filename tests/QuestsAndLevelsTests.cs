@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using data;
+using manager;
+using UnityEngine;
+using util;
+using Xunit;
+
+// Quests, experience and levels, the rate dialog, breeding, goals and the daily reward, with the game server's stand-in running on this machine.
+public class QuestsAndLevelsTests : ServerTest
+{
+	// Changes the stored player while the server is down, as time passing would.
+	static void ChangeStoredPlayer(Action<JsonObject> change)
+	{
+		GameServer.Stop();
+		string file = Path.Combine(Environment.GetEnvironmentVariable("GAME_SERVER_STATE"), "state.json");
+		JsonObject state = (JsonObject)JsonNode.Parse(File.ReadAllText(file));
+		change((JsonObject)state["profile"]["user_info"]);
+		File.WriteAllText(file, state.ToJsonString());
+		GameServer.Start(new Uri(Environment.GetEnvironmentVariable("GAME_SERVER_URL")).Port);
+	}
+
+	// The first story quest with its dog: started, sped up with diamonds and claimed.
+	static readonly string[] FirstStoryQuest = { "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 0.5",
+		"send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 0.5", "tap questStoryDialog/claimBtn", "wait 1" };
+
+	// The program starts again; the game's singletons start over, as in a new process.
+
+	// A player whose tutorial is behind him, with the stored level and experience.
+	static void StartPastTheTutorial(int level, int experience)
+	{
+		HostTests.Play(GameStartTests.SignUp);
+		PreferenceManager.getInstance().SetTutorialPassed(true);
+		ChangeStoredPlayer(user => { user["level"] = level; user["experience"] = experience; });
+		HostTests.Start();
+		HostTests.Run("wait 2");
+	}
+
+	[Fact]
+	public void AStoryQuestIsStartedSpedUpAndClaimedAndADailyQuestToo()
+	{
+		HostTests.Play(GameStartTests.SignUp);
+		// Its slot is empty: the quest can't start.
+		Assert.Contains("Toast: All slots must be occupied", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/startBtn", "wait 0.5"));
+		string slot = HostTests.Run("tap questStoryDialog/questGridView/gene1", "show questStoryDialog/selectedQuestDogsGrid");
+		Assert.Contains("nameLabel \"Bella\"", slot);
+		Assert.Contains("nameLabel \"\"", HostTests.Run("send questStoryDialog/selectedQuestDogsGrid/selectedDogPrefab(Clone) RemoveBtnClick", "show questStoryDialog/selectedQuestDogsGrid"));
+
+		Assert.Contains("coinsLabel \"490\"", HostTests.Run("tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 0.5", "show GameScene/coinsLabel"));
+		Assert.True(DataManager.GetInstanse().GetAllDogs().Find(dog => dog.name == "Bella").inQuest);
+		Assert.Contains("feathersLabel \"19\"", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 0.5", "show GameScene/feathersLabel"));
+		// The claim completed the first goal too, whose dialog comes first.
+		string claimed = HostTests.Run("tap questStoryDialog/claimBtn", "wait 1", "show GameScene/coinsLabel", "tap goalCompleteDialogScript/okBtn", "wait 0.5", "show questCompleteDialogScript");
+		Assert.Contains("coinsLabel \"590\"", claimed);
+		Assert.Contains("questTitle \"First walk\"", claimed);
+
+		// The quest's experience opened the daily quests (level 2); the first one takes 3 seconds.
+		HostTests.Run("tap questCompleteDialogScript/okBtn", "wait 0.5", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/dailyQuestTabBtn", "wait 0.5", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/dailyStartBtn", "wait 0.5");
+		Assert.Contains("foodLabel \"70\"", HostTests.Run("wait 4", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/dailyQuestTabBtn", "wait 0.5", "tap questStoryDialog/dailyClaimBtn", "wait 1", "show GameScene/foodLabel"));
+	}
+
+	[Fact]
+	public void ExperienceRaisesTheLevelWithItsDialogAndTheServerKeepsIt()
+	{
+		StartPastTheTutorial(1, 0);
+		string levelUp = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "show GameScene/levelLabel", "show GameScene/expLabel", "tap questCompleteDialogScript/okBtn", "wait 0.5", "show levelUpDialogScript");
+		Assert.Contains("levelLabel \"2\"", levelUp);
+		Assert.Contains("expLabel \"0/150\"", levelUp);
+		Assert.Contains("level \"2\"", levelUp);
+		Assert.Contains("levelUpText \"Level Up!\"", levelUp);
+		// The menu's neighbours button opens at level 2.
+		Assert.True(GameScene.instance.menuDialogScript.friendsBtn.gameObject.activeSelf);
+		HostTests.Run("tap levelUpDialogScript/okButton", "wait 0.5");
+		Assert.False(GameScene.instance.levelUpDialogScript.IsOpen);
+
+		HostTests.Start();
+		Assert.Contains("levelLabel \"2\"", HostTests.Run("wait 2", "show GameScene/levelLabel"));
+	}
+
+	[Fact]
+	public void AtTheRateLevelFiveStarsOpenTheStoreAndFewerOpenSupport()
+	{
+		StartPastTheTutorial(6, 3900);
+		string rate = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "tap questCompleteDialogScript/okBtn", "wait 0.5", "tap levelUpDialogScript/okButton", "wait 0.5", "show rateDialogScript");
+		Assert.Contains("levelLabel \"7\"", HostTests.Run("show GameScene/levelLabel"));
+		Assert.Contains("star5", rate);
+		// Three stars hand the rating to support.
+		HostTests.Run("tap rateDialogScript/star3", "tap rateDialogScript/sendBtn", "wait 0.5");
+		Assert.True(GameScene.instance.supportDialog.IsOpen);
+		Assert.Equal(3, GameScene.instance.rateDialogScript.starBtnSprites.Count(star => star.gameObject.activeSelf));
+
+		// Another player gives five: the store page opens and the server keeps the review state.
+		StartPastTheTutorial(6, 3900);
+		string store = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "tap questCompleteDialogScript/okBtn", "wait 0.5", "tap levelUpDialogScript/okButton", "wait 0.5", "tap rateDialogScript/star5", "tap rateDialogScript/sendBtn", "wait 1");
+		Assert.Contains("OpenURL ", store);
+		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);
+		HostTests.Start();
+		HostTests.Run("wait 2");
+		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);
+	}
+
+	[Fact]
+	public void AGoalCountsAQuestIsClaimedWithItsRewardAndAnotherIsSkipped()
+	{
+		HostTests.Play(GameStartTests.SignUp);
+		string goals = HostTests.Run("send GameScene GoalsBtnClick", "wait 0.5", "show goalsDialogScript");
+		Assert.Contains("Title \"First quest\"", goals);
+		Assert.Contains("Value \"0 / 1\"", goals);
+		// Its show button leads to the story quest.
+		HostTests.Run("tap goalsDialogScript/gridView/goalItemPrefab(Clone)/GoToItemBtn", "wait 0.5");
+		Assert.True(GameScene.instance.questStoryDialog.IsOpen);
+
+		string done = HostTests.Run(FirstStoryQuest.Skip(2).ToArray()) + HostTests.Run("show goalCompleteDialogScript");
+		Assert.Contains("titleLabel \"First quest\"", done);
+		goals = HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "send GameScene GoalsBtnClick", "wait 0.5", "show goalsDialogScript");
+		Assert.Contains("Value \"10 / 1000\"", goals);
+		Assert.Contains("coinsLabel \"640\"", HostTests.Run("send goalsDialogScript/gridView/goalItemPrefab(Clone) InitClaim", "wait 0.5", "show GameScene/coinsLabel"));
+
+		// Skipping the other costs 5 diamonds; then no goal is left.
+		string skipped = HostTests.Run("send GameScene GoalsBtnClick", "wait 0.5", "tap goalsDialogScript/gridView/goalItemPrefab(Clone)/SkipBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 0.5", "show GameScene/feathersLabel", "show goalsDialogScript/emptyLabel");
+		Assert.Contains("feathersLabel \"14\"", skipped);
+		Assert.Contains("emptyLabel \"Level up to unlock more goals\"", skipped);
+	}
+
+	[Fact]
+	public void TwoDogsBreedAreSpedUpAndClaimedAndTheCarouselsPuppyLeavesTheNurseryForTheRoom()
+	{
+		// The breed tab opens at level 3.
+		HostTests.Play(GameStartTests.SignUp);
+		ChangeStoredPlayer(user => { user["level"] = 3; user["experience"] = 250; });
+		HostTests.Start();
+		HostTests.Run("wait 2", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5");
+		// Without a pair the wheel isn't offered.
+		HostTests.Run("tap questStoryDialog/breedStartBtn", "wait 0.5");
+		Assert.False(GameScene.instance.wheelSelectDialog.IsOpen);
+		string wheel = HostTests.Run("tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/questGridView/gene2", "tap questStoryDialog/breedStartBtn", "wait 0.5", "show wheelSelectDialog");
+		Assert.Contains("points \"4\"", wheel);
+		HostTests.Run("tap wheelSelectDialog/StartBtn", "wait 1.5");
+		Assert.All(QuestsBreedManager.GetInstance().breedSelectedDogs, dog => Assert.True(dog.isBreeding && dog.breedTime > 0 && dog.breedTime < 60));
+
+		Assert.Contains("feathersLabel \"19\"", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5", "tap questStoryDialog/breedSpeedupButton", "wait 0.5", "show GameScene/feathersLabel"));
+		HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5", "tap questStoryDialog/breedClaimBtn", "wait 0.5", "tap breedCompletedScript/okBtn", "wait 0.5");
+		Assert.True(GameScene.instance.carouselDialog.IsOpen);
+		// The prize is a dog of the pair's child gene (3).
+		Assert.Equal(3, PreferenceManager.getInstance().GetCarouselRewardDogID());
+		HostTests.Run("send carouselDialog/carousel HideCarousel", "wait 1");
+		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
+		BirdData puppy = DataManager.GetInstanse().birdObjects[2].GetComponent<DogAI>().dogData;
+		Assert.Equal("3", puppy.birdId);
+		// The puppy waits in the nursery; the nest's panel moves it into the room.
+		Assert.Same(puppy, GameScene.instance.nest.basketParrot);
+		HostTests.Run("tap GameScene/nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5");
+		Assert.Null(GameScene.instance.nest.basketParrot);
+		Assert.False(puppy.isBusket);
+	}
+
+	[Fact]
+	public void TheNewDogOnSaleIsBoughtAndItsSaleRunsOut()
+	{
+		string sale = HostTests.Play(GameStartTests.SignUp.Take(4).ToArray()) + HostTests.Run("wait 1", "show GameScene/newDogBtn");
+		Assert.Contains("timer \"00:0", sale);
+		string bought = HostTests.Run("send GameScene NewDogBtnClick", "wait 0.5", "show newDogDialog/priceText", "tap newDogDialog/buyBtn", "wait 1", "show GameScene/feathersLabel");
+		Assert.Contains("priceText \"15\"", bought);
+		Assert.Contains("feathersLabel \"5\"", bought);
+		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
+		Assert.False(GameScene.instance.newDogBtn.activeSelf);
+
+		// Unbought, the sale ends after its 3 seconds.
+		HostTests.Play(GameStartTests.SignUp);
+		HostTests.Run("wait 1");
+		Assert.False(GameScene.instance.newDogBtn.activeSelf);
+	}
+
+	[Fact]
+	public void TheDailyRewardIsCollectedOnceAndTheNextDayIsOfferedADayLater()
+	{
+		// The first reward comes a day after signing up.
+		Assert.Contains("not found: dailyRewardDialog", HostTests.Play(GameStartTests.SignUp) + HostTests.Run("show dailyRewardDialog"));
+		ChangeStoredPlayer(user => user["daily_claimed_at"] = (long)user["daily_claimed_at"] - 86400);
+		HostTests.Start();
+		string dialog = HostTests.Run("wait 2", "show dailyRewardDialog");
+		Assert.Contains("dayLabel \"Day 1\"", dialog);
+		Assert.Contains("dayLabel \"Day 7\"", dialog);
+		Assert.Contains("coinsLabel \"550\"", HostTests.Run("tap dailyRewardDialog/collectBtn", "wait 0.5", "show GameScene/coinsLabel"));
+
+		// Today's reward is collected: the next start offers none.
+		HostTests.Start();
+		Assert.Contains("not found: dailyRewardDialog", HostTests.Run("wait 2", "show dailyRewardDialog"));
+
+		ChangeStoredPlayer(user => user["daily_claimed_at"] = (long)user["daily_claimed_at"] - 86400);
+		HostTests.Start();
+		Assert.Contains("dayLabel \"Day 2\"", HostTests.Run("wait 2", "show dailyRewardDialog"));
+		Assert.Contains("foodLabel \"70\"", HostTests.Run("tap dailyRewardDialog/closeBtn", "wait 0.5", "show GameScene/foodLabel"));
+	}
+}
