@@ -17,6 +17,7 @@ using util;
 [RequireComponent(typeof(ZoomController))]
 [RequireComponent(typeof(LookAtCam))]
 [RequireComponent(typeof(Camera))]
+[RequireComponent(typeof(FoodDelivery))]
 public class GameScene : MonoBehaviour
 {
 	public static GameScene instance;
@@ -48,6 +49,8 @@ public class GameScene : MonoBehaviour
 	public UIButton settingsBtn;
 	public OvenButton ovenButton;
 	public DogMoodProgress dogMoodProgress;
+	// Reads the finger's swipes into gestures for the dog in play
+	public SwipeManager swipeManager;
 	// The camera's rotate buttons and the full-screen button, shown again when the prize carousel closes
 	public GameObject cameraRotateButtonsContainer;
 	public UIButton fullScreenBtn;
@@ -164,6 +167,12 @@ public class GameScene : MonoBehaviour
 	public readonly List<ItemController> roomItems = new List<ItemController>();
 
 	private const string GIFT_BOX = "gift_box";
+	private const string ANIMATE_COIN_PREFAB_PATH = "Prefabs/AnimateCoinPrefab";
+	// The item kinds the dogs use, by their subcategory
+	private const string ITEM_FEEDER = "food";
+	private const string ITEM_TV = "tv";
+	private const string ITEM_SOFA = "sofa";
+	private const string ITEM_BED = "bed";
 
 	public CurrencyCollectorFactory currencyCollectorFactory;
 
@@ -224,6 +233,7 @@ public class GameScene : MonoBehaviour
 		menuDialogScript.SetFriendButtonMode();
 		menuDialogScript.BlockButtonsByLevel();
 		QuestsManager.GetInstance().GetUserQuests();
+		FoodDelivery.instance.Init();
 		GoalManager.getInstance().LoadGoals();
 		InitNewDogSale();
 		DialogManager.GetInstance().ShowFirstDialogsInGame();
@@ -397,9 +407,48 @@ public class GameScene : MonoBehaviour
 	/// </summary>
 	public void AddItem(ItemData itemData)
 	{
-		ItemController item = new GameObject("Item " + itemData.userItemId).AddComponent<ItemController>();
-		item.itemData = itemData;
-		roomItems.Add(item);
+		// Each kind of item is its own controller. The item's model is art this project does not
+		// have: a blank object at the kind's spot, with the points the dogs use and a collider for taps.
+		GameObject itemObject = new GameObject("Item " + itemData.userItemId);
+		itemObject.AddComponent<BoxCollider>();
+		ItemController controller;
+		if (itemData.subCategory == ITEM_FEEDER)
+		{
+			itemObject.transform.position = new Vector3(1.5f, 0f, 1.5f);
+			AddItemPoint(itemObject, "eat point", new Vector3(0f, 0f, -0.2f), 180f);
+			AddItemPoint(itemObject, "eat point", new Vector3(-0.2f, 0f, 0f), 270f);
+			controller = itemObject.AddComponent<item.FeederItem>();
+		}
+		else if (itemData.subCategory == ITEM_TV)
+		{
+			itemObject.transform.position = new Vector3(-2f, 0f, 2.5f);
+			AddItemPoint(itemObject, "watch point", new Vector3(0f, 0f, -1.5f), 0f).AddComponent<DecorInteractionPoint>();
+			TVItem tv = itemObject.AddComponent<TVItem>();
+			tv.screen = AddItemPoint(itemObject, "screen", new Vector3(0f, 0.5f, 0f), 180f).AddComponent<UITexture>();
+			tv.watchTarget = tv.screen.transform;
+			controller = tv;
+		}
+		else if (itemData.subCategory == ITEM_SOFA || itemData.subCategory == ITEM_BED)
+		{
+			itemObject.transform.position = new Vector3(2f, 0f, -2f);
+			AddItemPoint(itemObject, "lie point", new Vector3(0f, 0.4f, 0f), 315f).AddComponent<DecorInteractionPoint>();
+			controller = itemObject.AddComponent<JumpableItem>();
+		}
+		else
+		{
+			controller = itemObject.AddComponent<ItemController>();
+		}
+		controller.itemData = itemData;
+		roomItems.Add(controller);
+	}
+
+	private GameObject AddItemPoint(GameObject itemObject, string name, Vector3 localPosition, float rotation)
+	{
+		GameObject point = new GameObject(name);
+		point.transform.SetParent(itemObject.transform);
+		point.transform.localPosition = localPosition;
+		point.transform.rotation = Quaternion.Euler(0f, rotation, 0f);
+		return point;
 	}
 
 	public ItemController GetItemById(string userItemId)
@@ -464,6 +513,9 @@ public class GameScene : MonoBehaviour
 		GameObject model = new GameObject("model");
 		model.transform.SetParent(dog.transform);
 		new GameObject("skin").transform.SetParent(model.transform);
+		GameObject focus = new GameObject("camera_focus");
+		focus.transform.SetParent(dog.transform);
+		focus.transform.localPosition = new Vector3(0f, 0.3f, 0f);
 		if (!DataManager.GetInstanse().anim.ContainsKey(dogData.animationBase))
 		{
 			DataManager.GetInstanse().anim[dogData.animationBase] = new Object[0];
@@ -598,6 +650,19 @@ public class GameScene : MonoBehaviour
 	/// <summary>
 	/// The quests button: the quests dialog on its story tab.
 	/// </summary>
+	/// <summary>
+	/// The pencil by the room's name.
+	/// </summary>
+	public void RenameCageBtnClick()
+	{
+		DialogManager.GetInstance().ShowCageRenameDialog();
+	}
+
+	public void OvenBtnClick()
+	{
+		DialogManager.GetInstance().ShowFoodDeliveryDialog();
+	}
+
 	public void QuestsBtnClick()
 	{
 		DialogManager.GetInstance().ShowQuestsStoryDialog(true);
@@ -703,9 +768,19 @@ public class GameScene : MonoBehaviour
 		Util.PunchScaleGO(currencyDiamondImage.gameObject);
 	}
 
+	/// <summary>
+	/// A collect's coins fly from the middle of the screen to the HUD's coin icon, which bounces when
+	/// the last one lands (AnimateCoinPrefab).
+	/// </summary>
 	public void PlayCoinShine()
 	{
 		Util.PunchScaleGO(coinsLabel.gameObject);
+		for (int i = 0; i < UtilConstants.ANIMATED_COIN_COUNT; i++)
+		{
+			GameObject coin = NGUITools.AddChild(mainUIPnael.gameObject, Resources.Load<GameObject>(ANIMATE_COIN_PREFAB_PATH));
+			coin.GetComponent<AnimateCoinPrefab>();
+			iTween.MoveTo(coin, iTween.Hash("position", currencyCoinImage.transform.position, "time", 0.5f, "delay", i * 0.03f, "oncomplete", "OnCoinAnimateComplete", "oncompleteparams", i));
+		}
 	}
 
 	public void InitFoodUpgradeDoneView()
@@ -760,7 +835,7 @@ public class GameScene : MonoBehaviour
 		List<object> dogs = new List<object>();
 		foreach (BirdData dog in cage.birdDataList)
 		{
-			dogs.Add(new Dictionary<string, object> { { "user_parrot_id", dog.userBirdId }, { "hunger", dog.hunger }, { "happy", dog.happy }, { "collected_amount", dog.collectedAmount } });
+			dogs.Add(new Dictionary<string, object> { { "user_parrot_id", dog.userBirdId }, { "hunger", dog.hunger }, { "happy", dog.happy }, { "collected_amount", dog.collectedAmount }, { "level", dog.level } });
 		}
 		HttpClientManager.RequestObject request = new HttpClientManager.RequestObject();
 		request.onSuccess += (object json) => RunOnMainThread(() => OnCageSynced(json as IDictionary));

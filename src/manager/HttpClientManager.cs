@@ -155,6 +155,7 @@ namespace manager
 		public void SyncCage(string userCageId, string dogs, RequestObject requestObject)
 		{
 			UserData userData = DataManager.GetInstanse().userData;
+			// The room's level and the oven's upgrade time left (a speed-up ends it) go along.
 			CageData cage = DataManager.GetInstanse().GetCageByUserCageId(userCageId);
 			List<object> cards = new List<object>();
 			foreach (CardData card in userData.userCardDataList)
@@ -162,9 +163,11 @@ namespace manager
 				cards.Add(new Dictionary<string, object> { { "card_id", card.id }, { "count", card.count } });
 			}
 			Dictionary<string, object> inventory = new Dictionary<string, object> { { "user_items", ItemsJson(InventoryManager.GetInstance().GetInventoryItemsList()) }, { "themes", ThemesJson(InventoryManager.GetInstance().GetInventoryModels(), InventoryManager.GetInstance().GetInventoryWalls(), InventoryManager.GetInstance().GetInventoryFloors(), InventoryManager.GetInstance().GetInventoryCeilings()) } };
-			Send("SyncCage", requestObject, "user_cage_id", userCageId, "user_parrots", dogs, "user_items", cage == null ? null : Json.Serialize(ItemsJson(cage.itemDataList)),
+			object upgradeRemainingTime = userData.userFoodContractData != null ? (object)userData.userFoodContractData.upgradeRemainingTime : null;
+			Send("SyncCage", requestObject, "user_cage_id", userCageId, "cage_level", cage != null ? (object)cage.level : null, "user_parrots", dogs, "user_items", cage == null ? null : Json.Serialize(ItemsJson(cage.itemDataList)),
 				"themes", cage == null ? null : Json.Serialize(ThemesJson(cage.themeDataList.Values)), "coin", userData.coin, "feather", userData.feather,
-				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "user_inventory", Json.Serialize(inventory));
+				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "user_inventory", Json.Serialize(inventory),
+				"upgrade_remaining_time", upgradeRemainingTime);
 		}
 
 		private static List<object> ItemsJson(IEnumerable<ItemData> items)
