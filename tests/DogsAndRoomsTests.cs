@@ -43,7 +43,7 @@ public class DogsAndRoomsTests : ServerTest
 	{
 		HostTests.Run("back", "wait 0.5");
 		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
-		Host.Start();
+		HostTests.Start();
 		return HostTests.Run(commands);
 	}
 
