@@ -17,7 +17,7 @@ public class HostTests
 	}
 
 	// Starts the game again as a new run of the program does: the game's singletons start empty.
-	public static void Start()
+	internal static void Start()
 	{
 		foreach (Type type in typeof(GameScene).Assembly.GetTypes())
 		{
