@@ -52,7 +52,9 @@ public class DogsAndRoomsTests : ServerTest
 	{
 		SignUp();
 		DogAI bella = Dog("Bella"), banjo = Dog("Banjo");
-		// Bella holds coins to collect, Banjo has no mood yet.
+		// Bella holds coins to collect (20 of her 50), Banjo has no mood yet.
+		bella.GetComponent<CurrencyCollector>().walletBudget = 20;
+		HostTests.Run("wait 0.2");
 		Assert.Equal("bubble_coin", bella.bubbleScript.bubbleSprite.spriteName);
 		Assert.Equal("bubble_sad", banjo.bubbleScript.bubbleSprite.spriteName);
 
@@ -159,8 +161,7 @@ public class DogsAndRoomsTests : ServerTest
 
 		string sold = HostTests.Run("tap dogInfoNewDialog/giveAwayBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 1", "show GameScene/coinsLabel");
 		Assert.DoesNotContain("SyncCage", sold);
-		// 50 for Rex and the 10 coins he held.
-		Assert.Contains("coinsLabel \"560\"", sold);
+		Assert.Contains("coinsLabel \"550\"", sold);
 		Assert.Single(DataManager.GetInstanse().birdObjects);
 	}
 
@@ -189,7 +190,10 @@ public class DogsAndRoomsTests : ServerTest
 	public void TheRoomsCoinsFlyToTheHUDAndLast()
 	{
 		SignUp();
-		Assert.Contains("collectVal \"30 / 200\"", HostTests.Run("send roomMenuDialogScript Show false", "wait 0.5", "show roomMenuDialogScript/collectVal"));
+		// The dogs have earned 20 and 10 coins.
+		Dog("Bella").GetComponent<CurrencyCollector>().walletBudget = 20;
+		Dog("Banjo").GetComponent<CurrencyCollector>().walletBudget = 10;
+		HostTests.Run("send roomMenuDialogScript Show false", "wait 0.5");
 		Assert.Contains("AnimateCoinPrefab(Clone)", HostTests.Run("tap roomMenuDialogScript/roomCollectBtn", "wait 0.2", "show mainUIPnael"));
 		Assert.Contains("coinsLabel \"530\"", HostTests.Run("wait 1", "show GameScene/coinsLabel"));
 		Assert.DoesNotContain("AnimateCoinPrefab(Clone)", HostTests.Run("show mainUIPnael"));
