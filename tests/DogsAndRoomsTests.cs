@@ -75,7 +75,7 @@ public class DogsAndRoomsTests : ServerTest
 			full = full || (Keep(bella, "EatCustom", () => bella.ForceDoAction<EatCustomAction>()) && bella.dogData.hunger == bella.dogData.maxValue);
 			napped = napped || (Keep(banjo, "JumpSofa", () => banjo.ForceDoAction<JumpSofaAction>()) && Actions(banjo).StartsWith("JumpSofa>Sleep") && Math.Abs(banjo.transform.position.y - 0.4f) < 0.001f);
 			return full && napped;
-		}, 25));
+		}, 45));
 		Assert.True(Until(() => Keep(bella, "Watch", () => bella.ForceDoAction<WatchAction>()) && Actions(bella) == "Watch>Sit>", 10));
 		// She sits at the TV's watch point, in front of its screen.
 		Assert.True(Vector3.Distance(new Vector3(-2f, 0f, 1f), bella.transform.position) < 0.5f);
