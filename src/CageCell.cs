@@ -436,6 +436,7 @@ public class CageCell : MonoBehaviour {
 			// userCageId is set first because the sync below reads it.
 			HttpClientManager.getInstance().userCageId = CagesDialog.dogData.cageId.ToString();
 			GameScene.instance.CallSyncCageById(HttpClientManager.getInstance().userCageId);
+			DialogManager.GetInstance().HideLoadingScreen();
 			Util.ShowToastMassage(StringsConstants.change_cage_success, Color.white, UtilConstants.TOAST_TIME);
 			if (QuestsBreedManager.GetInstance().nest != null && QuestsBreedManager.GetInstance().nest.basketBubble != null) {
 				QuestsBreedManager.GetInstance().nest.basketBubble.HideBubble();

@@ -46,8 +46,9 @@ public class GiftDialog : Dialog
 		}
 		DialogManager.GetInstance().ShowGiftClaimDialog(new OptimalData(), StringsConstants.gift, string.Format(StringsConstants.claim_gift, string.Join(", ", rewards)), delegate
 		{
-			RewardManager.GetInstance().AddAllRewardsAndSync(gift.rewardList);
+			// Taken off first, so the sync that follows tells the server the gift is claimed.
 			gifts.Remove(gift);
+			RewardManager.GetInstance().AddAllRewardsAndSync(gift.rewardList);
 			countLabel.text = gifts.Count.ToString();
 			DialogManager.GetInstance().HideGiftClaimDialog();
 		}, DialogManager.GetInstance().HideGiftClaimDialog);

@@ -137,13 +137,20 @@ public class DogsAndRoomsTests : ServerTest
 		Assert.Contains("dogLevel \"3\"", HostTests.Run("show dogInfoNewDialog/dogLevel"));
 		Assert.Equal(0, DataManager.GetInstanse().userData.GetUserCardById(1).count);
 
-		// Level 4 takes 60 food in three portions of 20: the third finds the bowl empty.
-		string fed = HostTests.Run("tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "wait 0.5", "show dogInfoNewDialog/dogLevel", "show GameScene/foodLabel");
+		// Banjo's level 3 takes a Terrier card, which a new player in the tutorial's first steps does not have.
+		string noCard = HostTests.Run("back", "wait 0.5", "tap " + Dog("Banjo").name, "wait 0.5", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "wait 0.5",
+			"tap dogInfoNewDialog/cardBtn", "wait 0.5", "show dogInfoNewDialog/dogLevel", "back", "wait 0.5", "tap " + bella.name, "wait 0.5");
+		Assert.Contains("Toast: You dont have 1 card", noCard);
+		Assert.Contains("dogLevel \"2\"", noCard);
+
+		// Level 4 takes 60 food in three portions of 20: the second finds too little left.
+		string fed = HostTests.Run("tap dogInfoNewDialog/growBtn", "tap dogInfoNewDialog/growBtn", "wait 0.5", "show dogInfoNewDialog/dogLevel", "show GameScene/foodLabel");
 		Assert.Contains("Toast: You dont have 20 food", fed);
 		Assert.Contains("dogLevel \"3\"", fed);
-		Assert.Contains("foodLabel \"0\"", fed);
+		Assert.Contains("foodLabel \"10\"", fed);
 
-		HostTests.Run("back", "wait 0.5");
+		// The back key closes the card, then the close-up.
+		HostTests.Run("back", "wait 0.5", "back", "wait 0.5");
 		Restart("wait 2", "tap " + bella.name, "wait 0.5");
 		Assert.Equal("3", Dog("Bella").dogData.level);
 		Assert.Equal(0, DataManager.GetInstanse().userData.GetUserCardById(1).count);

@@ -126,11 +126,24 @@ public class QuestsAndLevelsTests : ServerTest
 	}
 
 	[Fact]
-	public void TwoDogsBreedAreSpedUpAndClaimedAndTheCarouselsPuppyLeavesTheNurseryForTheRoom()
+	public void TwoDogsBreedAreSpedUpAndClaimedAndTheCarouselsPuppyLeavesTheNurseryForAnotherRoom()
 	{
 		// The breed tab opens at level 3.
 		HostTests.Play(GameStartTests.SignUp);
-		ChangeStoredPlayer(user => { user["level"] = 3; user["experience"] = 250; });
+		// The living room is full (four grown dogs) and the garden room has space.
+		ChangeStoredPlayer(user =>
+		{
+			user["level"] = 3;
+			user["experience"] = 250;
+			JsonArray rooms = (JsonArray)user["user_cages"], dogs = (JsonArray)rooms[0]["user_parrots"];
+			foreach (int id in new[] { 101, 102 })
+			{
+				JsonObject dog = (JsonObject)dogs[0].DeepClone();
+				dog["user_parrot_id"] = id;
+				dogs.Add(dog);
+			}
+			rooms.Add(new JsonObject { ["user_cage_id"] = 2, ["cage_id"] = 2, ["order"] = 1, ["level"] = 1, ["name"] = "Garden room", ["user_items"] = new JsonArray(), ["themes"] = new JsonArray(), ["user_parrots"] = new JsonArray() });
+		});
 		HostTests.Start();
 		HostTests.Run("wait 2", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5");
 		// Without a pair the wheel isn't offered.
@@ -146,15 +159,19 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.True(GameScene.instance.carouselDialog.IsOpen);
 		// The prize is a dog of the pair's child gene (3).
 		Assert.Equal(3, PreferenceManager.getInstance().GetCarouselRewardDogID());
-		HostTests.Run("send carouselDialog/carousel HideCarousel", "wait 1");
-		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
-		BirdData puppy = DataManager.GetInstanse().birdObjects[2].GetComponent<DogAI>().dogData;
+		// A press starts the wheel and the next stops it on the prize; in tutorial mode it then hides itself.
+		Assert.Contains("CreatePriceCard", HostTests.Run("send carouselDialog/carousel Pressed false", "wait 1", "send carouselDialog/carousel Pressed false", "wait 9.5"));
+		Assert.False(GameScene.instance.carouselDialog.IsOpen);
+		Assert.Equal(5, DataManager.GetInstanse().birdObjects.Count);
+		BirdData puppy = DataManager.GetInstanse().birdObjects[4].GetComponent<DogAI>().dogData;
 		Assert.Equal("3", puppy.birdId);
-		// The puppy waits in the nursery; the nest's panel moves it into the room.
+		// The puppy waits in the nursery; the living room is full, so the nest's panel offers the garden room.
 		Assert.Same(puppy, GameScene.instance.nest.basketParrot);
-		HostTests.Run("tap GameScene/nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5");
+		Assert.Contains("Toast: Room change successful.", HostTests.Run("tap GameScene/nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1"));
 		Assert.Null(GameScene.instance.nest.basketParrot);
 		Assert.False(puppy.isBusket);
+		Assert.Contains(puppy, DataManager.GetInstanse().userData.cages[1].birdDataList);
+		Assert.False(GameScene.instance.loadingDialogDynamic.isOpen);
 	}
 
 	[Fact]

@@ -68,6 +68,11 @@ public class SocialAndTutorialTests : ServerTest
 		Assert.Equal(530, DataManager.GetInstanse().userData.coin);
 		HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5");
 		Assert.False(badge.activeSelf);
+		// The claimed gift is not offered again at the next start.
+		HostTests.Start();
+		HostTests.Run("wait 2");
+		Assert.Empty(DataManager.GetInstanse().userData.giftsList);
+		Assert.Equal(530, DataManager.GetInstanse().userData.coin);
 	}
 
 	[Fact]

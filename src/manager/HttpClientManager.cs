@@ -149,7 +149,7 @@ namespace manager
 
 		/// <summary>
 		/// Stores a room's dogs (mood, coins they hold), items and themes, and the player's
-		/// currencies, cards and inventory (items and themes) as the game has them now; the answer
+		/// currencies, cards, inventory (items and themes) and unclaimed gifts as the game has them now; the answer
 		/// holds the player's values.
 		/// </summary>
 		public void SyncCage(string userCageId, string dogs, RequestObject requestObject)
@@ -167,7 +167,7 @@ namespace manager
 			Send("SyncCage", requestObject, "user_cage_id", userCageId, "cage_level", cage != null ? (object)cage.level : null, "user_parrots", dogs, "user_items", cage == null ? null : Json.Serialize(ItemsJson(cage.itemDataList)),
 				"themes", cage == null ? null : Json.Serialize(ThemesJson(cage.themeDataList.Values)), "coin", userData.coin, "feather", userData.feather,
 				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "user_inventory", Json.Serialize(inventory),
-				"upgrade_remaining_time", upgradeRemainingTime);
+				"upgrade_remaining_time", upgradeRemainingTime, "user_gift_ids", Json.Serialize(userData.giftsList.ConvertAll(gift => (object)gift.Id)));
 		}
 
 		private static List<object> ItemsJson(IEnumerable<ItemData> items)

@@ -178,6 +178,11 @@ namespace util
 			{
 				avatars.Add(i.ToString());
 			}
+			// A player signed in with Facebook may also show his Facebook picture.
+			if (!DataManager.GetInstanse().userData.fbId.Equals(string.Empty))
+			{
+				avatars.Add("fb");
+			}
 			return avatars;
 		}
 
