@@ -61,6 +61,8 @@ public class SocialAndTutorialTests : ServerTest
 
 		HostTests.Run("tap requestPanelScript/gridView/requestItemPrefab(Clone)/acceptBtn", "wait 0.5", "tap requestPanelScript/gridView/requestItemPrefab(Clone)/removeRequestBtn", "wait 0.5");
 		Assert.Equal(6, DataManager.GetInstanse().userData.friendsDataList.Count);
+		// The new friend comes with his rooms, to be visited.
+		Assert.Equal("Lily's room", DataManager.GetInstanse().userData.friendsDataList.Last().Cages[0].name);
 		Assert.Empty(FriendsManager.GetInstance().receivedRequestsList);
 
 		// The received gift claimed: nothing waits any more, and the friends button's badge goes.
@@ -87,7 +89,8 @@ public class SocialAndTutorialTests : ServerTest
 		}
 		Assert.Contains("giftLimitLabel \"0/5\"", HostTests.Run("show friendsDialogScript/friendsTabScript"));
 		FriendsTab("Anna");
-		Assert.Contains("Toast: You can leave a gift", HostTests.Run("tap communityTabScript/gridView/friendItemPrefab(Clone)/giftBtn", "wait 0.5"));
+		// The refusal tells when the day's gifting period ends.
+		Assert.Contains("Toast: You can leave a gift\nagain in 23:59:", HostTests.Run("tap communityTabScript/gridView/friendItemPrefab(Clone)/giftBtn", "wait 0.5"));
 		Assert.Equal(5, DataManager.GetInstanse().userData.giftBlockedFriends.Count);
 	}
 
