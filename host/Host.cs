@@ -132,9 +132,14 @@ public static class Host
 		}
 	}
 
-	// What a prefab holds beyond its filled fields: the almanac's stars item has its four stars.
+	// What a prefab holds beyond its filled fields: the flying coin has its script, the almanac's
+	// stars item its four stars.
 	private static void AddPrefabObjects(string path, GameObject prefab)
 	{
+		if (path == "Prefabs/AnimateCoinPrefab")
+		{
+			prefab.AddComponent<AnimateCoinPrefab>();
+		}
 		if (path == "Prefabs/SelectStarsItem")
 		{
 			Transform stars = prefab.AddComponent<AlmanacStarsItem>().starsContainer;

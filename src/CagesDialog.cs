@@ -22,6 +22,29 @@ public class CagesDialog : Dialog
 	}
 
 	/// <summary>
+	/// A room list's cell for the room at index i, with its name, level and dogs (cage null: a kind
+	/// of room not bought yet), and no collect, move or buy part.
+	/// </summary>
+	public static CageCell AddCell(UIGrid grid, GameObject prefab, int i, CageData cage, bool isCurrent)
+	{
+		CageCell cell = NGUITools.AddChild(grid.gameObject, prefab).GetComponent<CageCell>();
+		cell.name = "Cage " + i;
+		cell.index = i;
+		cell.initCageCell();
+		cell.curRuumBg.gameObject.SetActive(isCurrent);
+		cell.collectBtn.gameObject.SetActive(false);
+		cell.HideMoveContainer();
+		cell.HideAddRoomContainer();
+		if (cage != null)
+		{
+			cell.setCageName(cage.name);
+			cell.ShowCageLevel(cage.level);
+			cell.SetBirdCountLabel(cage.getBirdCount() + "/" + DataManager.GetInstanse().GetCageUpgradeData(cage.level, cage.cageId).petCount);
+		}
+		return cell;
+	}
+
+	/// <summary>
 	/// Lists the rooms; isUserCages is false for a friend's rooms, which get no cells to buy.
 	/// </summary>
 	public void InitView(IList<CageData> cages, bool isUserCages, int userLevel, int curCage, int cageKindsCount)
@@ -31,20 +54,9 @@ public class CagesDialog : Dialog
 		int count = isUserCages ? System.Math.Max(cages.Count, cageKindsCount) : cages.Count;
 		for (int i = 0; i < count; i++)
 		{
-			CageCell cell = NGUITools.AddChild(uiGrid.gameObject, cageCellPrefab).GetComponent<CageCell>();
-			cell.name = "Cage " + i;
-			cell.index = i;
-			cell.initCageCell();
-			cell.curRuumBg.gameObject.SetActive(i == curCage);
-			cell.collectBtn.gameObject.SetActive(false);
-			cell.HideMoveContainer();
-			cell.HideAddRoomContainer();
+			CageCell cell = AddCell(uiGrid, cageCellPrefab, i, i < cages.Count ? cages[i] : null, i == curCage);
 			if (i < cages.Count)
 			{
-				CageData cage = cages[i];
-				cell.setCageName(cage.name);
-				cell.ShowCageLevel(cage.level);
-				cell.SetBirdCountLabel(cage.getBirdCount() + "/" + DataManager.GetInstanse().GetCageUpgradeData(cage.level, cage.cageId).petCount);
 				cell.InitTextures(!isUserCages);
 				cell.GoContainer.SetActive(i != curCage);
 				cell.canUpdate = isUserCages;

@@ -28,20 +28,9 @@ public class CagesSwitchDialog : Dialog
 			{
 				continue;
 			}
-			CageData cage = cages[i];
-			CageCell cell = NGUITools.AddChild(uiGrid.gameObject, cageCellPrefab).GetComponent<CageCell>();
-			cell.name = "Cage " + i;
-			cell.index = i;
-			cell.initCageCell();
-			cell.setCageName(cage.name);
-			cell.ShowCageLevel(cage.level);
-			cell.SetBirdCountLabel(cage.getBirdCount() + "/" + DataManager.GetInstanse().GetCageUpgradeData(cage.level, cage.cageId).petCount);
-			cell.curRuumBg.gameObject.SetActive(i == curCageIndex);
-			cell.collectBtn.gameObject.SetActive(false);
+			CageCell cell = CagesDialog.AddCell(uiGrid, cageCellPrefab, i, cages[i], i == curCageIndex);
 			cell.setDefaultBtn.gameObject.SetActive(false);
 			cell.HideGoContainer();
-			cell.HideAddRoomContainer();
-			cell.HideMoveContainer();
 			if (i != curCageIndex)
 			{
 				cell.ShowMoveContainer();

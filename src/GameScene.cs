@@ -648,9 +648,6 @@ public class GameScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The quests button: the quests dialog on its story tab.
-	/// </summary>
-	/// <summary>
 	/// The pencil by the room's name.
 	/// </summary>
 	public void RenameCageBtnClick()
@@ -663,6 +660,9 @@ public class GameScene : MonoBehaviour
 		DialogManager.GetInstance().ShowFoodDeliveryDialog();
 	}
 
+	/// <summary>
+	/// The quests button: the quests dialog on its story tab.
+	/// </summary>
 	public void QuestsBtnClick()
 	{
 		DialogManager.GetInstance().ShowQuestsStoryDialog(true);
@@ -775,10 +775,10 @@ public class GameScene : MonoBehaviour
 	public void PlayCoinShine()
 	{
 		Util.PunchScaleGO(coinsLabel.gameObject);
+		GameObject coinPrefab = Resources.Load<GameObject>(ANIMATE_COIN_PREFAB_PATH);
 		for (int i = 0; i < UtilConstants.ANIMATED_COIN_COUNT; i++)
 		{
-			GameObject coin = NGUITools.AddChild(mainUIPnael.gameObject, Resources.Load<GameObject>(ANIMATE_COIN_PREFAB_PATH));
-			coin.GetComponent<AnimateCoinPrefab>();
+			GameObject coin = NGUITools.AddChild(mainUIPnael.gameObject, coinPrefab);
 			iTween.MoveTo(coin, iTween.Hash("position", currencyCoinImage.transform.position, "time", 0.5f, "delay", i * 0.03f, "oncomplete", "OnCoinAnimateComplete", "oncompleteparams", i));
 		}
 	}
