@@ -205,6 +205,8 @@ namespace data {
 			    IDictionary currentCage = (IDictionary) userJson["current_cage"];
 			    cageData = new CageData(currentCage, 0);
                 cages.Add(cageData);
+				// The player's current theme is the current room's floor.
+				currentTheme = cageData.getCurrentThemeByType("floor").themeId;
 				
 				IList cagesJson = userInfoJson["user_cages"] as IList;
 				userFriendData = new FriendData ();
