@@ -39,7 +39,7 @@ public static class Host
 		{
 			return true;
 		}
-		GameObject target = words.Length > 1 ? GameObject.Find(words[1]) : null;
+		GameObject target = words.Length > 1 ? Find(words[1], false) : null;
 		switch (words[0])
 		{
 		case "send":
@@ -123,6 +123,22 @@ public static class Host
 			star.AddComponent<BoxCollider>();
 			rate.starBtnSprites[i] = Child(star, "starSprite").AddComponent<UISprite>();
 		}
+		// The toggles of one row are one group, as the scene sets them: the almanac's dog categories and the shop's tabs.
+		AlmanacDialog almanac = scene.almanacDialog;
+		ShopDialog shop = scene.ShopDialogScript;
+		UIToggle[][] rows = { new[] { almanac.dogAllBtn, almanac.dogSportingBtn, almanac.dogHerdingBtn, almanac.dogHoundBtn, almanac.dogTerriersBtn, almanac.dogToyBtn },
+			new[] { shop.dogAllBtn, shop.dogSportingBtn, shop.dogHerdingBtn, shop.dogHoundBtn, shop.dogTerriersBtn, shop.dogWorkingBtn, shop.dogToyBtn, shop.dogNonSportingBtn },
+			new[] { shop.decorFloorBtn, shop.decorWallBtn, shop.decorCarpetBtn, shop.decorSofaBtn, shop.decorArmchairBtn, shop.decorLampBtn, shop.decorBedBtn, shop.decorShelfBtn, shop.decorPictureBtn, shop.decorTableBtn, shop.decorMiscBtn },
+			new[] { shop.themeFloorBtn, shop.themeWallBtn, shop.themeRoofBtn, shop.themeModelBtn },
+			new[] { shop.inventoryFloorBtn, shop.inventoryWallBtn, shop.inventoryRoofBtn, shop.inventoryModelBtn },
+			new[] { shop.birdToggle, shop.itemToggle } };
+		for (int i = 0; i < rows.Length; i++)
+		{
+			foreach (UIToggle toggle in rows[i])
+			{
+				toggle.group = i + 1;
+			}
+		}
 		foreach (Dialog dialog in root.GetComponentsInChildren<Dialog>(true))
 		{
 			if (dialog.transform.parent == root.transform)
@@ -163,7 +179,7 @@ public static class Host
 	{
 		for (int end = words.Length - 1; end >= 1; end--)
 		{
-			GameObject target = EngineLoop.Find(string.Join(" ", words, 0, end));
+			GameObject target = Find(string.Join(" ", words, 0, end), true);
 			if (target == null)
 			{
 				continue;
@@ -234,6 +250,26 @@ public static class Host
 		return new[] { centre - new Vector2(x, y), centre + new Vector2(x, y) };
 	}
 
+	// GameObject.Find's path (with inactive for send), where a step NAME#N is the Nth (from 1) of the
+	// children named NAME, as in grid/item(Clone)#2/buyBtn.
+	private static GameObject Find(string path, bool inactive)
+	{
+		string[] steps = path.Split('/');
+		int k = Array.FindIndex(steps, s => s.Contains('#'));
+		if (k < 1)
+		{
+			return inactive ? EngineLoop.Find(path) : GameObject.Find(path);
+		}
+		GameObject found = Find(string.Join("/", steps, 0, k), inactive);
+		for (; found != null && k < steps.Length; k++)
+		{
+			string[] step = steps[k].Split('#');
+			Transform parent = found.transform;
+			found = Enumerable.Range(0, parent.childCount).Select(parent.GetChild).Where(c => c.name == step[0] && (inactive || c.gameObject.activeInHierarchy)).Skip(step.Length > 1 ? int.Parse(step[1]) - 1 : 0).FirstOrDefault()?.gameObject;
+		}
+		return found;
+	}
+
 	private static bool Found(GameObject target, string[] words)
 	{
 		if (target == null)
@@ -247,7 +283,8 @@ public static class Host
 	{
 		// GetComponents, because a placeholder answers GetComponent by adding the component.
 		UILabel[] labels = transform.GetComponents<UILabel>();
-		Console.WriteLine(indent + transform.name + (transform.gameObject.activeSelf ? "" : " (inactive)") + (labels.Length > 0 ? " \"" + labels[0].text + "\"" : ""));
+		UISprite[] sprites = transform.GetComponents<UISprite>();
+		Console.WriteLine(indent + transform.name + (transform.gameObject.activeSelf ? "" : " (inactive)") + (labels.Length > 0 ? " \"" + labels[0].text + "\"" : "") + (sprites.Length > 0 && !string.IsNullOrEmpty(sprites[0].spriteName) ? " [" + sprites[0].spriteName + "]" : ""));
 		for (int i = 0; i < transform.childCount; i++)
 		{
 			Show(transform.GetChild(i), indent + "  ");

@@ -1,4 +1,6 @@
-// Stand-in for NGUI's UIToggle (a checkbox: each click flips its value and runs onChange).
+// Stand-in for NGUI's UIToggle (a checkbox: each click flips its value and runs onChange). Toggles of
+// one group (a non-zero group) are radio buttons: one turned on turns the others off, and one that is on
+// is not turned off unless optionCanBeNone.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,6 +8,8 @@ public class UIToggle : MonoBehaviour
 {
 	public bool startsActive;
 	public bool optionCanBeNone;
+	public int group;
+	static readonly List<UIToggle> list = new List<UIToggle>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	bool mOn;
 	bool mStarted;
@@ -15,16 +19,16 @@ public class UIToggle : MonoBehaviour
 		get => mStarted ? mOn : startsActive;
 		set
 		{
-			if (mStarted)
+			if (!mStarted || group == 0 || value || optionCanBeNone)
 			{
 				Set(value);
 			}
-			else
-			{
-				startsActive = value;
-			}
 		}
 	}
+
+	void OnEnable() => list.Add(this);
+
+	void OnDisable() => list.Remove(this);
 
 	void Start()
 	{
@@ -38,8 +42,22 @@ public class UIToggle : MonoBehaviour
 
 	void Set(bool state)
 	{
-		if (mOn != state)
+		if (!mStarted)
 		{
+			startsActive = state;
+		}
+		else if (mOn != state)
+		{
+			if (group != 0 && state)
+			{
+				foreach (UIToggle toggle in list.ToArray())
+				{
+					if (toggle != this && toggle.group == group)
+					{
+						toggle.Set(false);
+					}
+				}
+			}
 			mOn = state;
 			EventDelegate.Execute(onChange);
 		}
