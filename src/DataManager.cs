@@ -129,6 +129,9 @@ public class DataManager
 		CardData card = ShopDataManager.GetInstance().GetCardById(petData.cardId);
 		if (card != null)
 		{
+			// One card, as the unlock gives it; the catalogue's card counts none.
+			card = card.Clone();
+			card.count = 1;
 			rewards.Add(new RewardData(card));
 		}
 		return rewards;
