@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the cards the player got.
+/// Shows the cards the player got, as a pack's dialog shows its rewards, under its title.
 /// </summary>
-public class CardDialog : Dialog
+public class CardDialog : PackDialog
 {
 	public UILabel titleLabel;
 

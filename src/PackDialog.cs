@@ -3,8 +3,8 @@ using manager;
 using UnityEngine;
 
 /// <summary>
-/// Shows what an opened pack held, one PackRewardItem per reward (a new dog by its card); the
-/// rewards are credited when the queue shows it, and Claim closes it.
+/// Shows what an opened pack held, one PackRewardItem per reward (a new dog by its card), with its
+/// RewardItem's icon and amount; the rewards are credited when the queue shows it, and Claim closes it.
 /// </summary>
 public class PackDialog : Dialog
 {
@@ -35,11 +35,15 @@ public class PackDialog : Dialog
 		foreach (RewardData reward in listData)
 		{
 			PackRewardItem item = NGUITools.AddChild(gridView, rewardItemPrefab).GetComponent<PackRewardItem>();
+			// A plain reward shows its icon and amount, a card its count beside it.
+			RewardItem amount = item.GetComponent<RewardItem>();
+			amount.Init(reward);
 			if (reward.type.Equals(RewardManager.TYPE_CARD))
 			{
 				item.HideSimpleRewardContainer();
 				item.Init(ShopDataManager.GetInstance().GetCardById(reward.valueObject.id));
 				item.ShowNewDogCardContainer();
+				amount.rewardLabel.text = "x" + reward.valueObject.count;
 			}
 		}
 	}

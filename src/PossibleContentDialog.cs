@@ -2,11 +2,15 @@ using data;
 using UnityEngine;
 
 /// <summary>
-/// A popup beside a chest's button telling what the chest may hold.
+/// A popup beside a chest's button telling what the chest may hold: one PossibleRewardItem a reward.
 /// </summary>
 public class PossibleContentDialog : Dialog
 {
 	public UILabel titleLabel;
+
+	public GameObject gridView;
+
+	public GameObject possibleRewardItemPrefab;
 
 	public override void InitDialogMode()
 	{
@@ -17,5 +21,10 @@ public class PossibleContentDialog : Dialog
 	{
 		transform.position = btnPosition.transform.position;
 		titleLabel.text = chestData.name;
+		NGUITools.DestroyChildren(gridView.transform);
+		foreach (RewardData reward in chestData.rewardList)
+		{
+			NGUITools.AddChild(gridView, possibleRewardItemPrefab).GetComponent<PossibleRewardItem>().Init(reward);
+		}
 	}
 }
