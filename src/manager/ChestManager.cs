@@ -120,6 +120,11 @@ namespace manager
 			List<RewardData> rewards = new List<RewardData>(chestData.rewardList);
 			AnalyticsManager.instance.LogEventPackBuy(chestData, rewards);
 			DialogManager.GetInstance().ShowPackDialog(rewards, DIALOG_MODE);
+			// The chest's cell in the shop shows what is left held.
+			if (chestData.flingerItem != null)
+			{
+				chestData.flingerItem.InitFlingerItem(chestData, chestData.flingerItem.index);
+			}
 		}
 	}
 }
