@@ -7,8 +7,8 @@ using UnityEngine;
 /// <summary>
 /// Confirms buying (or setting) a shop item, with its picture and price. Buying pays the price and
 /// puts the item up in the current room: a decoration among the room's items, a theme part in
-/// place of the room's own, which goes to the inventory. The room is synced after, so the server
-/// keeps it.
+/// place of the room's own, which goes to the inventory; food (IsFeed) adds its MaxValue to the
+/// player's food instead. The room is synced after, so the server keeps it.
 /// </summary>
 public class ItemBuyDialog : Dialog
 {
@@ -61,6 +61,10 @@ public class ItemBuyDialog : Dialog
 				InventoryManager.GetInstance().AddTheme(old);
 			}
 			cage.themeDataList[shopItemData.Type] = new ThemeData(new Hashtable { { "theme_id", shopItemData.ItemId }, { "type", shopItemData.Type }, { "name", shopItemData.Name } });
+		}
+		else if (shopItemData.IsFeed)
+		{
+			ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_FOOD, shopItemData.MaxValue);
 		}
 		else
 		{
