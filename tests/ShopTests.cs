@@ -33,6 +33,10 @@ public class ShopTests : ServerTest
 			"tap alertDialogScript/okButton", "wait 0.5", "show GameScene/coinsLabel", "send ShopDialogScript SetInventoryWall", "wait 0.5", "tap ShopDialogScript/WrapContentGO/flingerItemPrefab(Clone)/buyBtn", "wait 0.5");
 		Assert.Contains("coinsLabel \"380\"", sold);
 		Assert.Equal("2", DataManager.GetInstanse().GetUserCurCage().getCurrentThemeByType("wall").themeId);
+		// The Room tab: the free floor is the room's own, shown current.
+		string themes = HostTests.Run(OpenShop.Concat(new[] { "tap ShopDialogScript/themeButton", "wait 0.5", "show ShopDialogScript/WrapContentGO" }).ToArray());
+		Assert.Contains("dynamicLabel \"Current\"", themes);
+		Assert.DoesNotContain("Exception", themes);
 
 		// All of it lasts: the next start finds the sofa in the room, the wall up and the room's old wall in the inventory.
 		HostTests.Start();
@@ -109,6 +113,8 @@ public class ShopTests : ServerTest
 		InputController.GetInstance().isTutorialMode = false;
 		string hounds = HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5", "tap GameScene/menuDialogScript/almanacBtn", "wait 0.5", "tap almanacDialog/dogHoundBtn", "wait 0.5", "show almanacDialog/almanacItemsGrid");
 		Assert.Equal(2, hounds.Split("AlmanacItem(Clone)").Length - 1);
+		// The categories are one group: one tap on All turns Hound off and shows all.
+		Assert.Contains("capacity \"2/3\"", HostTests.Run("tap almanacDialog/dogAllBtn", "wait 0.5", "show almanacDialog/capacity", "tap almanacDialog/dogHoundBtn", "wait 0.5"));
 		// The first stars item holds one star: the one-star hound is left; picking it again shows all.
 		string oneStar = HostTests.Run("tap almanacDialog/selectStarsBtn", "tap almanacDialog/selectStarsGrid/SelectStarsItem(Clone)/selectBtn", "wait 0.5", "show almanacDialog/almanacItemsGrid");
 		Assert.Equal(1, oneStar.Split("AlmanacItem(Clone)").Length - 1);
