@@ -228,7 +228,11 @@ public class GameScene : MonoBehaviour
 		setExp(userData.experience, userData.configData.leveling[userData.level], userData.configData.leveling[userData.level - 1], userData.level);
 		// The dogs of an earlier game scene went with it.
 		DataManager.GetInstanse().birdObjects.Clear();
+		// The nest stands on the room's floor, as the scene holds it, not on the camera.
+		nest.transform.SetParent(null);
+		nest.transform.position = new Vector3(-2f, 0f, -2f);
 		PlaceDogs();
+		QuestsBreedManager.GetInstance().ResumeBreeding();
 		menuDialogScript.SetCageButtonMode();
 		menuDialogScript.SetFriendButtonMode();
 		menuDialogScript.BlockButtonsByLevel();
@@ -391,9 +395,14 @@ public class GameScene : MonoBehaviour
 		currencyCollectorFactory.InitFactory();
 		foreach (BirdData dogData in cage.birdDataList)
 		{
-			if (!dogData.inQuest && !dogData.inDailyQuest && !dogData.isBusket)
+			if (!dogData.inQuest && !dogData.inDailyQuest)
 			{
-				AddDog(dogData);
+				GameObject dog = AddDog(dogData);
+				// A puppy in the nursery waits in the nest's basket.
+				if (dogData.isBusket)
+				{
+					nest.BirdFromShopDownloadSuccess(dog);
+				}
 			}
 		}
 		foreach (ItemData itemData in cage.itemDataList)
@@ -822,8 +831,8 @@ public class GameScene : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sends the state of a cage's dogs (mood and the coins they hold) to the server and refreshes
-	/// the HUD from the answer's player values.
+	/// Sends the state of a cage's dogs (mood, the coins they hold, breeding and nursery) to the
+	/// server and refreshes the HUD from the answer's player values.
 	/// </summary>
 	public void CallSyncCageById(string userCageId)
 	{
@@ -835,7 +844,8 @@ public class GameScene : MonoBehaviour
 		List<object> dogs = new List<object>();
 		foreach (BirdData dog in cage.birdDataList)
 		{
-			dogs.Add(new Dictionary<string, object> { { "user_parrot_id", dog.userBirdId }, { "hunger", dog.hunger }, { "happy", dog.happy }, { "collected_amount", dog.collectedAmount }, { "level", dog.level } });
+			dogs.Add(new Dictionary<string, object> { { "user_parrot_id", dog.userBirdId }, { "hunger", dog.hunger }, { "happy", dog.happy }, { "collected_amount", dog.collectedAmount }, { "level", dog.level },
+				{ "breed_time", dog.breedTime }, { "is_breeding", dog.isBreeding ? 1 : 0 }, { "in_basket", dog.isBusket ? 1 : 0 } });
 		}
 		HttpClientManager.RequestObject request = new HttpClientManager.RequestObject();
 		request.onSuccess += (object json) => RunOnMainThread(() => OnCageSynced(json as IDictionary));

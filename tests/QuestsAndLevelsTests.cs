@@ -153,9 +153,27 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.Contains("points \"4\"", wheel);
 		HostTests.Run("tap wheelSelectDialog/StartBtn", "wait 1.5");
 		Assert.All(QuestsBreedManager.GetInstance().breedSelectedDogs, dog => Assert.True(dog.isBreeding && dog.breedTime > 0 && dog.breedTime < 60));
+		// The parents walk to the nest on the room's floor; its panel's timer counts.
+		Vector3 nestPosition = GameScene.instance.nest.transform.position;
+		Assert.True(nestPosition.y == 0 && Mathf.Abs(nestPosition.x) < 3 && Mathf.Abs(nestPosition.z) < 3);
+		DogAI[] parents = QuestsBreedManager.GetInstance().breedSelectedDogs.Select(dog => GameScene.instance.getBirdById(dog.userBirdId).GetComponent<DogAI>()).ToArray();
+		Assert.All(parents, dog => Assert.Equal(Vector3.Distance(dog.transform.position, nestPosition), dog.agent.remainingDistance, 1));
+		string timer = HostTests.Run("tap nest", "wait 0.5", "show GameScene/nestPropetiesDialogScript/breedProgressTimerLabel");
+		Assert.NotEqual(timer, HostTests.Run("wait 1", "show GameScene/nestPropetiesDialogScript/breedProgressTimerLabel", "back", "wait 0.5"));
 
-		Assert.Contains("feathersLabel \"19\"", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5", "tap questStoryDialog/breedSpeedupButton", "wait 0.5", "show GameScene/feathersLabel"));
+		// The breeding lasts across a restart after the quit prompt.
+		HostTests.Run("back", "wait 0.5");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		HostTests.Start();
+		HostTests.Run("wait 2");
+		Assert.Equal(Nest.FULL_NEST, GameScene.instance.nest.nestState);
+		parents = QuestsBreedManager.GetInstance().breedSelectedDogs.Select(dog => GameScene.instance.getBirdById(dog.userBirdId).GetComponent<DogAI>()).ToArray();
+		string tab = HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5", "show questStoryDialog/breedProgressTimerLabel", "tap questStoryDialog/breedSpeedupButton", "wait 0.5", "show GameScene/feathersLabel");
+		Assert.Contains("breedProgressTimerLabel \"Breed Time: ", tab);
+		Assert.Contains("feathersLabel \"19\"", tab);
 		HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/breedTabBtn", "wait 0.5", "tap questStoryDialog/breedClaimBtn", "wait 0.5", "tap breedCompletedScript/okBtn", "wait 0.5");
+		// The parents leave the nest.
+		Assert.All(parents, dog => Assert.True(dog.GetInterruptionByType<BreedInterruption>().actionEnded));
 		Assert.True(GameScene.instance.carouselDialog.IsOpen);
 		// The prize is a dog of the pair's child gene (3).
 		Assert.Equal(3, PreferenceManager.getInstance().GetCarouselRewardDogID());
@@ -167,7 +185,14 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.Equal("3", puppy.birdId);
 		// The puppy waits in the nursery; the living room is full, so the nest's panel offers the garden room.
 		Assert.Same(puppy, GameScene.instance.nest.basketParrot);
-		Assert.Contains("Toast: Room change successful.", HostTests.Run("tap GameScene/nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1"));
+		// It is still there after a restart.
+		HostTests.Run("back", "wait 0.5");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		HostTests.Start();
+		HostTests.Run("wait 2");
+		puppy = GameScene.instance.nest.basketParrot;
+		Assert.Equal("3", puppy.birdId);
+		Assert.Contains("Toast: Room change successful.", HostTests.Run("tap nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1"));
 		Assert.Null(GameScene.instance.nest.basketParrot);
 		Assert.False(puppy.isBusket);
 		Assert.Contains(puppy, DataManager.GetInstanse().userData.cages[1].birdDataList);

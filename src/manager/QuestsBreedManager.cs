@@ -75,6 +75,31 @@ namespace manager
 			{
 				dog.isBreeding = true;
 				dog.breedTime = breedPeriod;
+			}
+			BreedInNest();
+			// The breed place is the room's index.
+			AnalyticsManager.instance.LogCreaturesBreedEvent(breedSelectedDogs[0], breedSelectedDogs[1], DataManager.GetInstanse().userData.curCage.ToString(), childGeneId.ToString());
+		}
+
+		/// <summary>
+		/// The breeding that the player's data holds at the start goes on in the nest.
+		/// </summary>
+		public void ResumeBreeding()
+		{
+			breedSelectedDogs = DataManager.GetInstanse().GetAllDogs().FindAll(dog => dog.isBreeding);
+			if (breedSelectedDogs.Count == 2)
+			{
+				BreedInNest();
+			}
+		}
+
+		/// <summary>
+		/// The pair sits in the room's nest and its time runs.
+		/// </summary>
+		private void BreedInNest()
+		{
+			foreach (BirdData dog in breedSelectedDogs)
+			{
 				// A parent in the room walks to the nest.
 				GameObject dogObject = GameScene.instance.getBirdById(dog.userBirdId);
 				if (dogObject != null)
@@ -92,8 +117,6 @@ namespace manager
 				breedTimer.completeTimerHandler += CountBreedTime;
 			}
 			GameScene.instance.AddUpdateable(breedTimer);
-			// The breed place is the room's index.
-			AnalyticsManager.instance.LogCreaturesBreedEvent(breedSelectedDogs[0], breedSelectedDogs[1], DataManager.GetInstanse().userData.curCage.ToString(), childGeneId.ToString());
 		}
 
 		private void CountBreedTime()
@@ -104,6 +127,13 @@ namespace manager
 				{
 					dog.breedTime--;
 				}
+			}
+			// The views that show the breeding follow its time.
+			GameScene.instance.questStoryDialog.InitBreedTimeState();
+			GameScene.instance.questStoryDialog.DrawBreedSpeedupButtonState();
+			if (GameScene.instance.nestPropetiesDialogScript.IsOpen)
+			{
+				GameScene.instance.nestPropetiesDialogScript.drawBreedingNestStatusContainers();
 			}
 		}
 
@@ -175,6 +205,12 @@ namespace manager
 			foreach (BirdData dog in breedSelectedDogs)
 			{
 				dog.isBreeding = false;
+				// A parent in the room ends its breed interruption and leaves the nest.
+				GameObject dogObject = GameScene.instance.getBirdById(dog.userBirdId);
+				if (dogObject != null)
+				{
+					dogObject.GetComponent<DogAI>().GetInterruptionByType<BreedInterruption>().ActionComplete();
+				}
 			}
 			breedSelectedDogs.Clear();
 			nest.firstDogData = null;
