@@ -117,7 +117,7 @@ public class GameScene : MonoBehaviour
 	public CardDialog cardDialog;
 	public NestControlProperties nestPropetiesDialogScript;
 	public PackDialog packDialog;
-	public Dialog helpDialog;
+	public HelpDialog helpDialog;
 	public GoalsDialog goalsDialogScript;
 	public BreedCompleteDialog breedCompletedScript;
 	public Dialog allCleanDialogScript;
