@@ -104,6 +104,16 @@ public class AnalyticsManager : AnalyticsBaseManager
 		return Send(s => s.LogEventBuyNewRoom(roomNumber, coinSpent));
 	}
 
+	public override AnalyticsParameterData[] LogEventUpgradeRoom(int roomIndex, int upgradePrice, int newLevel, string priceType)
+	{
+		return Send(s => s.LogEventUpgradeRoom(roomIndex, upgradePrice, newLevel, priceType));
+	}
+
+	public override AnalyticsParameterData[] LogEventCreatureNurture(BirdData creatureData, int value)
+	{
+		return Send(s => s.LogEventCreatureNurture(creatureData, value));
+	}
+
 	public override AnalyticsParameterData[] LogCreatureMoveEvent(BirdData dogData, int moveFrom, int moveTo)
 	{
 		return Send(s => s.LogCreatureMoveEvent(dogData, moveFrom, moveTo));
