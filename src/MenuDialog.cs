@@ -258,6 +258,16 @@ public class MenuDialog : SemiDialog
         if (GameScene.instance == null) GameScene.instance = GameScene.instance;
 
         SetChatButtonMode();
+        SetNewsButtonMode();
+    }
+
+    /// <summary>
+    /// The news badge shows while the newest news (the first) came after the last ones read.
+    /// </summary>
+    public void SetNewsButtonMode()
+    {
+        var news = NewsManager.GetInstance().allNews;
+        GameScene.instance.newsInfoBg.gameObject.SetActive(news.Count > 0 && news[0].dateReleased > PreferenceManager.getInstance().GetPLastNewsReleaseedDate());
     }
 
     public void EnableShopBtn()
