@@ -1,3 +1,4 @@
+using System.Linq;
 using manager;
 using UnityEngine;
 
@@ -43,6 +44,6 @@ public class FriendsDialog : Dialog
 		friendsTabScript.gameObject.SetActive(true);
 		friendsTabScript.UserRenamed(DataManager.GetInstanse().userData.firstName);
 		communityTabScript.InitCommunityView(string.IsNullOrEmpty(name) ? null : name);
-		requestPanelScript.InitRequestView(FriendsManager.GetInstance().receivedRequestsList);
+		requestPanelScript.InitRequestView(FriendsManager.GetInstance().receivedRequestsList.Concat(FriendsManager.GetInstance().sentRequestsList).ToList());
 	}
 }

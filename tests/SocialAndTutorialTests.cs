@@ -53,7 +53,7 @@ public class SocialAndTutorialTests : ServerTest
 		Assert.True(badge.activeSelf);
 		HostTests.Run(Named);
 
-		Assert.Equal(7, FriendsTab("").Split('\n').Count(line => line.Contains("friendItemPrefab(Clone)")));
+		Assert.Equal(8, FriendsTab("").Split('\n').Count(line => line.Contains("friendItemPrefab(Clone)")));
 		string found = FriendsTab("Anna");
 		Assert.Contains("userName \"Anna\"", found);
 		Assert.DoesNotContain("userName \"Max\"", found);
@@ -64,6 +64,8 @@ public class SocialAndTutorialTests : ServerTest
 		// The new friend comes with his rooms, to be visited.
 		Assert.Equal("Lily's room", DataManager.GetInstanse().userData.friendsDataList.Last().Cages[0].name);
 		Assert.Empty(FriendsManager.GetInstance().receivedRequestsList);
+		// The request the player sent waits for an answer.
+		Assert.Contains("waitingForResponseLbl \"Waiting...\"", HostTests.Run("show requestPanelScript/gridView"));
 
 		// The received gift claimed: nothing waits any more, and the friends button's badge goes.
 		HostTests.Run("send friendsDialogScript/giftGameObject SetGiftDialog", "wait 0.5", "send giftDialogScript ClaimGift", "wait 0.5", "tap giftClaimDialog/buyBtn", "wait 0.5");

@@ -6,7 +6,7 @@ using data;
 namespace manager
 {
 	/// <summary>
-	/// Holds the friend requests the player received, as sent with the user info, and answers them.
+	/// Holds the friend requests the player received and sent, as sent with the user info, and answers them.
 	/// </summary>
 	public class FriendsManager
 	{
@@ -16,6 +16,11 @@ namespace manager
 		/// The requests other users sent to the player and the player hasn't answered yet.
 		/// </summary>
 		public List<FriendRequestData> receivedRequestsList = new List<FriendRequestData>();
+
+		/// <summary>
+		/// The requests the player sent, waiting for the other user's answer.
+		/// </summary>
+		public List<FriendRequestData> sentRequestsList = new List<FriendRequestData>();
 
 		public static FriendsManager GetInstance()
 		{
@@ -29,6 +34,7 @@ namespace manager
 		public void InitFriendRequestLists(IList<object> requestsJson)
 		{
 			receivedRequestsList.Clear();
+			sentRequestsList.Clear();
 			if (requestsJson == null)
 			{
 				return;
@@ -39,6 +45,10 @@ namespace manager
 				if (requestData.FromTo == FriendRequestData.REQUEST_STATE_FROM)
 				{
 					receivedRequestsList.Add(requestData);
+				}
+				else
+				{
+					sentRequestsList.Add(requestData);
 				}
 			}
 		}
@@ -65,6 +75,7 @@ namespace manager
 		public void RemoveFriendrequest(FriendRequestData requestData, string fromTo)
 		{
 			receivedRequestsList.Remove(requestData);
+			sentRequestsList.Remove(requestData);
 			HttpClientManager.getInstance().RemoveFriendRequest(requestData.Id, fromTo, new HttpClientManager.RequestObject());
 		}
 	}
