@@ -9,7 +9,7 @@ public class GiftInfoDialog : Dialog
 
 	public void Init()
 	{
-		descriptionLabel.text = StringsConstants.gift_message;
+		descriptionLabel.text = StringsConstants.gift_info_text;
 	}
 
 	public override void InitDialogMode()

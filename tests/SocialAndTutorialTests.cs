@@ -94,6 +94,9 @@ public class SocialAndTutorialTests : ServerTest
 		// The refusal tells when the day's gifting period ends.
 		Assert.Contains("Toast: You can leave a gift\nagain in 23:59:", HostTests.Run("tap communityTabScript/gridView/friendItemPrefab(Clone)/giftBtn", "wait 0.5"));
 		Assert.Equal(5, DataManager.GetInstanse().userData.giftBlockedFriends.Count);
+		string info = HostTests.Run("send friendsTabScript FriendInfoBtnClick", "wait 0.5", "show friendInfoDialog/infoText", "send friendsTabScript GiftInfoBtnClick", "wait 0.5", "show giftInfoDialog/descriptionLabel");
+		Assert.Contains("infoText \"Neighbors are other players:", info);
+		Assert.Contains("descriptionLabel \"Leave your neighbors gifts:", info);
 	}
 
 	[Fact]
