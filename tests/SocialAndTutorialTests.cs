@@ -155,14 +155,13 @@ public class SocialAndTutorialTests : ServerTest
 	[Fact]
 	public void TheTutorialShowsItsBubblesAndGuideAndEndsPassed()
 	{
-		HostTests.Play(GameStartTests.SignUp);
+		// The first bubble shows at the start and asks for the petting that the next step waits for.
+		Assert.Contains("emptyLabel \"Dog World is all about caring. Tickle your pets to keep them happy!\"", HostTests.Play(GameStartTests.SignUp) + HostTests.Run("show tutorialBubbleScript/emptyLabel"));
+		HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 0.5");
 		Assert.False(GameScene.instance.tutorialBubbleScript.IsOpen);
-		// The first step waits for a dog petted happy.
 		DogAI dog = DataManager.GetInstanse().birdObjects[0].GetComponent<DogAI>();
 		dog.dogData.happy = 0;
-		string bubble = HostTests.Run("drag " + dog.name + " 600 360 760 360 1", "wait 0.5", "show tutorialBubbleScript/emptyLabel");
-		Assert.Contains("emptyLabel \"Dog World is all about caring. Tickle your pets to keep them happy!\"", bubble);
-		Assert.Contains("emptyLabel \"Make sure they have enough food when you leave.\"", HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 0.5", "show tutorialBubbleScript/emptyLabel"));
+		Assert.Contains("emptyLabel \"Make sure they have enough food when you leave.\"", HostTests.Run("drag " + dog.name + " 600 360 760 360 1", "wait 0.5", "show tutorialBubbleScript/emptyLabel"));
 		Assert.Contains("tutorialBubbleText \"Your room is ready. Have fun with your dogs!\"", HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 3", "show GameScene/tutorialBubbleText"));
 		Assert.True(GameScene.instance.isTutorialGuideOpen);
 
