@@ -222,7 +222,8 @@ public class DogsAndRoomsTests : ServerTest
 		Assert.DoesNotContain("cant be this type", upgrade);
 		Assert.Contains("priceLabel \"200\"", upgrade);
 		Assert.Contains("levelLabel \"Level 3\"", upgrade);
-		HostTests.Run("tap cageUpgradeDialog/closeBtn", "wait 0.5", "tap roomUpgradeDialog/upgradeBtn", "wait 0.5");
+		string upgraded = HostTests.Run("tap cageUpgradeDialog/closeBtn", "wait 0.5", "tap roomUpgradeDialog/upgradeBtn", "wait 0.5");
+		Assert.All(new[] { "firebase LogEvent", "devtodev CustomEvent", "unity CustomEvent" }, sender => Assert.Contains("[analytics] " + sender + " upgrade_room ", upgraded));
 		Assert.Contains("coinsLabel \"300\"", HostTests.Run("show GameScene/coinsLabel"));
 
 		Restart("wait 2");

@@ -167,7 +167,10 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.Equal("3", puppy.birdId);
 		// The puppy waits in the nursery; the living room is full, so the nest's panel offers the garden room.
 		Assert.Same(puppy, GameScene.instance.nest.basketParrot);
-		Assert.Contains("Toast: Room change successful.", HostTests.Run("tap GameScene/nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1"));
+		string claimed = HostTests.Run("tap GameScene/nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1");
+		Assert.Contains("Toast: Room change successful.", claimed);
+		// Unity's sender builds the nurture event's parameters only.
+		Assert.All(new[] { "firebase LogEvent", "devtodev CustomEvent" }, sender => Assert.Contains("[analytics] " + sender + " creature_nurture_end ", claimed));
 		Assert.Null(GameScene.instance.nest.basketParrot);
 		Assert.False(puppy.isBusket);
 		Assert.Contains(puppy, DataManager.GetInstanse().userData.cages[1].birdDataList);
