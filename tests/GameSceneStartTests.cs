@@ -38,7 +38,8 @@ public class GameSceneStartTests : ServerTest
 	{
 		HostTests.Play(GameStartTests.SignUp);
 		// Without a name the neighbours button queues the rename dialog behind the open rooms list.
-		HostTests.Run("send GameScene/menuDialogScript CagesBtnClick", "send GameScene/menuDialogScript FriendsBtnClick", "wait 1");
+		// The tutorial's first bubble, which holds the back key while it shows, is tapped away first.
+		HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 1", "send GameScene/menuDialogScript CagesBtnClick", "send GameScene/menuDialogScript FriendsBtnClick", "wait 1");
 		Assert.True(GameScene.instance.cagesDialogScript.IsOpen);
 		Assert.False(GameScene.instance.renameUserScript.IsOpen);
 

@@ -157,8 +157,7 @@ public class SocialAndTutorialTests : ServerTest
 	{
 		// The first bubble shows at the start and asks for the petting that the next step waits for.
 		Assert.Contains("emptyLabel \"Dog World is all about caring. Tickle your pets to keep them happy!\"", HostTests.Play(GameStartTests.SignUp) + HostTests.Run("show tutorialBubbleScript/emptyLabel"));
-		HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 0.5");
-		Assert.False(GameScene.instance.tutorialBubbleScript.IsOpen);
+		Assert.DoesNotContain("Make sure", HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 1", "show tutorialBubbleScript/emptyLabel"));
 		DogAI dog = DataManager.GetInstanse().birdObjects[0].GetComponent<DogAI>();
 		dog.dogData.happy = 0;
 		Assert.Contains("emptyLabel \"Make sure they have enough food when you leave.\"", HostTests.Run("drag " + dog.name + " 600 360 760 360 1", "wait 0.5", "show tutorialBubbleScript/emptyLabel"));

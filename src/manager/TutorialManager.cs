@@ -95,6 +95,11 @@ namespace manager
 			}
 			if (step.currentSubStepIndex == 0 && step.stepData.requirement != string.Empty && !PreferenceManager.getInstance().IsTutorialRequirement(step.stepData.requirement))
 			{
+				// The bubble of the step before has slid away; it closes while this step waits.
+				if (GameScene.instance.tutorialBubbleScript.IsOpen)
+				{
+					GameScene.instance.tutorialBubbleScript.Hide();
+				}
 				awaitedEvent = step.stepData.requirement;
 				EventManager.StartListening(awaitedEvent, OnRequirementMet);
 				return;
