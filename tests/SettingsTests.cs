@@ -12,6 +12,12 @@ public class SettingsTests : ServerTest
 	{
 		HostTests.Play(GameStartTests.SignUp);
 		Assert.Contains("title \"Settings\"", HostTests.Run(OpenSettings, "wait 1", "show settingsDialog/title"));
+		// Help opens over the game and the back key closes it.
+		HostTests.Run("tap settingsDialog/helpBtn", "wait 1");
+		Assert.True(GameScene.instance.helpDialog.IsOpen);
+		HostTests.Run("back", "wait 0.5");
+		Assert.False(GameScene.instance.helpDialog.IsOpen);
+		HostTests.Run(OpenSettings, "wait 1");
 
 		// The languages list starts with the second language, German.
 		HostTests.Run("tap settingsDialog/languageBtn", "wait 1", "tap languagesSelectDialog/uiGrid/languagePrefab(Clone)/itemBtn", "wait 3");
@@ -19,6 +25,13 @@ public class SettingsTests : ServerTest
 		Assert.Contains("title \"Einstellungen\"", settings);
 		Assert.Contains("musicText \"Musik\"", settings);
 		Assert.Contains("languageTxt \"Sprache\"", settings);
+		// Outside the settings too: the menu, the shop, the quests and a toast.
+		string german = HostTests.Run("tap settingsDialog/closeBtn", "wait 0.5", "send GameScene/menuDialogScript Show false", "wait 0.5", "show GameScene/menuDialogScript/breedLabel", "tap GameScene/menuDialogScript/shopBtn", "wait 1", "show ShopDialogScript/featuredLabel",
+			"back", "wait 0.5", "send GameScene QuestsBtnClick", "wait 1", "show questStoryDialog/rewardText", "back", "wait 0.5", "send GameScene RenameCageBtnClick", "wait 0.5", "type renameCageScript/input ", "send renameCageScript Rename", "wait 0.5");
+		Assert.Contains("breedLabel \"Züchten\"", german);
+		Assert.Contains("featuredLabel \"Empfohlen\"", german);
+		Assert.Contains("rewardText \"Belohnung\"", german);
+		Assert.Contains("Toast: Du musst etwas eingeben", german);
 	}
 
 	[Fact]

@@ -135,7 +135,9 @@ public class SocialAndTutorialTests : ServerTest
 	public void TheNewsListItsItemsAndATutorialCardsNewsPagesThroughItsCards()
 	{
 		HostTests.Play(GameStartTests.SignUp);
+		Assert.True(GameScene.instance.newsInfoBg.gameObject.activeSelf);
 		string news = HostTests.Run("send GameScene/menuDialogScript NewsBtnClick", "wait 0.5", "show newsDialog/gridView");
+		Assert.False(GameScene.instance.newsInfoBg.gameObject.activeSelf);
 		Assert.Contains("title \"Visit your neighbors\"", news);
 		Assert.Contains("title \"How to grow a puppy\"", news);
 
@@ -150,6 +152,15 @@ public class SocialAndTutorialTests : ServerTest
 		Assert.Equal(start - card, row.position.x, 3);
 		HostTests.Run("tap tutorialObjects/Dynamic Tutorial Item(Clone)/leftBtn", "wait 0.5");
 		Assert.Equal(start, row.position.x, 3);
+
+		// The news read, the badge stays off at the next start; news newer than the last read bring it back.
+		HostTests.Start();
+		HostTests.Run("wait 3");
+		Assert.False(GameScene.instance.newsInfoBg.gameObject.activeSelf);
+		PreferenceManager.getInstance().SetLastNewsReleasedDate(1700000000);
+		HostTests.Start();
+		HostTests.Run("wait 3");
+		Assert.True(GameScene.instance.newsInfoBg.gameObject.activeSelf);
 	}
 
 	[Fact]
