@@ -192,7 +192,10 @@ public class QuestsAndLevelsTests : ServerTest
 		HostTests.Run("wait 2");
 		puppy = GameScene.instance.nest.basketParrot;
 		Assert.Equal("3", puppy.birdId);
-		Assert.Contains("Toast: Room change successful.", HostTests.Run("tap nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1"));
+		string claimed = HostTests.Run("tap nest", "wait 0.5", "tap GameScene/nestPropetiesDialogScript/claimBasketBtn", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1");
+		Assert.Contains("Toast: Room change successful.", claimed);
+		// Unity's sender builds the nurture event's parameters only.
+		Assert.All(new[] { "firebase LogEvent", "devtodev CustomEvent" }, sender => Assert.Contains("[analytics] " + sender + " creature_nurture_end ", claimed));
 		Assert.Null(GameScene.instance.nest.basketParrot);
 		Assert.False(puppy.isBusket);
 		Assert.Contains(puppy, DataManager.GetInstanse().userData.cages[1].birdDataList);

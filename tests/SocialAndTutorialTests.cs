@@ -53,7 +53,7 @@ public class SocialAndTutorialTests : ServerTest
 		Assert.True(badge.activeSelf);
 		HostTests.Run(Named);
 
-		Assert.Equal(7, FriendsTab("").Split('\n').Count(line => line.Contains("friendItemPrefab(Clone)")));
+		Assert.Equal(8, FriendsTab("").Split('\n').Count(line => line.Contains("friendItemPrefab(Clone)")));
 		string found = FriendsTab("Anna");
 		Assert.Contains("userName \"Anna\"", found);
 		Assert.DoesNotContain("userName \"Max\"", found);
@@ -64,6 +64,8 @@ public class SocialAndTutorialTests : ServerTest
 		// The new friend comes with his rooms, to be visited.
 		Assert.Equal("Lily's room", DataManager.GetInstanse().userData.friendsDataList.Last().Cages[0].name);
 		Assert.Empty(FriendsManager.GetInstance().receivedRequestsList);
+		// The request the player sent waits for an answer.
+		Assert.Contains("waitingForResponseLbl \"Waiting...\"", HostTests.Run("show requestPanelScript/gridView"));
 
 		// The received gift claimed: nothing waits any more, and the friends button's badge goes.
 		HostTests.Run("send friendsDialogScript/giftGameObject SetGiftDialog", "wait 0.5", "send giftDialogScript ClaimGift", "wait 0.5", "tap giftClaimDialog/buyBtn", "wait 0.5");
@@ -92,6 +94,9 @@ public class SocialAndTutorialTests : ServerTest
 		// The refusal tells when the day's gifting period ends.
 		Assert.Contains("Toast: You can leave a gift\nagain in 23:59:", HostTests.Run("tap communityTabScript/gridView/friendItemPrefab(Clone)/giftBtn", "wait 0.5"));
 		Assert.Equal(5, DataManager.GetInstanse().userData.giftBlockedFriends.Count);
+		string info = HostTests.Run("send friendsTabScript FriendInfoBtnClick", "wait 0.5", "show friendInfoDialog/infoText", "send friendsTabScript GiftInfoBtnClick", "wait 0.5", "show giftInfoDialog/descriptionLabel");
+		Assert.Contains("infoText \"Neighbors are other players:", info);
+		Assert.Contains("descriptionLabel \"Leave your neighbors gifts:", info);
 	}
 
 	[Fact]
@@ -130,7 +135,9 @@ public class SocialAndTutorialTests : ServerTest
 	public void TheNewsListItsItemsAndATutorialCardsNewsPagesThroughItsCards()
 	{
 		HostTests.Play(GameStartTests.SignUp);
+		Assert.True(GameScene.instance.newsInfoBg.gameObject.activeSelf);
 		string news = HostTests.Run("send GameScene/menuDialogScript NewsBtnClick", "wait 0.5", "show newsDialog/gridView");
+		Assert.False(GameScene.instance.newsInfoBg.gameObject.activeSelf);
 		Assert.Contains("title \"Visit your neighbors\"", news);
 		Assert.Contains("title \"How to grow a puppy\"", news);
 
@@ -145,19 +152,26 @@ public class SocialAndTutorialTests : ServerTest
 		Assert.Equal(start - card, row.position.x, 3);
 		HostTests.Run("tap tutorialObjects/Dynamic Tutorial Item(Clone)/leftBtn", "wait 0.5");
 		Assert.Equal(start, row.position.x, 3);
+
+		// The news read, the badge stays off at the next start; news newer than the last read bring it back.
+		HostTests.Start();
+		HostTests.Run("wait 3");
+		Assert.False(GameScene.instance.newsInfoBg.gameObject.activeSelf);
+		PreferenceManager.getInstance().SetLastNewsReleasedDate(1700000000);
+		HostTests.Start();
+		HostTests.Run("wait 3");
+		Assert.True(GameScene.instance.newsInfoBg.gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void TheTutorialShowsItsBubblesAndGuideAndEndsPassed()
 	{
-		HostTests.Play(GameStartTests.SignUp);
-		Assert.False(GameScene.instance.tutorialBubbleScript.IsOpen);
-		// The first step waits for a dog petted happy.
+		// The first bubble shows at the start and asks for the petting that the next step waits for.
+		Assert.Contains("emptyLabel \"Dog World is all about caring. Tickle your pets to keep them happy!\"", HostTests.Play(GameStartTests.SignUp) + HostTests.Run("show tutorialBubbleScript/emptyLabel"));
+		Assert.DoesNotContain("Make sure", HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 1", "show tutorialBubbleScript/emptyLabel"));
 		DogAI dog = DataManager.GetInstanse().birdObjects[0].GetComponent<DogAI>();
 		dog.dogData.happy = 0;
-		string bubble = HostTests.Run("drag " + dog.name + " 600 360 760 360 1", "wait 0.5", "show tutorialBubbleScript/emptyLabel");
-		Assert.Contains("emptyLabel \"Dog World is all about caring. Tickle your pets to keep them happy!\"", bubble);
-		Assert.Contains("emptyLabel \"Make sure they have enough food when you leave.\"", HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 0.5", "show tutorialBubbleScript/emptyLabel"));
+		Assert.Contains("emptyLabel \"Make sure they have enough food when you leave.\"", HostTests.Run("drag " + dog.name + " 600 360 760 360 1", "wait 0.5", "show tutorialBubbleScript/emptyLabel"));
 		Assert.Contains("tutorialBubbleText \"Your room is ready. Have fun with your dogs!\"", HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 3", "show GameScene/tutorialBubbleText"));
 		Assert.True(GameScene.instance.isTutorialGuideOpen);
 
