@@ -111,6 +111,9 @@ public static class Host
 		GameScene scene = root.GetComponent<GameScene>();
 		scene.questsBtn.AddComponent<QuestButton>();
 		scene.newDogBtn.AddComponent<NewDogIconScript>();
+		// The nest stands on the room's floor, not on the camera.
+		scene.nest.transform.SetParent(null);
+		scene.nest.transform.position = new Vector3(-2f, 0f, -2f);
 		// The prize carousel's frame, and the rate dialog's five stars: each a button with its lit star's sprite.
 		Child(scene.carouselDialog.carousel.gameObject, "GoldenFrame");
 		RateDialog rate = scene.rateDialogScript;

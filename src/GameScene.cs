@@ -228,9 +228,6 @@ public class GameScene : MonoBehaviour
 		setExp(userData.experience, userData.configData.leveling[userData.level], userData.configData.leveling[userData.level - 1], userData.level);
 		// The dogs of an earlier game scene went with it.
 		DataManager.GetInstanse().birdObjects.Clear();
-		// The nest stands on the room's floor, as the scene holds it, not on the camera.
-		nest.transform.SetParent(null);
-		nest.transform.position = new Vector3(-2f, 0f, -2f);
 		PlaceDogs();
 		QuestsBreedManager.GetInstance().ResumeBreeding();
 		menuDialogScript.SetCageButtonMode();
