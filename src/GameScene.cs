@@ -521,9 +521,13 @@ public class GameScene : MonoBehaviour
 			DataManager.GetInstanse().anim[dogData.animationBase] = new Object[0];
 		}
 		DogAI dogAI = dog.GetComponent<DogAI>();
-		dog.GetComponent<CurrencyCollector>().globalData = dogData;
 		dogAI.InitDog(dogData, new Object[0], new Dictionary<string, Material>());
-		dog.AddComponent<PetLevelUpFood>();
+		// A visited friend's dogs earn coins for him, not for the player: they get no coin-earning parts.
+		if (Global.currentViewMode != Global.ViewMode.viewModeFriend)
+		{
+			dog.GetComponent<CurrencyCollector>().globalData = dogData;
+			dog.AddComponent<PetLevelUpFood>();
+		}
 		DataManager.GetInstanse().birdObjects.Add(dog);
 		dogAI.WaitForSceneNavmeshComplete();
 		return dog;

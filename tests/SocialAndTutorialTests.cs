@@ -180,6 +180,10 @@ public class SocialAndTutorialTests : ServerTest
 		Assert.Contains("cageNameLabel \"Anna's living room\"", visit);
 		Assert.Contains("shopLabel \"Home\"", visit);
 		Assert.Equal("Rex", DataManager.GetInstanse().birdObjects.Single().GetComponent<DogAI>().dogData.name);
+		// Rex's coins are Anna's: the room panel has none of them to collect.
+		string collect = HostTests.Run("send roomMenuDialogScript Show false", "wait 0.5", "show roomMenuDialogScript/collectVal", "tap roomMenuDialogScript/roomCollectBtn", "wait 0.5", "back", "wait 0.5");
+		Assert.Contains("collectVal \"0 / 200\"", collect);
+		Assert.DoesNotContain("Exception", collect);
 
 		Assert.Contains("cageNameLabel \"Anna's garden\"", HostTests.Run("send GameScene/menuDialogScript CagesBtnClick", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 0.5", "show GameScene/cageNameLabel"));
 		Assert.Equal("Daisy", DataManager.GetInstanse().birdObjects.Single().GetComponent<DogAI>().dogData.name);
