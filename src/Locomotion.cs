@@ -266,6 +266,13 @@ public class Locomotion
 		{
 			deltaPosition = rootRotation * Vector3.forward * (walkClipSpeed * walkSpeedScale * dog.transform.localScale.x * deltaTime);
 		}
+		// A step ends on the walkable floor, as the navigation mesh keeps the dog in the room.
+		Vector3 next = dog.transform.position + deltaPosition;
+		NavMeshHit hit;
+		if (deltaPosition != Vector3.zero && NavMesh.SamplePosition(next, out hit, 1f, dog.agent.areaMask))
+		{
+			deltaPosition += new Vector3(hit.position.x - next.x, 0f, hit.position.z - next.z);
+		}
 		for (int i = 0; i < layerCount; i++)
 		{
 			if (states[i] == null)

@@ -81,9 +81,11 @@ public class DogsAndRoomsTests : ServerTest
 		Assert.True(Vector3.Distance(new Vector3(-2f, 0f, 1f), bella.transform.position) < 0.5f);
 	}
 
-	// Keeps the dog at its action: starts it again when the dog is at another. Always true.
+	// Keeps the dog at its action: starts it again when the dog is at another. Always true; the
+	// dog stays on the room's 6x6 floor meanwhile.
 	static bool Keep(DogAI dog, string action, Func<bool> start)
 	{
+		Assert.True(Math.Abs(dog.transform.position.x) <= 3f && Math.Abs(dog.transform.position.z) <= 3f, dog.dogData.name + " off the floor at " + dog.transform.position);
 		if (!Actions(dog).StartsWith(action))
 		{
 			start();
