@@ -50,8 +50,10 @@ public static class Host
 			Gesture(words[0], words.Length > 1 ? words[1].Split(' ') : new string[0]);
 			break;
 		case "pinch":
+			// Apart from 200 px, or together to 200 px from SCALE times farther.
 			float scale = float.Parse(words[1], CultureInfo.InvariantCulture);
-			EngineLoop.Touch(null, Around(100f, 0f), Around(100f * scale, 0f), 0.5f);
+			float from = scale < 1f ? 100f / scale : 100f;
+			EngineLoop.Touch(null, Around(from, 0f), Around(from * scale, 0f), 0.5f);
 			break;
 		case "turn":
 			double angle = double.Parse(words[1], CultureInfo.InvariantCulture) * Math.PI / 180;

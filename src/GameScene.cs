@@ -509,10 +509,12 @@ public class GameScene : MonoBehaviour
 	{
 		GameObject dog = Instantiate(dogPrefab);
 		// The dog's model and animation clips are art this project does not have: a blank model
-		// with the skin that DogAI dresses, and no clips of its own.
+		// with the skin that DogAI dresses, its body's renderer, and no clips of its own.
 		GameObject model = new GameObject("model");
 		model.transform.SetParent(dog.transform);
-		new GameObject("skin").transform.SetParent(model.transform);
+		GameObject skin = new GameObject("skin");
+		skin.transform.SetParent(model.transform);
+		new GameObject("body").AddComponent<SkinnedMeshRenderer>().transform.SetParent(skin.transform);
 		GameObject focus = new GameObject("camera_focus");
 		focus.transform.SetParent(dog.transform);
 		focus.transform.localPosition = new Vector3(0f, 0.3f, 0f);

@@ -40,10 +40,21 @@ public class InputTests : ServerTest
 	[Fact]
 	public void APinchMovesTheCameraAndADragOnADogPetsIt()
 	{
+		manager.GameModeManager.instance.EndCloseUpView();
 		HostTests.Play(GameStartTests.SignUp);
 		Vector3 view = Camera.main.transform.position;
 		HostTests.Run("pinch 2");
 		Assert.NotEqual(view, Camera.main.transform.position);
+
+		// A pinch far enough opens the close-up of the dog in view; there a pinch moves the camera
+		// and a pinch in leaves it.
+		HostTests.Run("pinch 3", "wait 1");
+		Assert.True(manager.GameModeManager.instance.IsCloseUpView());
+		view = Camera.main.transform.position;
+		HostTests.Run("pinch 3");
+		Assert.NotEqual(view, Camera.main.transform.position);
+		HostTests.Run("pinch 0.2", "wait 1");
+		Assert.False(manager.GameModeManager.instance.IsCloseUpView());
 
 		DogAI dog = DataManager.GetInstanse().birdObjects[0].GetComponent<DogAI>();
 		dog.dogData.happy = 0;

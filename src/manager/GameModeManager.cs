@@ -3,8 +3,8 @@ using UnityEngine;
 namespace manager
 {
 	/// <summary>
-	/// Keeps the mode the room is in: plain interaction, decor editing, breeding or the close-up of
-	/// one dog.
+	/// Keeps the mode the room is in: plain interaction, decor editing or breeding, and whether the
+	/// close-up of one dog runs.
 	/// </summary>
 	public class GameModeManager
 	{
@@ -13,7 +13,6 @@ namespace manager
 			Interaction,
 			Decor,
 			Breed,
-			CloseUp,
 			CameraUp
 		}
 
@@ -21,7 +20,7 @@ namespace manager
 
 		public Mode mode = Mode.Interaction;
 
-		/// <summary>True while the close-up runs: queued dialogs wait until it ends.</summary>
+		/// <summary>True while queued dialogs wait.</summary>
 		public bool blockDialogs;
 
 		/// <summary>The dog the close-up looks at.</summary>
@@ -33,11 +32,11 @@ namespace manager
 		/// </summary>
 		public bool closeUpFromFront = true;
 
-		private Mode modeBeforeCloseUp = Mode.Interaction;
+		private bool closeUp;
 
 		public bool IsCloseUpView()
 		{
-			return mode == Mode.CloseUp;
+			return closeUp;
 		}
 
 		public bool IsInteractionMode()
@@ -72,24 +71,15 @@ namespace manager
 
 		public void StartCloseUpView(Transform target, bool fromFront = true)
 		{
-			if (mode != Mode.CloseUp)
-			{
-				modeBeforeCloseUp = mode;
-			}
-			mode = Mode.CloseUp;
+			closeUp = true;
 			closeUpTarget = target;
 			closeUpFromFront = fromFront;
-			blockDialogs = true;
 		}
 
 		public void EndCloseUpView()
 		{
-			if (mode == Mode.CloseUp)
-			{
-				mode = modeBeforeCloseUp;
-			}
+			closeUp = false;
 			closeUpTarget = null;
-			blockDialogs = false;
 		}
 	}
 }
