@@ -1,7 +1,7 @@
 // The host: does Unity's part for the game's scripts. It makes the first scene (the main camera with
 // its Camera and the game's LoadingScene, and GlobalScene), gives the game scene the objects its scene
 // file would hold, and runs the player loop, reading one command a line: wait SECONDS, frame, tap PATH,
-// type PATH TEXT, show PATH, send PATH METHOD [ARG], drag PATH X1 Y1 X2 Y2 [SECONDS], hold PATH SECONDS,
+// type PATH TEXT, show PATH, send PATH METHOD [ARG], drag PATH X1 Y1 X2 Y2 [X3 Y3 ...] [SECONDS], hold PATH SECONDS,
 // pinch SCALE, turn DEGREES, back, quit.
 using System;
 using System.Globalization;
@@ -201,14 +201,15 @@ public static class Host
 		Console.WriteLine("not found: " + string.Join(" ", words));
 	}
 
-	// drag PATH X1 Y1 X2 Y2 [SECONDS] and hold PATH SECONDS: the finger on the object at PATH ("-" for
-	// none) at screen points, moving or held still. PATH may hold spaces; the numbers end the line.
+	// drag PATH X1 Y1 X2 Y2 [X3 Y3 ...] [SECONDS] and hold PATH SECONDS: the finger on the object at PATH
+	// ("-" for none) at screen points, moving through them or held still. PATH may hold spaces; the
+	// numbers end the line (an odd count ends with SECONDS).
 	private static void Gesture(string command, string[] words)
 	{
-		int numbers = command == "hold" ? 1 : words.Length > 5 && float.TryParse(words[^5], NumberStyles.Float, CultureInfo.InvariantCulture, out _) ? 5 : 4;
-		if (words.Length <= numbers)
+		int numbers = command == "hold" ? 1 : Math.Min(words.Length - 1, words.Reverse().TakeWhile(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out _)).Count());
+		if (words.Length <= numbers || command == "drag" && numbers < 4)
 		{
-			Console.WriteLine("usage: drag PATH X1 Y1 X2 Y2 [SECONDS], hold PATH SECONDS");
+			Console.WriteLine("usage: drag PATH X1 Y1 X2 Y2 [X3 Y3 ...] [SECONDS], hold PATH SECONDS");
 			return;
 		}
 		float[] n = words.Skip(words.Length - numbers).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
@@ -225,7 +226,7 @@ public static class Host
 		}
 		else
 		{
-			EngineLoop.Touch(target, new[] { new Vector2(n[0], n[1]) }, new[] { new Vector2(n[2], n[3]) }, numbers == 5 ? n[4] : 0.5f);
+			EngineLoop.Touch(target, Enumerable.Range(0, numbers / 2).Select(i => new[] { new Vector2(n[2 * i], n[2 * i + 1]) }).ToArray(), numbers % 2 == 1 ? n[^1] : 0.5f);
 		}
 	}
 

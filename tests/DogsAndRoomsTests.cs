@@ -122,6 +122,16 @@ public class DogsAndRoomsTests : ServerTest
 		}
 		Assert.True(banjo.dogData.hasMood);
 		Assert.True(Until(() => !GameScene.instance.dogMoodProgress.sadSprite.gameObject.activeSelf, 3));
+		// A loop drawn back to its start is the love gesture: the dog plays TapLove while the finger is down.
+		if (DogAI.focusedDog != banjo)
+		{
+			HostTests.Run("tap " + banjo.name, "tap " + banjo.name, "wait 2");
+		}
+		string played = null;
+		Action<string> gestureEnd = SwipeManager.OnGestureEnd;
+		SwipeManager.OnGestureEnd = gesture => { played = Actions(banjo); gestureEnd(gesture); };
+		HostTests.Run("drag - 640 250 760 150 880 300 640 550 400 300 520 150 640 250 1.5");
+		Assert.Equal("Tap>TapLove>", played);
 		// The back key ends play.
 		Assert.True(Until(() => Host.Execute("back") && !manager.GameModeManager.instance.IsCloseUpView(), 2));
 	}

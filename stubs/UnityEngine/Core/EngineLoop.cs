@@ -159,8 +159,14 @@ namespace UnityEngine
 		// Puts the fingers down at from on target (or nowhere), moves them to to over the seconds, one step a frame, and lifts them.
 		public static void Touch(GameObject target, Vector2[] from, Vector2[] to, float seconds)
 		{
+			Touch(target, new[] { from, to }, seconds);
+		}
+
+		// The same through each of the points (the fingers' positions) in turn, an equal part of the seconds each.
+		public static void Touch(GameObject target, Vector2[][] points, float seconds)
+		{
 			PointerTarget = target;
-			fingers = from;
+			fingers = points[0];
 			phase = TouchPhase.Began;
 			pointer = 1;
 			Send("OnPress", true);
@@ -168,11 +174,13 @@ namespace UnityEngine
 			int steps = Math.Max(1, (int)Math.Round(seconds / FrameTime));
 			for (int step = 1; step <= steps; step++)
 			{
-				Vector2[] now = new Vector2[from.Length];
+				Vector2[] now = new Vector2[points[0].Length];
 				bool moved = false;
+				float at = step / (float)steps * (points.Length - 1);
+				int part = Math.Min((int)at, points.Length - 2);
 				for (int i = 0; i < now.Length; i++)
 				{
-					now[i] = Vector2.Lerp(from[i], to[i], step / (float)steps);
+					now[i] = Vector2.Lerp(points[part][i], points[part + 1][i], at - part);
 					moved |= (now[i] - fingers[i]).sqrMagnitude > 1e-6f;
 				}
 				phase = moved ? TouchPhase.Moved : TouchPhase.Stationary;
