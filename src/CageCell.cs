@@ -627,6 +627,10 @@ public class CageCell : MonoBehaviour {
 		// cages must be a List<CageData>. Otherwise the cast yields null and Sort throws.
 		List<CageData> cageList = DataManager.GetInstanse().userData.cages as List<CageData>;
 		cageList.Sort(cagesComparator);
+		// Each room's index is its new place, as a new start numbers them: the rooms' coins follow their rooms.
+		for (int i = 0; i < cageList.Count; i++) {
+			cageList[i].index = i;
+		}
 		DataManager.GetInstanse().userData.setCurCageByCageId(curUseCageId);
 		DialogManager.GetInstance().ShowCageDialog();
 		gameScene.cagesDialogScript.InitView(cageList, true, DataManager.GetInstanse().userData.level, DataManager.GetInstanse().userData.curCage, DataManager.GetInstanse().userData.configData.cageLevelsList.Count);

@@ -24,14 +24,14 @@ public class CagesSwitchDialog : Dialog
 		NGUITools.DestroyChildren(uiGrid.transform);
 		for (int i = 0; i < cages.Count; i++)
 		{
-			if (i == curCageIndex && !showCurrent)
+			if (cages[i].index == curCageIndex && !showCurrent)
 			{
 				continue;
 			}
-			CageCell cell = CagesDialog.AddCell(uiGrid, cageCellPrefab, i, cages[i], i == curCageIndex);
+			CageCell cell = CagesDialog.AddCell(uiGrid, cageCellPrefab, i, cages[i], cages[i].index == curCageIndex);
 			cell.setDefaultBtn.gameObject.SetActive(false);
 			cell.HideGoContainer();
-			if (i != curCageIndex)
+			if (cages[i].index != curCageIndex)
 			{
 				cell.ShowMoveContainer();
 				if (dogData == null)
