@@ -57,6 +57,7 @@ public class RoomUpgradeDialog : Dialog
 		}
 		ActionManager.getInstanse().DoAction(diamonds ? ActionManager.Actions.ACTION_ADD_FEATHER : ActionManager.Actions.ACTION_ADD_COIN, -next.price, false);
 		cage.level = next.level;
+		CurrencyCollectorFactory.instance.InitFactory();
 		AnalyticsManager.instance.LogEventUpgradeRoom(cage.index, next.price, cage.level, cageLevelData.type);
 		// The server keeps the room's new level with the room's sync.
 		GameScene.instance.callSyncCage();

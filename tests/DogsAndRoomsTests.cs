@@ -242,6 +242,8 @@ public class DogsAndRoomsTests : ServerTest
 		Assert.Contains("levelLabel \"Level 3\"", upgrade);
 		HostTests.Run("tap cageUpgradeDialog/closeBtn", "wait 0.5", "tap roomUpgradeDialog/upgradeBtn", "wait 0.5");
 		Assert.Contains("coinsLabel \"300\"", HostTests.Run("show GameScene/coinsLabel"));
+		// The room's coins are capped by its new level's 500 at once.
+		Assert.Contains("collectVal \"0 / 500\"", HostTests.Run("send roomMenuDialogScript Show false", "wait 0.5", "show roomMenuDialogScript/collectVal", "back", "wait 0.5"));
 
 		Restart("wait 2");
 		Assert.Equal(2, DataManager.GetInstanse().GetUserCurCage().level);
