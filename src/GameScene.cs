@@ -515,10 +515,12 @@ public class GameScene : MonoBehaviour
 	{
 		GameObject dog = Instantiate(dogPrefab);
 		// The dog's model and animation clips are art this project does not have: a blank model
-		// with the skin that DogAI dresses, and no clips of its own.
+		// with the skin that DogAI dresses, its body's renderer, and no clips of its own.
 		GameObject model = new GameObject("model");
 		model.transform.SetParent(dog.transform);
-		new GameObject("skin").transform.SetParent(model.transform);
+		GameObject skin = new GameObject("skin");
+		skin.transform.SetParent(model.transform);
+		new GameObject("body").AddComponent<SkinnedMeshRenderer>().transform.SetParent(skin.transform);
 		GameObject focus = new GameObject("camera_focus");
 		focus.transform.SetParent(dog.transform);
 		focus.transform.localPosition = new Vector3(0f, 0.3f, 0f);
@@ -527,9 +529,13 @@ public class GameScene : MonoBehaviour
 			DataManager.GetInstanse().anim[dogData.animationBase] = new Object[0];
 		}
 		DogAI dogAI = dog.GetComponent<DogAI>();
-		dog.GetComponent<CurrencyCollector>().globalData = dogData;
 		dogAI.InitDog(dogData, new Object[0], new Dictionary<string, Material>());
-		dog.AddComponent<PetLevelUpFood>();
+		// A visited friend's dogs earn coins for him, not for the player: they get no coin-earning parts.
+		if (Global.currentViewMode != Global.ViewMode.viewModeFriend)
+		{
+			dog.GetComponent<CurrencyCollector>().globalData = dogData;
+			dog.AddComponent<PetLevelUpFood>();
+		}
 		DataManager.GetInstanse().birdObjects.Add(dog);
 		dogAI.WaitForSceneNavmeshComplete();
 		return dog;

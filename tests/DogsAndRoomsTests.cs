@@ -81,9 +81,11 @@ public class DogsAndRoomsTests : ServerTest
 		Assert.True(Vector3.Distance(new Vector3(-2f, 0f, 1f), bella.transform.position) < 0.5f);
 	}
 
-	// Keeps the dog at its action: starts it again when the dog is at another. Always true.
+	// Keeps the dog at its action: starts it again when the dog is at another. Always true; the
+	// dog stays on the room's 6x6 floor meanwhile.
 	static bool Keep(DogAI dog, string action, Func<bool> start)
 	{
+		Assert.True(Math.Abs(dog.transform.position.x) <= 3f && Math.Abs(dog.transform.position.z) <= 3f, dog.dogData.name + " off the floor at " + dog.transform.position);
 		if (!Actions(dog).StartsWith(action))
 		{
 			start();
@@ -120,6 +122,16 @@ public class DogsAndRoomsTests : ServerTest
 		}
 		Assert.True(banjo.dogData.hasMood);
 		Assert.True(Until(() => !GameScene.instance.dogMoodProgress.sadSprite.gameObject.activeSelf, 3));
+		// A loop drawn back to its start is the love gesture: the dog plays TapLove while the finger is down.
+		if (DogAI.focusedDog != banjo)
+		{
+			HostTests.Run("tap " + banjo.name, "tap " + banjo.name, "wait 2");
+		}
+		string played = null;
+		Action<string> gestureEnd = SwipeManager.OnGestureEnd;
+		SwipeManager.OnGestureEnd = gesture => { played = Actions(banjo); gestureEnd(gesture); };
+		HostTests.Run("drag - 640 250 760 150 880 300 640 550 400 300 520 150 640 250 1.5");
+		Assert.Equal("Tap>TapLove>", played);
 		// The back key ends play.
 		Assert.True(Until(() => Host.Execute("back") && !manager.GameModeManager.instance.IsCloseUpView(), 2));
 	}
@@ -191,6 +203,12 @@ public class DogsAndRoomsTests : ServerTest
 		HostTests.Run("tap Item Properties Panel/Small/moveBtn", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1");
 		Assert.Null(GameScene.instance.GetItemById("3"));
 		Assert.Equal(2, DataManager.GetInstanse().userData.cages[1].itemDataList.Count + DataManager.GetInstanse().userData.cages[1].birdDataList.Count);
+
+		// Set as the 1st room, the Garden comes first in the move list and Banjo moves into it.
+		HostTests.Run("send GameScene InitCageCells", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 1/setDefaultBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 1", "back", "wait 0.5");
+		HostTests.Run("tap " + Dog("Banjo").name, "wait 0.5", "tap dogInfoNewDialog/moveBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 0/cageBtn", "wait 1");
+		Assert.Empty(DataManager.GetInstanse().birdObjects);
+		Assert.Equal(2, DataManager.GetInstanse().userData.cages[0].birdDataList.Count);
 	}
 
 	[Fact]
@@ -225,6 +243,8 @@ public class DogsAndRoomsTests : ServerTest
 		string upgraded = HostTests.Run("tap cageUpgradeDialog/closeBtn", "wait 0.5", "tap roomUpgradeDialog/upgradeBtn", "wait 0.5");
 		Assert.All(new[] { "firebase LogEvent", "devtodev CustomEvent", "unity CustomEvent" }, sender => Assert.Contains("[analytics] " + sender + " upgrade_room ", upgraded));
 		Assert.Contains("coinsLabel \"300\"", HostTests.Run("show GameScene/coinsLabel"));
+		// The room's coins are capped by its new level's 500 at once.
+		Assert.Contains("collectVal \"0 / 500\"", HostTests.Run("send roomMenuDialogScript Show false", "wait 0.5", "show roomMenuDialogScript/collectVal", "back", "wait 0.5"));
 
 		Restart("wait 2");
 		Assert.Equal(2, DataManager.GetInstanse().GetUserCurCage().level);
