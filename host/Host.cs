@@ -113,6 +113,8 @@ public static class Host
 		GameScene scene = root.GetComponent<GameScene>();
 		scene.questsBtn.AddComponent<QuestButton>();
 		scene.newDogBtn.AddComponent<NewDogIconScript>();
+		// The room's navigation mesh is its 6x6 floor about the origin.
+		EngineLoop.Walkable = new Bounds(Vector3.zero, new Vector3(6f, 0f, 6f));
 		// The nest stands on the room's floor, not on the camera.
 		scene.nest.transform.SetParent(null);
 		scene.nest.transform.position = new Vector3(-2f, 0f, -2f);

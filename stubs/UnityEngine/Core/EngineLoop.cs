@@ -20,6 +20,9 @@ namespace UnityEngine
 		// Called with each scene's root once LoadScene has made it, so that the host can add what the scene file would hold.
 		public static Action<GameObject> SceneLoaded;
 
+		// The walkable floor of the scene's navigation mesh, as the host gives it for the scene.
+		public static Bounds Walkable;
+
 		// Called with each prefab that Resources loads, so that the host can add what the prefab file would hold.
 		public static Action<string, GameObject> PrefabLoaded;
 
