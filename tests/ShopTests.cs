@@ -77,6 +77,13 @@ public class ShopTests : ServerTest
 		Assert.Contains("title \"Starter bundle\"", refused);
 		Assert.Contains("Purchase of starter_bundle ($1.99) failed: not paid", refused);
 		Assert.Equal(2, SpecialOfferManager.GetInstance().offerDataList.Count);
+
+		// The pack won stays held unopened after the quit prompt and a restart.
+		HostTests.Run("back", "wait 0.5", "back", "wait 0.5");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		HostTests.Start();
+		HostTests.Run("wait 3");
+		Assert.Contains("chestOpenCountLabel \"1\"", HostTests.Run(OpenShop.Concat(new[] { "tap ShopDialogScript/cashBtn", "wait 0.5", "show ShopDialogScript/WrapContentGO" }).ToArray()));
 	}
 
 	[Fact]

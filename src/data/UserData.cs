@@ -345,6 +345,10 @@ namespace data {
 					InventoryManager.GetInstance().Init(userInfoJson["user_inventory"]);
 				}
 
+				if(userInfoJson.Contains("user_chests")) {
+					ChestManager.GetInstance().Init(userInfoJson["user_chests"]);
+				}
+
 				if(userInfoJson.Contains("rewarded_ads")) {
 					rewardedAdIds = new List<int>();
 					IList adIds = userInfoJson["rewarded_ads"] as IList;

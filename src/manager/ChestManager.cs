@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using data;
 using UnityEngine;
@@ -37,6 +38,19 @@ namespace manager
 				instance = new ChestManager();
 			}
 			return instance;
+		}
+
+		/// <summary>The chests the player holds, as his data has them (chest_id, count).</summary>
+		public void Init(object userChestsJson)
+		{
+			userChestCount.Clear();
+			foreach (IDictionary chest in (IList)userChestsJson)
+			{
+				RewardData.RewardValue held = new RewardData.RewardValue();
+				held.id = Util.OptInt(chest, "chest_id", 0);
+				held.count = Util.OptInt(chest, "count", 0);
+				userChestCount.Add(held.id, held);
+			}
 		}
 
 		public ChestData GetChestDataById(int id)

@@ -149,7 +149,7 @@ namespace manager
 
 		/// <summary>
 		/// Stores a room's dogs (mood, coins they hold), items and themes, and the player's
-		/// currencies, cards, inventory (items and themes) and unclaimed gifts as the game has them now; the answer
+		/// currencies, cards, unopened chests, inventory (items and themes) and unclaimed gifts as the game has them now; the answer
 		/// holds the player's values.
 		/// </summary>
 		public void SyncCage(string userCageId, string dogs, RequestObject requestObject)
@@ -162,11 +162,16 @@ namespace manager
 			{
 				cards.Add(new Dictionary<string, object> { { "card_id", card.id }, { "count", card.count } });
 			}
+			List<object> chests = new List<object>();
+			foreach (RewardData.RewardValue chest in ChestManager.GetInstance().userChestCount.Values)
+			{
+				chests.Add(new Dictionary<string, object> { { "chest_id", chest.id }, { "count", chest.count } });
+			}
 			Dictionary<string, object> inventory = new Dictionary<string, object> { { "user_items", ItemsJson(InventoryManager.GetInstance().GetInventoryItemsList()) }, { "themes", ThemesJson(InventoryManager.GetInstance().GetInventoryModels(), InventoryManager.GetInstance().GetInventoryWalls(), InventoryManager.GetInstance().GetInventoryFloors(), InventoryManager.GetInstance().GetInventoryCeilings()) } };
 			object upgradeRemainingTime = userData.userFoodContractData != null ? (object)userData.userFoodContractData.upgradeRemainingTime : null;
 			Send("SyncCage", requestObject, "user_cage_id", userCageId, "cage_level", cage != null ? (object)cage.level : null, "user_parrots", dogs, "user_items", cage == null ? null : Json.Serialize(ItemsJson(cage.itemDataList)),
 				"themes", cage == null ? null : Json.Serialize(ThemesJson(cage.themeDataList.Values)), "coin", userData.coin, "feather", userData.feather,
-				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "user_inventory", Json.Serialize(inventory),
+				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "user_chests", Json.Serialize(chests), "user_inventory", Json.Serialize(inventory),
 				"upgrade_remaining_time", upgradeRemainingTime, "user_gift_ids", Json.Serialize(userData.giftsList.ConvertAll(gift => (object)gift.Id)));
 		}
 

@@ -83,6 +83,11 @@ namespace manager
 			allShopBirds.AddRange(config.shopDogs);
 			cards.AddRange(config.cards);
 			chests.AddRange(config.chests);
+			// A chest the player holds shows in the shop with its Open button.
+			foreach (ChestData chest in chests.Where(c => ChestManager.GetInstance().userChestCount.ContainsKey(c.id)))
+			{
+				chest.userChestId = chest.id;
+			}
 			foreach (KeyValuePair<int, string> behaviour in config.behaviours)
 			{
 				behaviours[behaviour.Key] = behaviour.Value;
