@@ -106,6 +106,17 @@ public class ShopTests : ServerTest
 			"tap ShopDialogScript/WrapContentGO/flingerItemPrefab(Clone)/chestBuyButton", "wait 0.5", "tap alertDialogScript/okButton", "wait 0.5");
 		Assert.True(GameScene.instance.buyFeathersDialog.IsOpen);
 		Assert.Equal(4, StoredUser()["user_cards"].AsArray().Single(c => c["card_id"].GetValue<int>() == 3)["count"].GetValue<int>());
+
+		// With eight golden labrador cards, Nurture brings the dog; the dog and the cards spent last.
+		DataManager.GetInstanse().userData.GetUserCardById(3).count = 8;
+		HostTests.Run(new[] { "back", "wait 0.5" }.Concat(OpenShop).Concat(new[] { "tap ShopDialogScript/birdButton", "wait 0.5" }).ToArray());
+		EngineLoop.Tap(GameScene.instance.ShopDialogScript.GetComponentsInChildren<FlingerItem>().Single(item => item.cardNurtureButton.gameObject.activeSelf).cardNurtureButton.gameObject);
+		HostTests.Run("wait 1", "back", "wait 0.5", "back", "wait 0.5", "back", "wait 0.5", "back", "wait 0.5");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		HostTests.Start();
+		HostTests.Run("wait 3");
+		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
+		Assert.Equal(0, DataManager.GetInstanse().userData.GetUserCardById(3).count);
 	}
 
 	[Fact]

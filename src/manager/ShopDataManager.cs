@@ -204,7 +204,7 @@ namespace manager
 			return allShopBirds.Count(b => b.unlockedAndOwned);
 		}
 
-		/// <summary>Spends the dog's cards to unlock it, when the player holds enough of them.</summary>
+		/// <summary>Spends the dog's cards to unlock it, when the player holds enough of them; the dog comes into the room.</summary>
 		public void UseCreatureCard(ShopBirdData shopBirdData)
 		{
 			UserData userData = DataManager.GetInstanse().userData;
@@ -221,6 +221,7 @@ namespace manager
 			{
 				userData.userUnlockedPetIds.Add(shopBirdData.birdId);
 			}
+			RewardManager.GetInstance().AddCreature(shopBirdData.birdId);
 			AnalyticsManager.instance.LogEventCreatureUnlocked(shopBirdData.cardId);
 			DialogManager.GetInstance().ShowDogNewDialog(shopBirdData.cardId);
 		}
