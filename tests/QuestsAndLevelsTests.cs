@@ -184,6 +184,12 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.Contains("feathersLabel \"5\"", bought);
 		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
 		Assert.False(GameScene.instance.newDogBtn.activeSelf);
+		// Bought, the sale does not come back after the quit prompt and a restart.
+		HostTests.Run("back", "wait 0.5");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		HostTests.Start();
+		HostTests.Run("wait 2.5");
+		Assert.False(GameScene.instance.newDogBtn.activeSelf);
 
 		// Unbought, the sale ends after its 3 seconds.
 		HostTests.Play(GameStartTests.SignUp);

@@ -149,7 +149,7 @@ namespace manager
 
 		/// <summary>
 		/// Stores a room's dogs (mood, coins they hold), items and themes, and the player's
-		/// currencies, cards, unopened chests, inventory (items and themes) and unclaimed gifts as the game has them now; the answer
+		/// currencies, cards, unopened chests, inventory (items and themes), unclaimed gifts and new dogs' sales as the game has them now; the answer
 		/// holds the player's values.
 		/// </summary>
 		public void SyncCage(string userCageId, string dogs, RequestObject requestObject)
@@ -169,10 +169,12 @@ namespace manager
 			}
 			Dictionary<string, object> inventory = new Dictionary<string, object> { { "user_items", ItemsJson(InventoryManager.GetInstance().GetInventoryItemsList()) }, { "themes", ThemesJson(InventoryManager.GetInstance().GetInventoryModels(), InventoryManager.GetInstance().GetInventoryWalls(), InventoryManager.GetInstance().GetInventoryFloors(), InventoryManager.GetInstance().GetInventoryCeilings()) } };
 			object upgradeRemainingTime = userData.userFoodContractData != null ? (object)userData.userFoodContractData.upgradeRemainingTime : null;
+			// A new dog's sale goes with its seconds left (none once bought).
+			List<object> sales = ShopDataManager.GetInstance().allShopBirds.FindAll(dog => dog.IsNew).ConvertAll(dog => (object)new Dictionary<string, object> { { "parrot_id", dog.birdId }, { "sell_end_date", dog.sellEndDate } });
 			Send("SyncCage", requestObject, "user_cage_id", userCageId, "cage_level", cage != null ? (object)cage.level : null, "user_parrots", dogs, "user_items", cage == null ? null : Json.Serialize(ItemsJson(cage.itemDataList)),
 				"themes", cage == null ? null : Json.Serialize(ThemesJson(cage.themeDataList.Values)), "coin", userData.coin, "feather", userData.feather,
 				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "user_chests", Json.Serialize(chests), "user_inventory", Json.Serialize(inventory),
-				"upgrade_remaining_time", upgradeRemainingTime, "user_gift_ids", Json.Serialize(userData.giftsList.ConvertAll(gift => (object)gift.Id)));
+				"upgrade_remaining_time", upgradeRemainingTime, "user_gift_ids", Json.Serialize(userData.giftsList.ConvertAll(gift => (object)gift.Id)), "new_dog_sales", Json.Serialize(sales));
 		}
 
 		private static List<object> ItemsJson(IEnumerable<ItemData> items)
