@@ -207,6 +207,8 @@ public class DogsAndRoomsTests : ServerTest
 
 		HostTests.Run("back", "wait 0.5");
 		Assert.Contains("coinsLabel \"530\"", Restart("wait 2", "show GameScene/coinsLabel"));
+		// A dog earns its 50 coins in an hour, on screen and in what the server keeps: the seconds since the claim earned less than a coin.
+		Assert.True(Dog("Bella").dogData.collectedAmount < 1);
 	}
 
 	[Fact]
