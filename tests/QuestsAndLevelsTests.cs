@@ -52,6 +52,12 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.Contains("coinsLabel \"490\"", HostTests.Run("tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 0.5", "show GameScene/coinsLabel"));
 		Assert.True(DataManager.GetInstanse().GetAllDogs().Find(dog => dog.name == "Bella").inQuest);
 		Assert.Contains("feathersLabel \"19\"", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 0.5", "show GameScene/feathersLabel"));
+		// The speed-up lasts after the quit prompt and a restart.
+		HostTests.Run("back", "wait 0.5", "back", "wait 0.5");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		HostTests.Start();
+		HostTests.Run("wait 3", "send GameScene QuestsBtnClick", "wait 0.5");
+		Assert.Equal(0, QuestsManager.GetInstance().GetStoryQuestData().TimeRemaining);
 		// The claim completed the first goal too, whose dialog comes first.
 		string claimed = HostTests.Run("tap questStoryDialog/claimBtn", "wait 1", "show GameScene/coinsLabel", "tap goalCompleteDialogScript/okBtn", "wait 0.5", "show questCompleteDialogScript");
 		Assert.Contains("coinsLabel \"590\"", claimed);
@@ -60,6 +66,25 @@ public class QuestsAndLevelsTests : ServerTest
 		// The quest's experience opened the daily quests (level 2); the first one takes 3 seconds.
 		HostTests.Run("tap questCompleteDialogScript/okBtn", "wait 0.5", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/dailyQuestTabBtn", "wait 0.5", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/dailyStartBtn", "wait 0.5");
 		Assert.Contains("foodLabel \"70\"", HostTests.Run("wait 4", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/dailyQuestTabBtn", "wait 0.5", "tap questStoryDialog/dailyClaimBtn", "wait 1", "show GameScene/foodLabel"));
+
+		// The day's set done, the wait for the next is sped up: the server starts the new set at once.
+		ChangeStoredPlayer(user =>
+		{
+			user["feather"] = 200;
+			user.Root["quests"]["daily_next_at"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400;
+			foreach (JsonNode quest in user.Root["quests"]["user_quests"]["daily"].AsArray())
+			{
+				quest["is_completed"] = 1;
+				quest["is_current_quest"] = 0;
+			}
+		});
+		HostTests.Start();
+		Assert.Contains("feathersLabel \"56\"", HostTests.Run("wait 3", "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/dailyQuestTabBtn", "wait 0.5", "tap questStoryDialog/dailyQuestRemainingSpeedUpBtn", "wait 1", "show GameScene/feathersLabel"));
+		HostTests.Run("back", "wait 0.5", "back", "wait 0.5");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		HostTests.Start();
+		HostTests.Run("wait 3");
+		Assert.Equal(0, QuestsManager.GetInstance().dailyQuestRemainingTime);
 	}
 
 	[Fact]

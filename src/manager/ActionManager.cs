@@ -62,6 +62,11 @@ namespace manager
 		public void DoAction(Actions action, object value, bool animate = true)
 		{
 			UserData userData = DataManager.GetInstanse().userData;
+			// A quest's wait paid off ends on the server too.
+			if (action == Actions.ACTION_STORY_QUEST_CLAIM || action == Actions.ACTION_DAILY_QUEST_REMAINING_CLAIM)
+			{
+				HttpClientManager.getInstance().SpeedUpQuest(action == Actions.ACTION_STORY_QUEST_CLAIM ? QuestsManager.GetInstance().GetStoryQuestData().Id : 0, action == Actions.ACTION_STORY_QUEST_CLAIM ? QuestData.STORY : QuestData.DAILY, new HttpClientManager.RequestObject());
+			}
 			switch (action)
 			{
 			case Actions.ACTION_ADD_COIN:

@@ -32,6 +32,9 @@ namespace manager
 
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
+		/// <summary>The request sent last: each waits for the answer to the one before, so the server hears them in the game's order.</summary>
+		private static Task lastRequest = Task.CompletedTask;
+
 		public string userCageId;
 
 		public static HttpClientManager getInstance()
@@ -100,6 +103,15 @@ namespace manager
 		public void CompleteQuest(int userQuestId, string type, string rewardStatus, RequestObject requestObject)
 		{
 			Send("CompleteQuest", requestObject, "user_quest_id", userQuestId, "type", type, "reward_status", rewardStatus);
+		}
+
+		/// <summary>
+		/// The wait of a quest ends now, paid for with diamonds (synced after): a story quest's
+		/// timer, or for the daily type the time until the next daily set.
+		/// </summary>
+		public void SpeedUpQuest(int userQuestId, string type, RequestObject requestObject)
+		{
+			Send("SpeedUpQuest", requestObject, "user_quest_id", userQuestId, "type", type);
 		}
 
 		public void SellBird(string userBirdId, RequestObject requestObject)
@@ -350,8 +362,16 @@ namespace manager
 				}
 			}
 			string url = ServerUrl(UtilConstants.SERVER_URL);
+			Task previous;
+			TaskCompletionSource answered = new TaskCompletionSource();
+			lock (client)
+			{
+				previous = lastRequest;
+				lastRequest = answered.Task;
+			}
 			Task.Run(async () =>
 			{
+				await previous;
 				object answer = null;
 				string error = null;
 				try
@@ -370,6 +390,7 @@ namespace manager
 				{
 					error = action + ": " + e.Message;
 				}
+				answered.SetResult();
 				try
 				{
 					if (error != null)
