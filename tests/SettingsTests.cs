@@ -1,4 +1,5 @@
 using System;
+using data;
 using UnityEngine;
 using Xunit;
 
@@ -68,7 +69,11 @@ public class SettingsTests : ServerTest
 		Assert.False(gameScene.musicSource.mute);
 		Assert.False(gameScene.clickSoundSource.mute);
 
-		// The first sound the game asks for (coins collected from the room list) is in the sound table.
+		// The first sound the game asks for (coins collected from the room list) is in the sound table; the dogs have earned 20 coins each.
+		foreach (BirdData dog in DataManager.GetInstanse().userData.cages[0].birdDataList)
+		{
+			dog.collectedAmount = 20;
+		}
 		string sound = HostTests.Run("tap settingsDialog/closeBtn", "wait 3", "send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 0/collectBtn", "wait 1");
 		Assert.DoesNotContain("was not present", start + on + sound);
 		Assert.True(gameScene.clickSoundSource.isPlaying);
@@ -87,6 +92,11 @@ public class SettingsTests : ServerTest
 		Assert.Contains("[analytics] devtodev InAppPurchase room_2 buy_new_room ", bought);
 		Assert.Contains("[analytics] unity CustomEvent buy_new_room ", bought);
 
+		// The first room's dogs have earned 20 coins each.
+		foreach (BirdData dog in DataManager.GetInstanse().userData.cages[0].birdDataList)
+		{
+			dog.collectedAmount = 20;
+		}
 		string collected = HostTests.Run("wait 3", "send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 0/collectBtn", "wait 1");
 		Assert.Contains("[analytics] firebase LogEvent room_coin_collect ", collected);
 		Assert.Contains("[analytics] devtodev CustomEvent room_coin_collect ", collected);
