@@ -107,7 +107,7 @@ public class ShopTests : ServerTest
 		Assert.True(GameScene.instance.buyFeathersDialog.IsOpen);
 		Assert.Equal(4, StoredUser()["user_cards"].AsArray().Single(c => c["card_id"].GetValue<int>() == 3)["count"].GetValue<int>());
 
-		// With eight golden labrador cards, Nurture brings the dog; the dog and the cards spent last.
+		// With eight golden labrador cards, Nurture brings the dog; the dog, the cards spent and the unlock last.
 		DataManager.GetInstanse().userData.GetUserCardById(3).count = 8;
 		HostTests.Run(new[] { "back", "wait 0.5" }.Concat(OpenShop).Concat(new[] { "tap ShopDialogScript/birdButton", "wait 0.5" }).ToArray());
 		EngineLoop.Tap(GameScene.instance.ShopDialogScript.GetComponentsInChildren<FlingerItem>().Single(item => item.cardNurtureButton.gameObject.activeSelf).cardNurtureButton.gameObject);
@@ -117,6 +117,7 @@ public class ShopTests : ServerTest
 		HostTests.Run("wait 3");
 		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
 		Assert.Equal(0, DataManager.GetInstanse().userData.GetUserCardById(3).count);
+		Assert.True(DataManager.GetInstanse().userData.CheckIfPetIsUnlocked("3"));
 	}
 
 	[Fact]

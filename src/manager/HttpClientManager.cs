@@ -161,7 +161,7 @@ namespace manager
 
 		/// <summary>
 		/// Stores a room's dogs (mood, coins they hold), items and themes, and the player's
-		/// currencies, cards, unopened chests, inventory (items and themes), unclaimed gifts and new dogs' sales as the game has them now; the answer
+		/// currencies, cards, unlocked dogs, unopened chests, inventory (items and themes), unclaimed gifts and new dogs' sales as the game has them now; the answer
 		/// holds the player's values.
 		/// </summary>
 		public void SyncCage(string userCageId, string dogs, RequestObject requestObject)
@@ -185,7 +185,7 @@ namespace manager
 			List<object> sales = ShopDataManager.GetInstance().allShopBirds.FindAll(dog => dog.IsNew).ConvertAll(dog => (object)new Dictionary<string, object> { { "parrot_id", dog.birdId }, { "sell_end_date", dog.sellEndDate } });
 			Send("SyncCage", requestObject, "user_cage_id", userCageId, "cage_level", cage != null ? (object)cage.level : null, "user_parrots", dogs, "user_items", cage == null ? null : Json.Serialize(ItemsJson(cage.itemDataList)),
 				"themes", cage == null ? null : Json.Serialize(ThemesJson(cage.themeDataList.Values)), "coin", userData.coin, "feather", userData.feather,
-				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "user_chests", Json.Serialize(chests), "user_inventory", Json.Serialize(inventory),
+				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "unlocked_pet_ids", Json.Serialize(userData.userUnlockedPetIds), "user_chests", Json.Serialize(chests), "user_inventory", Json.Serialize(inventory),
 				"upgrade_remaining_time", upgradeRemainingTime, "user_gift_ids", Json.Serialize(userData.giftsList.ConvertAll(gift => (object)gift.Id)), "new_dog_sales", Json.Serialize(sales));
 		}
 
