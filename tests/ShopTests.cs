@@ -81,6 +81,13 @@ public class ShopTests : ServerTest
 		Assert.Contains("title \"Starter bundle\"", refused);
 		Assert.Contains("Purchase of starter_bundle ($1.99) failed: not paid", refused);
 		Assert.Equal(2, SpecialOfferManager.GetInstance().offerDataList.Count);
+
+		// The pack won stays held unopened after the quit prompt and a restart.
+		HostTests.Run("back", "wait 0.5", "back", "wait 0.5");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		HostTests.Start();
+		HostTests.Run("wait 3");
+		Assert.Contains("chestOpenCountLabel \"1\"", HostTests.Run(OpenShop.Concat(new[] { "tap ShopDialogScript/cashBtn", "wait 0.5", "show ShopDialogScript/WrapContentGO" }).ToArray()));
 	}
 
 	[Fact]
@@ -103,6 +110,18 @@ public class ShopTests : ServerTest
 			"tap ShopDialogScript/WrapContentGO/flingerItemPrefab(Clone)/chestBuyButton", "wait 0.5", "tap alertDialogScript/okButton", "wait 0.5");
 		Assert.True(GameScene.instance.buyFeathersDialog.IsOpen);
 		Assert.Equal(4, StoredUser()["user_cards"].AsArray().Single(c => c["card_id"].GetValue<int>() == 3)["count"].GetValue<int>());
+
+		// With eight golden labrador cards, Nurture brings the dog; the dog, the cards spent and the unlock last.
+		DataManager.GetInstanse().userData.GetUserCardById(3).count = 8;
+		HostTests.Run(new[] { "back", "wait 0.5" }.Concat(OpenShop).Concat(new[] { "tap ShopDialogScript/birdButton", "wait 0.5" }).ToArray());
+		EngineLoop.Tap(GameScene.instance.ShopDialogScript.GetComponentsInChildren<FlingerItem>().Single(item => item.cardNurtureButton.gameObject.activeSelf).cardNurtureButton.gameObject);
+		HostTests.Run("wait 1", "back", "wait 0.5", "back", "wait 0.5", "back", "wait 0.5", "back", "wait 0.5");
+		Assert.False(Host.Execute("tap alertDialogScript/okButton"));
+		HostTests.Start();
+		HostTests.Run("wait 3");
+		Assert.Equal(3, DataManager.GetInstanse().birdObjects.Count);
+		Assert.Equal(0, DataManager.GetInstanse().userData.GetUserCardById(3).count);
+		Assert.True(DataManager.GetInstanse().userData.CheckIfPetIsUnlocked("3"));
 	}
 
 	[Fact]

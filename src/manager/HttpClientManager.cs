@@ -32,6 +32,9 @@ namespace manager
 
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
+		/// <summary>The request sent last: each waits for the answer to the one before, so the server hears them in the game's order.</summary>
+		private static Task lastRequest = Task.CompletedTask;
+
 		public string userCageId;
 
 		public static HttpClientManager getInstance()
@@ -102,6 +105,15 @@ namespace manager
 			Send("CompleteQuest", requestObject, "user_quest_id", userQuestId, "type", type, "reward_status", rewardStatus);
 		}
 
+		/// <summary>
+		/// The wait of a quest ends now, paid for with diamonds (synced after): a story quest's
+		/// timer, or for the daily type the time until the next daily set.
+		/// </summary>
+		public void SpeedUpQuest(int userQuestId, string type, RequestObject requestObject)
+		{
+			Send("SpeedUpQuest", requestObject, "user_quest_id", userQuestId, "type", type);
+		}
+
 		public void SellBird(string userBirdId, RequestObject requestObject)
 		{
 			Send("SellBird", requestObject, "user_parrot_id", userBirdId);
@@ -149,7 +161,7 @@ namespace manager
 
 		/// <summary>
 		/// Stores a room's dogs (mood, coins they hold), items and themes, and the player's
-		/// currencies, cards, inventory (items and themes) and unclaimed gifts as the game has them now; the answer
+		/// currencies, cards, unlocked dogs, unopened chests, inventory (items and themes), unclaimed gifts and new dogs' sales as the game has them now; the answer
 		/// holds the player's values.
 		/// </summary>
 		public void SyncCage(string userCageId, string dogs, RequestObject requestObject)
@@ -162,12 +174,19 @@ namespace manager
 			{
 				cards.Add(new Dictionary<string, object> { { "card_id", card.id }, { "count", card.count } });
 			}
+			List<object> chests = new List<object>();
+			foreach (RewardData.RewardValue chest in ChestManager.GetInstance().userChestCount.Values)
+			{
+				chests.Add(new Dictionary<string, object> { { "chest_id", chest.id }, { "count", chest.count } });
+			}
 			Dictionary<string, object> inventory = new Dictionary<string, object> { { "user_items", ItemsJson(InventoryManager.GetInstance().GetInventoryItemsList()) }, { "themes", ThemesJson(InventoryManager.GetInstance().GetInventoryModels(), InventoryManager.GetInstance().GetInventoryWalls(), InventoryManager.GetInstance().GetInventoryFloors(), InventoryManager.GetInstance().GetInventoryCeilings()) } };
 			object upgradeRemainingTime = userData.userFoodContractData != null ? (object)userData.userFoodContractData.upgradeRemainingTime : null;
+			// A new dog's sale goes with its seconds left (none once bought).
+			List<object> sales = ShopDataManager.GetInstance().allShopBirds.FindAll(dog => dog.IsNew).ConvertAll(dog => (object)new Dictionary<string, object> { { "parrot_id", dog.birdId }, { "sell_end_date", dog.sellEndDate } });
 			Send("SyncCage", requestObject, "user_cage_id", userCageId, "cage_level", cage != null ? (object)cage.level : null, "user_parrots", dogs, "user_items", cage == null ? null : Json.Serialize(ItemsJson(cage.itemDataList)),
 				"themes", cage == null ? null : Json.Serialize(ThemesJson(cage.themeDataList.Values)), "coin", userData.coin, "feather", userData.feather,
-				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "user_inventory", Json.Serialize(inventory),
-				"upgrade_remaining_time", upgradeRemainingTime, "user_gift_ids", Json.Serialize(userData.giftsList.ConvertAll(gift => (object)gift.Id)));
+				"food", userData.food, "bone", userData.bone, "experience", userData.experience, "level", userData.level, "user_cards", Json.Serialize(cards), "unlocked_pet_ids", Json.Serialize(userData.userUnlockedPetIds), "user_chests", Json.Serialize(chests), "user_inventory", Json.Serialize(inventory),
+				"upgrade_remaining_time", upgradeRemainingTime, "user_gift_ids", Json.Serialize(userData.giftsList.ConvertAll(gift => (object)gift.Id)), "new_dog_sales", Json.Serialize(sales));
 		}
 
 		private static List<object> ItemsJson(IEnumerable<ItemData> items)
@@ -343,8 +362,16 @@ namespace manager
 				}
 			}
 			string url = ServerUrl(UtilConstants.SERVER_URL);
+			Task previous;
+			TaskCompletionSource answered = new TaskCompletionSource();
+			lock (client)
+			{
+				previous = lastRequest;
+				lastRequest = answered.Task;
+			}
 			Task.Run(async () =>
 			{
+				await previous;
 				object answer = null;
 				string error = null;
 				try
@@ -363,6 +390,7 @@ namespace manager
 				{
 					error = action + ": " + e.Message;
 				}
+				answered.SetResult();
 				try
 				{
 					if (error != null)

@@ -83,6 +83,11 @@ namespace manager
 			allShopBirds.AddRange(config.shopDogs);
 			cards.AddRange(config.cards);
 			chests.AddRange(config.chests);
+			// A chest the player holds shows in the shop with its Open button.
+			foreach (ChestData chest in chests.Where(c => ChestManager.GetInstance().userChestCount.ContainsKey(c.id)))
+			{
+				chest.userChestId = chest.id;
+			}
 			foreach (KeyValuePair<int, string> behaviour in config.behaviours)
 			{
 				behaviours[behaviour.Key] = behaviour.Value;
@@ -199,7 +204,7 @@ namespace manager
 			return allShopBirds.Count(b => b.unlockedAndOwned);
 		}
 
-		/// <summary>Spends the dog's cards to unlock it, when the player holds enough of them.</summary>
+		/// <summary>Spends the dog's cards to unlock it, when the player holds enough of them; the dog comes into the room.</summary>
 		public void UseCreatureCard(ShopBirdData shopBirdData)
 		{
 			UserData userData = DataManager.GetInstanse().userData;
@@ -216,6 +221,7 @@ namespace manager
 			{
 				userData.userUnlockedPetIds.Add(shopBirdData.birdId);
 			}
+			RewardManager.GetInstance().AddCreature(shopBirdData.birdId);
 			AnalyticsManager.instance.LogEventCreatureUnlocked(shopBirdData.cardId);
 			DialogManager.GetInstance().ShowDogNewDialog(shopBirdData.cardId);
 		}
