@@ -80,7 +80,7 @@ public class ProfileTab : MonoBehaviour {
         userData = DataManager.GetInstanse().userData;
 
         EventDelegate.Add(renameBtn.onClick,
-                          new EventDelegate.Callback(DialogManager.GetInstance().ShowUserRenameDialog));
+                          new EventDelegate.Callback(gameScene.renameUserScript.Show));
 
         EventDelegate.Add(picture.GetComponent<UIButton>().onClick,
                           new EventDelegate.Callback(ShowAvatarsDialog));

@@ -46,7 +46,6 @@ public class Rename : Dialog
 	public override void InitDialogMode()
 	{
 		dialogModes.Add(MODE_TYPE_QUEUE_LAST);
-		dialogModes.Add(MODE_TYPE_FORCE_SHOW);
 	}
 
 	public void RenameUser()
