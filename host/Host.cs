@@ -111,6 +111,9 @@ public static class Host
 		GameScene scene = root.GetComponent<GameScene>();
 		scene.questsBtn.AddComponent<QuestButton>();
 		scene.newDogBtn.AddComponent<NewDogIconScript>();
+		// The menu's friends and almanac buttons, with their badges.
+		scene.menuDialogScript.friendsBtn.gameObject.AddComponent<menuNotifications.FriendNotification>();
+		scene.menuDialogScript.almanacBtn.gameObject.AddComponent<menuNotifications.AlmanacNotification>();
 		// The prize carousel's frame, and the rate dialog's five stars: each a button with its lit star's sprite.
 		Child(scene.carouselDialog.carousel.gameObject, "GoldenFrame");
 		RateDialog rate = scene.rateDialogScript;

@@ -94,10 +94,6 @@ public class MenuDialog : SemiDialog
         EventDelegate.Add(decorBtn.onClick, DecorBtnClick);
         EventDelegate.Add(inventoryBtn.onClick, InventoryClick);
 
-        // The badges of the friends button (gifts, requests) and the almanac button (cards).
-        friendsBtn.gameObject.AddComponent<FriendNotification>();
-        almanacBtn.gameObject.AddComponent<AlmanacNotification>();
-
         // Set here so the menu does not stay open after another dialog opens.
         stayAfterDialog = false;
 
