@@ -6,7 +6,6 @@ using UnityEngine;
 public class BreedingTipPopupDialog : Dialog
 {
 	public UISprite geneSprite;
-	public UISprite[] parentGeneSprites;
 
 	public override void InitDialogMode()
 	{

@@ -60,11 +60,6 @@ public class BuyCoinsDialog : Dialog
 
 		private string discount50 = "discount_50";
 
-	public override void InitDialogMode()
-	{
-		this.dialogModes.Add(Dialog.MODE_TYPE_FORCE_SHOW);
-	}
-
 	/// <summary>
 	/// Handlers are added on every Show with EventDelegate.Add, so they accumulate on the same
 	/// buttons across repeated shows.

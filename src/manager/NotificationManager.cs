@@ -1,12 +1,10 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace manager
 {
 	/// <summary>
 	/// Schedules the local notifications that tell the player when something finished while the
-	/// game was closed, while the player has them switched on. A notification id has at most one
-	/// schedule: a new one replaces it.
+	/// game was closed, while the player has them switched on.
 	/// </summary>
 	public class NotificationManager
 	{
@@ -17,15 +15,12 @@ namespace manager
 
 		public static readonly NotificationManager instance = new NotificationManager();
 
-		private readonly Dictionary<int, float> fireTimes = new Dictionary<int, float>();
-
 		public void SendScheduleNotification(int delaySeconds, string title, string text, int id)
 		{
 			if (!PreferenceManager.getInstance().IsNotificationsEnabled())
 			{
 				return;
 			}
-			fireTimes[id] = Time.time + delaySeconds;
 			Debug.Log("[notification] " + id + " in " + delaySeconds + "s: " + title + " " + text);
 		}
 	}
