@@ -176,15 +176,21 @@ public class DogsAndRoomsTests : ServerTest
 	public void ADogAndAnItemMoveToARoomJustBought()
 	{
 		SignUp();
-		HostTests.Run("send GameScene InitCageCells", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 1");
+		string bought = HostTests.Run("send GameScene InitCageCells", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 1");
 		Assert.Contains("cageNameLabel \"Garden room\"", HostTests.Run("show GameScene/cageNameLabel"));
+		Assert.Contains("[analytics] firebase LogEvent buy_new_room_2 ", bought);
+		Assert.Contains("[analytics] devtodev InAppPurchase room_2 buy_new_room ", bought);
+		Assert.Contains("[analytics] unity CustomEvent buy_new_room ", bought);
 		HostTests.Run("send GameScene InitCageCells", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 0/cageBtn", "wait 1");
 
 		DogAI bella = Dog("Bella");
 		string rooms = HostTests.Run("tap " + bella.name, "wait 0.5", "tap dogInfoNewDialog/moveBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 0.5", "show cagesSwitchDialogScript/uiGrid");
 		Assert.Contains("roomName \"Garden room\"", rooms);
-		HostTests.Run("tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1");
+		string moved = HostTests.Run("tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 1");
 		Assert.False(GameScene.instance.loadingDialogDynamic.isOpen);
+		Assert.Contains("[analytics] firebase LogEvent creature_move ", moved);
+		Assert.Contains("[analytics] devtodev CustomEvent creature_move ", moved);
+		Assert.Contains("[analytics] unity CustomEvent creature_move ", moved);
 		Assert.Single(DataManager.GetInstanse().birdObjects);
 
 		Assert.Contains("nameLabel \"Sofa\"", HostTests.Run("tap Item 3", "wait 0.5", "show Item Properties Panel/Small"));

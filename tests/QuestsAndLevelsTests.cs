@@ -96,6 +96,7 @@ public class QuestsAndLevelsTests : ServerTest
 		StartPastTheTutorial(6, 3900);
 		string store = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "tap questCompleteDialogScript/okBtn", "wait 0.5", "tap levelUpDialogScript/okButton", "wait 0.5", "tap rateDialogScript/star5", "tap rateDialogScript/sendBtn", "wait 1");
 		Assert.Contains("OpenURL ", store);
+		Assert.Contains("[analytics] unity CustomEvent rate_button_click ", store);
 		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);
 		HostTests.Start();
 		HostTests.Run("wait 2");

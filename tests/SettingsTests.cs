@@ -72,34 +72,12 @@ public class SettingsTests : ServerTest
 		string sound = HostTests.Run("tap settingsDialog/closeBtn", "wait 3", "send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 0/collectBtn", "wait 1");
 		Assert.DoesNotContain("was not present", start + on + sound);
 		Assert.True(gameScene.clickSoundSource.isPlaying);
+		Assert.Contains("[analytics] firebase LogEvent room_coin_collect ", sound);
+		Assert.Contains("[analytics] devtodev CustomEvent room_coin_collect ", sound);
+		Assert.Contains("[analytics] unity CustomEvent room_coin_collect ", sound);
 
 		HostTests.Run(OpenSettings, "wait 1", "tap settingsDialog/musicToggle", "tap settingsDialog/soundToggle");
 		Assert.True(gameScene.musicSource.mute);
 		Assert.True(gameScene.clickSoundSource.mute);
-	}
-
-	[Fact]
-	public void ABoughtRoomCollectedCoinsAMovedDogAndTheRateButtonAreSentToTheProviders()
-	{
-		HostTests.Play(GameStartTests.SignUp);
-		string bought = HostTests.Run("send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 1", "tap alertDialogScript/okButton", "wait 2");
-		Assert.Contains("[analytics] firebase LogEvent buy_new_room_2 ", bought);
-		Assert.Contains("[analytics] devtodev InAppPurchase room_2 buy_new_room ", bought);
-		Assert.Contains("[analytics] unity CustomEvent buy_new_room ", bought);
-
-		string collected = HostTests.Run("wait 3", "send GameScene InitCageCells", "wait 1", "tap cagesDialogScript/uiGrid/Cage 0/collectBtn", "wait 1");
-		Assert.Contains("[analytics] firebase LogEvent room_coin_collect ", collected);
-		Assert.Contains("[analytics] devtodev CustomEvent room_coin_collect ", collected);
-		Assert.Contains("[analytics] unity CustomEvent room_coin_collect ", collected);
-
-		// A dog moved from the first room into the new one.
-		HostTests.Run("tap cagesDialogScript/uiGrid/Cage 0/cageBtn", "wait 2");
-		string moved = HostTests.Run("tap " + DataManager.GetInstanse().birdObjects[0].name, "wait 1", "tap dogInfoNewDialog/moveBtn", "wait 1", "tap alertDialogScript/okButton", "wait 1", "tap cagesSwitchDialogScript/uiGrid/Cage 1/cageBtn", "wait 2");
-		Assert.Contains("[analytics] firebase LogEvent creature_move ", moved);
-		Assert.Contains("[analytics] devtodev CustomEvent creature_move ", moved);
-		Assert.Contains("[analytics] unity CustomEvent creature_move ", moved);
-
-		// The rate button's event reaches Unity's too.
-		Assert.Contains("[analytics] unity CustomEvent rate_button_click ", HostTests.Run("send rateDialogScript RateApp", "wait 1"));
 	}
 }
