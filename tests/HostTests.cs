@@ -8,6 +8,10 @@ using Xunit;
 // Starts the program the way the host does and drives it with the host's commands.
 public class HostTests
 {
+	// The texts as a new run of the program has them: English until the server's texts come.
+	static readonly FieldInfo[] texts = Array.FindAll(typeof(StringsConstants).GetFields(BindingFlags.Static | BindingFlags.Public), f => !f.IsInitOnly && !f.IsLiteral);
+	static readonly object[] english = Array.ConvertAll(texts, f => f.GetValue(null));
+
 	// Runs the commands on a freshly started game with its own data folder and returns what it printed.
 	public static string Play(params string[] commands)
 	{
@@ -28,6 +32,10 @@ public class HostTests
 					field.SetValue(null, null);
 				}
 			}
+		}
+		for (int i = 0; i < texts.Length; i++)
+		{
+			texts[i].SetValue(null, english[i]);
 		}
 		Host.Start();
 	}
