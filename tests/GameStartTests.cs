@@ -34,7 +34,7 @@ public abstract class ServerTest : IDisposable
 // The start into the game scene.
 public class GameStartTests : ServerTest
 {
-	public static readonly string[] SignUp = { "wait 2", "type LoadingScene/ageDialog/input 12", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 3" };
+	public static readonly string[] SignUp = { "wait 1", "type LoadingScene/ageDialog/input 12", "tap LoadingScene/ageDialog/maleToggle", "tap LoadingScene/ageDialog/okBtn", "wait 2" };
 
 	[Fact]
 	public void ANewPlayerSignsUpAndTheDogsLiveInTheRoom()

@@ -188,7 +188,7 @@ public class QuestsAndLevelsTests : ServerTest
 
 		// Unbought, the sale ends after its 3 seconds.
 		HostTests.Play(GameStartTests.SignUp);
-		HostTests.Run("wait 1");
+		HostTests.Run("wait 2");
 		Assert.False(GameScene.instance.newDogBtn.activeSelf);
 	}
 

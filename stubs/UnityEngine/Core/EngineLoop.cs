@@ -38,13 +38,15 @@ namespace UnityEngine
 		public static bool QuitRequested { get; internal set; }
 
 		static readonly System.Diagnostics.Stopwatch sinceFrame = System.Diagnostics.Stopwatch.StartNew();
+		static readonly WebRequests webRequests = new WebRequests();
 
 		public static void Frame(float deltaTime = FrameTime)
 		{
-			// A frame lasts at least its length in real time, as in Unity, so that work handed in by
-			// other threads (the server's answers) arrives within the game time that waits for it.
+			// While a web request is out or other threads have work (the server's answer on its way to the
+			// main thread), a frame lasts at least its length in real time, as in Unity, so that the answer
+			// arrives within the game time that waits for it; otherwise it runs at once.
 			int early = (int)(deltaTime * 1000 - sinceFrame.ElapsedMilliseconds);
-			if (early > 0)
+			if (early > 0 && webRequests.Waiting)
 			{
 				System.Threading.Thread.Sleep(early);
 			}
@@ -117,6 +119,54 @@ namespace UnityEngine
 				}
 				GameObject root = Root(scene, "MainCamera", type == null ? new[] { typeof(Camera) } : new[] { typeof(Camera), type });
 				SceneLoaded?.Invoke(root);
+			}
+		}
+
+		// Counts the HTTP requests out (.NET's own request events); with the thread pool's queued and running work,
+		// tells whether an answer is on its way. The pool's threads that are busy all along (a test runner's) do not count.
+		sealed class WebRequests : System.Diagnostics.Tracing.EventListener
+		{
+			int open, idle = int.MaxValue;
+
+			internal WebRequests()
+			{
+				for (int i = 0; i < 20; i++)
+				{
+					_ = Waiting;
+					System.Threading.Thread.Sleep(1);
+				}
+			}
+
+			internal bool Waiting
+			{
+				get
+				{
+					System.Threading.ThreadPool.GetMaxThreads(out int max, out int _);
+					System.Threading.ThreadPool.GetAvailableThreads(out int available, out int _);
+					int busy = max - available - (System.Threading.Thread.CurrentThread.IsThreadPoolThread ? 1 : 0);
+					idle = Math.Min(idle, busy);
+					return System.Threading.Volatile.Read(ref open) > 0 || System.Threading.ThreadPool.PendingWorkItemCount > 0 || busy > idle;
+				}
+			}
+
+			protected override void OnEventSourceCreated(System.Diagnostics.Tracing.EventSource source)
+			{
+				if (source.Name == "System.Net.Http")
+				{
+					EnableEvents(source, System.Diagnostics.Tracing.EventLevel.Informational);
+				}
+			}
+
+			protected override void OnEventWritten(System.Diagnostics.Tracing.EventWrittenEventArgs e)
+			{
+				if (e.EventName == "RequestStart")
+				{
+					System.Threading.Interlocked.Increment(ref open);
+				}
+				else if (e.EventName == "RequestStop")
+				{
+					System.Threading.Interlocked.Decrement(ref open);
+				}
 			}
 		}
 
@@ -289,6 +339,11 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// A new run starts once the last run's web requests are answered, so that none reaches it.
+			for (System.Diagnostics.Stopwatch wait = System.Diagnostics.Stopwatch.StartNew(); webRequests.Waiting && wait.ElapsedMilliseconds < 2000;)
+			{
+				System.Threading.Thread.Sleep(1);
+			}
 			hold = 0;
 			foreach (GameObject g in objects.ToArray())
 			{
