@@ -113,6 +113,9 @@ public static class Host
 		GameScene scene = root.GetComponent<GameScene>();
 		scene.questsBtn.AddComponent<QuestButton>();
 		scene.newDogBtn.AddComponent<NewDogIconScript>();
+		// The menu's friends and almanac buttons, with their badges.
+		scene.menuDialogScript.friendsBtn.gameObject.AddComponent<menuNotifications.FriendNotification>();
+		scene.menuDialogScript.almanacBtn.gameObject.AddComponent<menuNotifications.AlmanacNotification>();
 		// The room's navigation mesh is its 6x6 floor about the origin.
 		EngineLoop.Walkable = new Bounds(Vector3.zero, new Vector3(6f, 0f, 6f));
 		// The nest stands on the room's floor, not on the camera.
