@@ -42,6 +42,7 @@ public class InputTests : ServerTest
 	{
 		manager.GameModeManager.instance.EndCloseUpView();
 		HostTests.Play(GameStartTests.SignUp);
+		HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 1");
 		Vector3 view = Camera.main.transform.position;
 		HostTests.Run("pinch 2");
 		Assert.NotEqual(view, Camera.main.transform.position);

@@ -42,7 +42,9 @@ public class QuestsAndLevelsTests : ServerTest
 	[Fact]
 	public void AStoryQuestIsStartedSpedUpAndClaimedAndADailyQuestToo()
 	{
+		// The tutorial's first bubble, which holds the back key while it shows, is tapped away.
 		HostTests.Play(GameStartTests.SignUp);
+		HostTests.Run("tap tutorialBubbleScript/moreButton", "wait 1");
 		// Its slot is empty: the quest can't start.
 		Assert.Contains("Toast: All slots must be occupied", HostTests.Run("send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/startBtn", "wait 0.5"));
 		string slot = HostTests.Run("tap questStoryDialog/questGridView/gene1", "show questStoryDialog/selectedQuestDogsGrid");
