@@ -1519,6 +1519,12 @@ public class DogAI : Egg
 				// A tap only interrupts when the body is idle or in an action marked active.
 				if (bodyAction == null || bodyAction.isActiveAction)
 				{
+					// Only one dog plays at a time, as with a double tap: the previous dog's play ends
+					// first, or its end would later take this dog's gesture listeners away.
+					if (playingDog != null)
+					{
+						(playingDog.GetCurActionByType<TapInterruption>() as TapInterruption)?.NoInteraction();
+					}
 					Interrupt(GetInterruptionByType<TapInterruption>());
 				}
 			}

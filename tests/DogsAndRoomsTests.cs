@@ -99,6 +99,8 @@ public class DogsAndRoomsTests : ServerTest
 		SignUp();
 		DogAI bella = Dog("Bella"), banjo = Dog("Banjo");
 		bella.dogData.happy = 50;
+		// A sitting dog that is pressed starts play too; the play with Banjo below ends it.
+		Assert.True(Until(() => bella.ForceDoAction("Sit"), 3));
 		HostTests.Run("drag " + bella.name + " 600 360 760 360 1", "wait 0.5");
 		Assert.True(bella.dogData.happy > bella.dogData.maxValueHappy * 0.9f);
 
@@ -107,6 +109,7 @@ public class DogsAndRoomsTests : ServerTest
 		HostTests.Run("wait 1", "tap " + banjo.name, "tap " + banjo.name);
 		Until(() => Actions(banjo) == "Tap>Tap>", 3);
 		Assert.Equal("Tap>Tap>", Actions(banjo));
+		Assert.Null(bella.GetCurActionByType<TapInterruption>());
 		Assert.True(GameScene.instance.dogMoodProgress.gameObject.activeSelf);
 
 		// Each swipe plays a trick and sends up smiles that fill the meter a step each (a dog that
