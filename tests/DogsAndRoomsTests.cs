@@ -58,8 +58,9 @@ public class DogsAndRoomsTests : ServerTest
 		Assert.Equal("bubble_coin", bella.bubbleScript.bubbleSprite.spriteName);
 		Assert.Equal("bubble_sad", banjo.bubbleScript.bubbleSprite.spriteName);
 
-		// A walk moves the dog ahead; hunger wears off meanwhile.
+		// A walk moves the dog ahead (from the room's middle, where every way ahead is floor); hunger wears off meanwhile.
 		float hunger = bella.dogData.hunger;
+		bella.transform.position = Vector3.zero;
 		Assert.True(Until(() => bella.ForceDoAction("Walk"), 3));
 		Assert.True(Until(() => Actions(bella) == "Walk>", 3));
 		Vector3 start = bella.transform.position;
