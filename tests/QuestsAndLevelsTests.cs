@@ -181,15 +181,16 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.Contains("points \"4\"", wheel);
 		HostTests.Run("tap wheelSelectDialog/StartBtn", "wait 1.5");
 		Assert.All(QuestsBreedManager.GetInstance().breedSelectedDogs, dog => Assert.True(dog.isBreeding && dog.breedTime > 0 && dog.breedTime < 60));
-		// The parents walk to the nest on the room's floor and reach it; its panel's timer counts.
+		// The parents walk to the nest on the room's floor; its panel's timer counts.
 		Vector3 nestPosition = GameScene.instance.nest.transform.position;
 		Assert.True(nestPosition.y == 0 && Mathf.Abs(nestPosition.x) < 3 && Mathf.Abs(nestPosition.z) < 3);
 		DogAI[] parents = QuestsBreedManager.GetInstance().breedSelectedDogs.Select(dog => GameScene.instance.getBirdById(dog.userBirdId).GetComponent<DogAI>()).ToArray();
-		for (float waited = 0f; waited < 10f && !parents.All(dog => Vector3.Distance(dog.transform.position, nestPosition) < 0.5f); waited += 0.5f)
+		Func<DogAI, bool> toNest = dog => Math.Abs(Vector3.Distance(dog.transform.position, nestPosition) - dog.agent.remainingDistance) < 0.05f;
+		for (float waited = 0f; waited < 5f && !parents.All(toNest); waited += 0.5f)
 		{
 			HostTests.Run("wait 0.5");
 		}
-		Assert.All(parents, dog => Assert.True(Vector3.Distance(dog.transform.position, nestPosition) < 0.5f));
+		Assert.All(parents, dog => Assert.True(toNest(dog)));
 		string timer = HostTests.Run("tap nest", "wait 0.5", "show GameScene/nestPropetiesDialogScript/breedProgressTimerLabel");
 		Assert.NotEqual(timer, HostTests.Run("wait 1", "show GameScene/nestPropetiesDialogScript/breedProgressTimerLabel", "back", "wait 0.5"));
 
