@@ -63,9 +63,13 @@ namespace manager
 		{
 			UserData userData = DataManager.GetInstanse().userData;
 			// A quest's wait paid off ends on the server too.
-			if (action == Actions.ACTION_STORY_QUEST_CLAIM || action == Actions.ACTION_DAILY_QUEST_REMAINING_CLAIM)
+			if (action == Actions.ACTION_STORY_QUEST_CLAIM)
 			{
-				HttpClientManager.getInstance().SpeedUpQuest(action == Actions.ACTION_STORY_QUEST_CLAIM ? QuestsManager.GetInstance().GetStoryQuestData().Id : 0, action == Actions.ACTION_STORY_QUEST_CLAIM ? QuestData.STORY : QuestData.DAILY, new HttpClientManager.RequestObject());
+				HttpClientManager.getInstance().SpeedUpQuest(QuestsManager.GetInstance().GetStoryQuestData().Id, QuestData.STORY, new HttpClientManager.RequestObject());
+			}
+			else if (action == Actions.ACTION_DAILY_QUEST_REMAINING_CLAIM)
+			{
+				HttpClientManager.getInstance().SpeedUpQuest(0, QuestData.DAILY, new HttpClientManager.RequestObject());
 			}
 			switch (action)
 			{
