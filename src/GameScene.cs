@@ -548,6 +548,7 @@ public class GameScene : MonoBehaviour
 			Destroy(dog);
 		}
 		DataManager.GetInstanse().birdObjects.Clear();
+		currencyCollectorFactory.ClearCurrencyCollectorList();
 	}
 
 	/// <summary>

@@ -9,7 +9,7 @@ public class GiftInfoDialog : Dialog
 
 	public void Init()
 	{
-		descriptionLabel.text = StringsConstants.gift_info_text;
+		descriptionLabel.text = StringsConstants.loading_scene_10;
 	}
 
 	public override void InitDialogMode()

@@ -460,7 +460,6 @@ public class StringsConstants {
 	public static string collection_btn_text;
 	public static string unlock_more_dogs;
 	public static string friend_info_text;
-	public static string gift_info_text;
 	public static string gift_left_text;
 	public static string empty_quest_dog_text;
 	public static string empty_goals_text;
@@ -1174,7 +1173,6 @@ public class StringsConstants {
             collection_btn_text = Util.OptString(languageJson, "collection_btn_text", "Dog Collection");
             unlock_more_dogs = Util.OptString(languageJson, "unlock_more_dogs", "Unlock More Dogs");
             friend_info_text = Util.OptString(languageJson, "friend_info_text", "Dummy info text");
-            gift_info_text = Util.OptString(languageJson, "gift_info_text", "Leave your neighbors gifts: one for each neighbor, as many a day as your gifts left.");
             gift_left_text = Util.OptString(languageJson, "gift_left_text", "Gifts left");
             empty_quest_dog_text = Util.OptString(languageJson, "empty_quest_dog_text", "You don`t have any dog \nat the moment");
             empty_goals_text = Util.OptString(languageJson, "empty_goals_text", "Level up to unlock more goals");

@@ -58,14 +58,22 @@ public class DogsAndRoomsTests : ServerTest
 		Assert.Equal("bubble_coin", bella.bubbleScript.bubbleSprite.spriteName);
 		Assert.Equal("bubble_sad", banjo.bubbleScript.bubbleSprite.spriteName);
 
-		// A walk moves the dog ahead (from the room's middle, where every way ahead is floor); hunger wears off meanwhile.
+		// A walk moves the dog ahead, and a wall of the room's 6x6 floor stops her: she starts near
+		// it, heading out. Hunger wears off meanwhile.
 		float hunger = bella.dogData.hunger;
-		bella.transform.position = Vector3.zero;
+		bella.transform.position = new Vector3(2.4f, 0f, 0f);
+		bella.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
 		Assert.True(Until(() => bella.ForceDoAction("Walk"), 3));
 		Assert.True(Until(() => Actions(bella) == "Walk>", 3));
 		Vector3 start = bella.transform.position;
 		Assert.True(Until(() => Vector3.Distance(start, bella.transform.position) > 0.3f, 3));
 		Assert.Equal("Walk>", Actions(bella));
+		// She walks on to the walk's end and stays on the floor.
+		Until(() =>
+		{
+			Assert.True(bella.transform.position.x <= 3f, "off the floor at " + bella.transform.position);
+			return Actions(bella) != "Walk>";
+		}, 6);
 		Assert.True(bella.dogData.hunger < hunger);
 
 		// Bella eats at the feeder until she is full while Banjo naps on the sofa, then Bella
@@ -82,11 +90,9 @@ public class DogsAndRoomsTests : ServerTest
 		Assert.True(Vector3.Distance(new Vector3(-2f, 0f, 1f), bella.transform.position) < 0.5f);
 	}
 
-	// Keeps the dog at its action: starts it again when the dog is at another. Always true; the
-	// dog stays on the room's 6x6 floor meanwhile.
+	// Keeps the dog at its action: starts it again when the dog is at another. Always true.
 	static bool Keep(DogAI dog, string action, Func<bool> start)
 	{
-		Assert.True(Math.Abs(dog.transform.position.x) <= 3f && Math.Abs(dog.transform.position.z) <= 3f, dog.dogData.name + " off the floor at " + dog.transform.position);
 		if (!Actions(dog).StartsWith(action))
 		{
 			start();

@@ -11,6 +11,8 @@ public class SocialAndTutorialTests : ServerTest
 	// A new player opens Neighbors, is asked for a name and gives one: the friends dialog opens.
 	static readonly string[] Named = { "send GameScene/menuDialogScript FriendsBtnClick", "wait 0.5", "type renameUserScript/input Kim", "send renameUserScript RenameUser", "wait 1" };
 
+	static readonly string[] Collect = { "send roomMenuDialogScript Show false", "wait 0.5", "show roomMenuDialogScript/collectVal", "tap roomMenuDialogScript/roomCollectBtn", "wait 0.5", "show GameScene/coinsLabel", "back", "wait 0.5" };
+
 	static string FriendsTab(string name)
 	{
 		// With no name, the tab's own search field lists random users.
@@ -96,7 +98,7 @@ public class SocialAndTutorialTests : ServerTest
 		Assert.Equal(5, DataManager.GetInstanse().userData.giftBlockedFriends.Count);
 		string info = HostTests.Run("send friendsTabScript FriendInfoBtnClick", "wait 0.5", "show friendInfoDialog/infoText", "send friendsTabScript GiftInfoBtnClick", "wait 0.5", "show giftInfoDialog/descriptionLabel");
 		Assert.Contains("infoText \"Neighbors are other players:", info);
-		Assert.Contains("descriptionLabel \"Leave your neighbors gifts:", info);
+		Assert.Contains("descriptionLabel \"You can send and receive gifts from your neighbors.\"", info);
 	}
 
 	[Fact]
@@ -189,14 +191,21 @@ public class SocialAndTutorialTests : ServerTest
 	{
 		HostTests.Play(GameStartTests.SignUp);
 		HostTests.Run(Named);
+		// The player's own dogs hold 40 coins each.
+		foreach (GameObject dog in DataManager.GetInstanse().birdObjects)
+		{
+			dog.GetComponent<DogAI>().dogData.collectedAmount = 40;
+			dog.GetComponent<CurrencyCollector>().walletBudget = 40;
+		}
 		FriendsTab("Anna");
 		string visit = HostTests.Run("tap communityTabScript/gridView/friendItemPrefab(Clone)/visitBtn", "wait 0.5", "send GameScene/menuDialogScript Show false", "wait 0.5", "show GameScene/cageNameLabel", "show GameScene/menuDialogScript/shopLabel");
 		Assert.Contains("cageNameLabel \"Anna's living room\"", visit);
 		Assert.Contains("shopLabel \"Home\"", visit);
 		Assert.Equal("Rex", DataManager.GetInstanse().birdObjects.Single().GetComponent<DogAI>().dogData.name);
-		// Rex's coins are Anna's: the room panel has none of them to collect.
-		string collect = HostTests.Run("send roomMenuDialogScript Show false", "wait 0.5", "show roomMenuDialogScript/collectVal", "tap roomMenuDialogScript/roomCollectBtn", "wait 0.5", "back", "wait 0.5");
+		// Rex's coins are Anna's, and the player's are at home: the room panel has none to collect.
+		string collect = HostTests.Run(Collect);
 		Assert.Contains("collectVal \"0 / 200\"", collect);
+		Assert.Contains("coinsLabel \"500\"", collect);
 		Assert.DoesNotContain("Exception", collect);
 
 		Assert.Contains("cageNameLabel \"Anna's garden\"", HostTests.Run("send GameScene/menuDialogScript CagesBtnClick", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 1/cageBtn", "wait 0.5", "show GameScene/cageNameLabel"));
@@ -205,6 +214,10 @@ public class SocialAndTutorialTests : ServerTest
 		string home = HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5", "tap GameScene/menuDialogScript/shopBtn", "wait 0.5", "show GameScene/cageNameLabel");
 		Assert.Contains("cageNameLabel \"Living room\"", home);
 		Assert.Equal(2, DataManager.GetInstanse().birdObjects.Count);
+		// Home, the dogs' coins are counted and paid once.
+		collect = HostTests.Run(Collect);
+		Assert.Contains("collectVal \"80 / 200\"", collect);
+		Assert.Contains("coinsLabel \"580\"", collect);
 		HostTests.Run("send GameScene/menuDialogScript Show false", "wait 0.5", "tap GameScene/menuDialogScript/shopBtn", "wait 0.5");
 		Assert.True(GameScene.instance.ShopDialogScript.IsOpen);
 	}
