@@ -1663,9 +1663,8 @@ public class AnalyticsBaseManager : MonoBehaviour
                     new data.AnalyticsParameterData("view_count", ad.adData.viewCount)
             };
 
-            // This is logged under the scene_name event and category rather than
-            // video_ad_complete.
-            eventParrams = InitBaseParamsAndMerge(EVENT_SCENE_NAME, 0f, parameters);
+            // This is logged under the video_ad_complete event and category.
+            eventParrams = InitBaseParamsAndMerge(EVENT_VIDEO_AD_COMPLETE, 0f, parameters);
         }
         catch (Exception e)
         {
@@ -1689,8 +1688,8 @@ public class AnalyticsBaseManager : MonoBehaviour
                     new data.AnalyticsParameterData("reward_value", ad.rewardValue)
             };
 
-            // This is logged under the scene_name event; the eventName argument is not used.
-            eventParrams = InitBaseParamsAndMerge(EVENT_SCENE_NAME, 0f, parameters);
+            // This is logged under the event name passed by the caller.
+            eventParrams = InitBaseParamsAndMerge(eventName, 0f, parameters);
         }
         catch (Exception e)
         {
