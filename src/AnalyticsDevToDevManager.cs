@@ -702,9 +702,8 @@ public class AnalyticsDevToDevManager : AnalyticsBaseManager
 			rewardData = questData.failureRewards;
 		}
 		
-		// Dictionary.Add throws if a type appears twice. This can happen with two rewards of one
-		// type, or a chest that yields a type already added, and the whole progression end is then
-		// lost.
+		// A type can appear twice, with two rewards of one type or a chest that yields a type
+		// already added; its amounts are then summed.
 		for (int i = 0; i < rewardData.Count; i++)
 		{
 			if (rewardData[i].type.Equals(RewardManager.TYPE_CHEST))
@@ -713,12 +712,12 @@ public class AnalyticsDevToDevManager : AnalyticsBaseManager
 				ChestData chestData = manager.ChestManager.GetInstance().GetChestDataById((int) rewardData[i].valueObject.id);
 				for (int j = 0; j < chestData.rewardList.Count; j++)
 				{
-					earnedObjects.Add(chestData.rewardList[j].type, chestData.rewardList[j].valueObject.count);
+					earnedObjects[chestData.rewardList[j].type] = (earnedObjects.ContainsKey(chestData.rewardList[j].type) ? earnedObjects[chestData.rewardList[j].type] : 0) + chestData.rewardList[j].valueObject.count;
 				}
 			}
 			else
 			{
-				earnedObjects.Add(rewardData[i].type, rewardData[i].valueObject.count);
+				earnedObjects[rewardData[i].type] = (earnedObjects.ContainsKey(rewardData[i].type) ? earnedObjects[rewardData[i].type] : 0) + rewardData[i].valueObject.count;
 			}
 		}
 		
