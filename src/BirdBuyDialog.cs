@@ -289,16 +289,9 @@ public class BirdBuyDialog : Dialog
 		// only a notice.
 		if (QuestsBreedManager.GetInstance().nest.CheckBucketFullness()) {
 			
-			// Range's upper bound is exclusive, so this yields 0 or 1, matching FEMALE and MALE.
-			// Gender, name and behaviour sent to the server are picked here at random, apart from
-			// what the dialog shows.
-			int genderRand = UnityEngine.Random.Range(0, 2);
-			string name;
-			if(genderRand == 0) {
-				name = LocalizationManager.instance.GetDogFemaleName();
-			} else {
-				name = LocalizationManager.instance.GetDogMaleName();
-			}
+			// Gender, name and behaviour sent to the server are the ones chosen in the dialog.
+			int genderRand = currentGender;
+			string name = inputValue.text;
 			// The dialog closes and the loading screen covers the scene before the request starts;
 			// BirdDownloadSuccess is where that loading screen is hidden again.
 			Hide();
@@ -317,17 +310,8 @@ public class BirdBuyDialog : Dialog
 				});
 			};
 			
-			// Behaviour is a random key from the shop's behaviour table; if the table is empty it
-			// stays 1.
-			var enumerator = ShopDataManager.GetInstance().behaviours.GetEnumerator();
-			List<int> tempList = new List<int>();
-			while(enumerator.MoveNext()){
-				tempList.Add(enumerator.Current.Key);
-			} 
-			int behaviour = 1;
-			if(tempList.Count > 0){
-				behaviour = tempList[UnityEngine.Random.Range(0,tempList.Count)];
-			}
+			// Behaviour is the key selected with the behaviour switches; it starts at 1.
+			int behaviour = behaviorValueNum;
 
 			// The bird goes into the first cage, so the user needs at least one cage here.
 			HttpClientManager.getInstance().BuyBirdAsync(int.Parse(DataManager.GetInstanse().userData.id), shopBirdData.birdId, name, genderRand, BirdData.egg, behaviour, Global.sizeString,Global.animQualityString,	  			                                   0, 0, DataManager.GetInstanse().userData.cages[0].userCageId,requestObject);
