@@ -430,9 +430,8 @@ public class BirdInfoDialog : Dialog
 					{
 						GameScene.instance.almanacDialog.Hide();
 					}
-					// This cast works only when petData is a ShopBirdData. For a BirdData it
-					// throws when the button is clicked.
-					manager.ShopDataManager.GetInstance().UseCreatureCard((ShopBirdData)(object)petData);
+					// A BirdData is mapped to the shop entry for its birdId before the card is used.
+					manager.ShopDataManager.GetInstance().UseCreatureCard((petData is BirdData) ? manager.ShopDataManager.GetInstance().GetBirdById(((BirdData)(object)petData).birdId) : (ShopBirdData)(object)petData);
 				});
 			}
 			DisableButtons();
