@@ -373,6 +373,10 @@ public class CageCell : MonoBehaviour {
 
 	public void addCageError(String errorMessage) {
 		Debug.Log("Erroooor : " + errorMessage);
+		gameScene.RunOnMainThread(() => {
+			DialogManager.GetInstance().HideLoadingScreen();
+			DialogManager.GetInstance().ShowSomethingWentWrong();
+		});
 	}
 
 	public void SwitchCageOnClick() {
@@ -416,6 +420,13 @@ public class CageCell : MonoBehaviour {
 				DialogManager.GetInstance().ShowLoadingScreen();
 				HttpClientManager.RequestObject obj = new HttpClientManager.RequestObject();
 				obj.onSuccess += EggSwitchComplete;
+				obj.onError += (errorMessage) => {
+					GameScene.instance.RunOnMainThread(() => {
+						ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_BASKET_CLAIM, price, false);
+						DialogManager.GetInstance().HideLoadingScreen();
+						DialogManager.GetInstance().ShowSomethingWentWrong();
+					});
+				};
 				HttpClientManager.getInstance().ClaimBasketAndChangeParrotCage(CagesDialog.dogData.userBirdId, DataManager.GetInstanse().userData.cages[index].userCageId, obj);
 			} else {
 				DialogManager.GetInstance().ShowBuyFeatherDialog();
