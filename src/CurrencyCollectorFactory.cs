@@ -68,7 +68,7 @@ public class CurrencyCollectorFactory : MonoBehaviour {
         }
         curTime += Time.deltaTime;
 
-        if (cageUpgrade != null)
+        if (cageUpgrade != null && GameScene.instance.roomMenuDialogScript != null)
         {
             string captionLabel = GetCurrontBudget() + " / " + Util.KiloFormat(cageUpgrade.coinCap);
             GameScene.instance.roomMenuDialogScript.InitCollectorValue(captionLabel);
