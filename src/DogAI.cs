@@ -1063,6 +1063,10 @@ public class DogAI : Egg
 		// it is never re-entered during the same pick, and the choice repeats one level higher.
 		if (randomNumber > priorityMaxRange)
 		{
+			if (action.parentAction == null)
+			{
+				return;
+			}
 			blockedActions[layerIndex].Add(action);
 			DebugLogColor("----------------> chosen action : back from " + action.actionName, "white");
 			DebugLogColor("blockedActions Add : " + action.actionName, "red");
