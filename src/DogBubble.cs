@@ -38,6 +38,8 @@ public class DogBubble : Dialog {
             if (scale > 1f) {
                 scale = 1f;
             }
+            transform.position = new Vector3(temp.x, temp.y, transform.position.z);
+            transform.localScale = new Vector3(scale, scale, scale);
        
         }
 
