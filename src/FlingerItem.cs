@@ -470,6 +470,7 @@ public class FlingerItem : MonoBehaviour {
 		this.userData = DataManager.GetInstanse().userData;
 
 		this.priceImg.gameObject.SetActive(true);
+		this.price.gameObject.SetActive(true);
 		this.title.gameObject.SetActive(true);
 		this.counterBg.gameObject.SetActive(false);
 
@@ -518,6 +519,7 @@ public class FlingerItem : MonoBehaviour {
 			}
 
 			if(shopItemData.UnderSale){
+				this.salesContainer.SetActive(true);
 				this.salesLabel.text = shopItemData.SalePercent + "%";
 			}else{
 				this.salesContainer.SetActive(false);
@@ -709,6 +711,7 @@ public class FlingerItem : MonoBehaviour {
 		
 			
 			if(shopBirdData.UnderSale){
+				this.salesContainer.SetActive(true);
 				this.salesLabel.text = shopBirdData.SalePercent + "%";
 			}else{
 				this.salesContainer.SetActive(false);
