@@ -265,6 +265,9 @@ public class FoodDelivery : MonoBehaviour {
 	/// runs.
 	/// </summary>
 	public void AgreeToNewContract() {
+		if (userFoodContractData != null && userFoodContractData.upgradeRemainingTime > 0) {
+			return;
+		}
 		if (GetUpdatePrice() <= DataManager.GetInstanse().userData.coin) {
 			userCanOrder = false;
 			ActionManager.getInstanse().DoAction(ActionManager.Actions.ACTION_ADD_COIN, -GetUpdatePrice(), false);
@@ -275,8 +278,8 @@ public class FoodDelivery : MonoBehaviour {
 				requestObject.onSuccess += AddNewContractHandle;
 				HttpClientManager.getInstance().AddFoodContract(DataManager.GetInstanse().userData.configData.foodContracts[0].id.ToString(), requestObject);
 			} else {
-				// While an upgrade is running, no request is sent, yet the coins are still taken
-				// and userCanOrder stays false.
+				// Orders are refused above while an upgrade is running, so no upgrade is running
+				// here.
 				if (userFoodContractData.upgradeRemainingTime == 0) {
 					requestObject.onSuccess += UpdateNewContractHandle;
 					HttpClientManager.getInstance().UpdateFoodContract(userFoodContractData.id.ToString(),
@@ -298,9 +301,9 @@ public class FoodDelivery : MonoBehaviour {
 
 			if (currentContractData != null) {
 				userFoodContractData.contractId = currentContractData.id;
-				// InitUserFoodContract already sets the remaining time to duration, so this adds a
-				// second duration, for example 60 becomes 120.
-				userFoodContractData.foodProduceRemainingTime += currentContractData.duration;
+				// InitUserFoodContract already sets the remaining time to duration, and this keeps
+				// it at one duration, for example 60.
+				userFoodContractData.foodProduceRemainingTime = currentContractData.duration;
 				Init();
 			}
 		});
@@ -353,8 +356,8 @@ public class FoodDelivery : MonoBehaviour {
 			return currentContractData.costs[index];
 		}
 
-		// Also used when userFoodContractData is null, so currentContractData must already be set.
-		return currentContractData.costs[0];
+		// Also used when userFoodContractData is null, in which case the first config contract is used.
+		return GetCurrentContract().costs[0];
 	}
 
 	public void ClaimFood() {
