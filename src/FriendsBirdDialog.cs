@@ -45,7 +45,7 @@ public class FriendsBirdDialog : Dialog {
 		setBackground (birdController.dogData);
 		birdName.text = birdController.dogData.name;
 
-		Vector2 screenPosition = new Vector2(birdAI.transform.position.x, birdAI.transform.position.y);
+		Vector2 screenPosition = Camera.main.WorldToScreenPoint(birdAI.transform.position);
 		screenPosition = new Vector2(screenPosition.x, screenPosition.y);
 
 
@@ -55,7 +55,7 @@ public class FriendsBirdDialog : Dialog {
 		}
 
 		// Converts through viewport space to place the popup on the UI camera at the pet's spot.
-		Vector2 viewportPoint = Camera.main.WorldToViewportPoint(screenPosition);
+		Vector2 viewportPoint = Camera.main.ScreenToViewportPoint(screenPosition);
 
 		Vector2 posInUI = InputController.GetInstance().uiCamera.ViewportToWorldPoint(viewportPoint);
 
