@@ -76,7 +76,7 @@ public class GetNewDogDialog : Dialog
             timerLabel.gameObject.SetActive(true);
             timerBg.gameObject.SetActive(true);
             long diff;
-            if (offer.Duration >= 0)
+            if (offer.Duration > 0)
             {
                 // Duration counts from CreateDate in server time. Example: Duration 3600,
                 // CreateDate 1000, serverTime 1600 gives 3000 seconds left.
@@ -84,7 +84,7 @@ public class GetNewDogDialog : Dialog
             }
             else
             {
-                // Negative Duration falls back to the offer's absolute EndDate.
+                // Zero or negative Duration falls back to the offer's absolute EndDate.
                 diff = (SpecialOfferManager.GetInstance().allOffers[offer.OfferId].EndDate - DataManager.GetInstanse().userData.serverTime);
             }
 
