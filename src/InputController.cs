@@ -343,9 +343,9 @@ public class InputController : MonoBehaviour
                         Collider2D col = touchedColliders[i];
                         if (col.gameObject.GetComponent<Dialog>() != null)
                         {
-                            // OnTouchDown goes to the first hit collider that has a Dialog, on
-                            // every phase except Began.
-                            if (touch.phase != TouchPhase.Began)
+                            // OnTouchDown goes to the first hit collider that has a Dialog, when
+                            // the touch begins.
+                            if (touch.phase == TouchPhase.Began)
                             {
                                 col.SendMessage("OnTouchDown", inputData, SendMessageOptions.DontRequireReceiver);
                             }
