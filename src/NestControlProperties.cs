@@ -191,6 +191,7 @@ public class NestControlProperties : SemiDialog
         HideFullNestClaimable();
         HideFullBasketWithTimer();
         HideFullBasketClaimable();
+        SetNextBreedTimerLabel(0);
     }
 
     public void DrawEmptyBasket()
