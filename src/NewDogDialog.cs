@@ -19,6 +19,7 @@ public class NewDogDialog : Dialog
     /// </summary>
     private Timer dogSelltimer;
     public GameObject prefab;
+    private GameObject dogCard;
 
     public ShopBirdData dogData { get; set; }
 
@@ -49,8 +50,13 @@ public class NewDogDialog : Dialog
             priceText.text = dogData.BuyPriceFeather.ToString();
             priceTable.Reposition();
 
-            // Each Show adds another card child under container.
-            Transform packReward = NGUITools.AddChild(container, prefab).GetComponent<Transform>();
+            // Each Show replaces the card child under container.
+            if (dogCard != null)
+            {
+                Destroy(dogCard);
+            }
+            dogCard = NGUITools.AddChild(container, prefab);
+            Transform packReward = dogCard.GetComponent<Transform>();
             PackRewardItem dogCont = packReward.GetComponent<PackRewardItem>();
             dogCont.HideSimpleRewardContainer();
             CardData card = ShopDataManager.GetInstance().GetCardById(dogData.cardId);
