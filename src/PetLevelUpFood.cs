@@ -86,11 +86,10 @@ public class PetLevelUpFood : MonoBehaviour {
 	}
 
 	public void SetEatingStepIndex() {
-		int fullFood = petNextLevelFoodData.GetRequiredFood(dogData.rarityID, dogData.level);
 		if (dogData.currentLevelFood > 0) {
-			// Guesses the portions already eaten from the ratio. With 9 required and 3 eaten,
-			// 9/3=3 gives index 0, which is raised to 1.
-			eatingStepIndex = STEP_DIV - (fullFood / dogData.currentLevelFood);
+			// Counts the portions already eaten from the portion size. With 9 required and 3
+			// eaten, 3/3 gives index 1; a full bar stays on the last portion.
+			eatingStepIndex = eatingStep > 0 ? Math.Min(dogData.currentLevelFood / eatingStep, STEP_DIV - 1) : STEP_DIV - 1;
 			if (eatingStepIndex == 0) {
 				eatingStepIndex = 1;
 			}
