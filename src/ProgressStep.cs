@@ -69,7 +69,7 @@ public class ProgressStep : MonoBehaviour
     public void ShowStepRewardView ()
     {
         // The opened view is shared, so opening one step closes any other step's view.
-        if (FacebookEventProgress.openedStepRewardView != null && !FacebookEventProgress.openedStepRewardView.Equals (this)) {
+        if (FacebookEventProgress.openedStepRewardView != null && !FacebookEventProgress.openedStepRewardView.Equals (stepRewardView)) {
             FacebookEventProgress.openedStepRewardView.gameObject.SetActive (false);
         }
 
