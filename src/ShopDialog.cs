@@ -1592,7 +1592,7 @@ public class ShopDialog : Dialog
 												Util.ShowToastMassage (StringsConstants.item_limit_per_cage, Color.white, UtilConstants.TOAST_TIME);
 									}
 								}
-						} else if (!data.ItemId.Equals (userData.currentTheme))	{
+						} else {
 								this.gameScene.itemBuyDialogScript.buyLabel.text = StringsConstants.set;
 								this.gameScene.itemBuyDialogScript.Show ();
 								this.gameScene.itemBuyDialogScript.InitItemBuy (data, image);
