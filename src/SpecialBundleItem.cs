@@ -33,12 +33,23 @@ public class SpecialBundleItem : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	}
+
+	void OnDestroy () {
+		if(offerTimer != null && GameScene.instance != null)
+		{
+			GameScene.instance.RemoveUpdateable(offerTimer);
+		}
+	}
 	/// <summary>
 	/// Ticks once per second through the scene's updateable list; each tick counts EndDate down by
 	/// one second.
 	/// </summary>
 	public void SetOffersTimer()
 	{
+		if(offerTimer != null)
+		{
+			GameScene.instance.RemoveUpdateable(offerTimer);
+		}
 		offerTimer = new util.Timer(1f, true, true);
 		offerTimer.completeTimerHandler += new util.TimerCompleteHandler(OnOffersTimerComplete);
 		GameScene.instance.AddUpdateable(offerTimer);
@@ -146,8 +157,8 @@ public class SpecialBundleItem : MonoBehaviour {
 			if(curOfferData.rewardsList[i].type.Equals(RewardManager.TYPE_CHEST))
 			{
 				chestData = ChestManager.GetInstance().GetChestDataById(curOfferData.rewardsList[i].valueObject.id);
-				// Unlike the description loop, this has no null check on the chest data.
-				if(resourceType.Equals(chestData.rewardList[0].type))
+				// Like the description loop, unknown chests are skipped.
+				if(chestData != null && resourceType.Equals(chestData.rewardList[0].type))
 				{
 					for (int j = 0; j < chestData.rewardList.Count; j++) 
 					{

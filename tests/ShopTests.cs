@@ -69,6 +69,8 @@ public class ShopTests : ServerTest
 		Assert.Contains("title \"Pick your dog\"", listed);
 		// The starter bundle had three seconds left.
 		Assert.Contains("timerValue \"Last Chance\"", listed);
+		// Opened again, the golden bundle's day still counts down one second a second.
+		Assert.Contains("timerValue \"23:59:52\"", HostTests.Run("back", "wait 0.5", "tap GameScene/specialOfferBtn", "wait 4", "show specialBundlesDialogScript/gridView"));
 
 		string bought = HostTests.Run("tap specialBundlesDialogScript/gridView/bundleItemPrefab(Clone)/buyBtn", "wait 0.5", "show GameScene/feathersLabel");
 		Assert.Contains("feathersLabel \"10\"", bought);
