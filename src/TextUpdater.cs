@@ -39,7 +39,7 @@ public class TextUpdater : MonoBehaviour
 		{
 			// A _duration of 0 never reaches this branch, since any positive elapsed time ends the
 			// count at once.
-			float val = Mathf.Lerp(_initialValue, _finalValue, timeElapsed/_duration);
+			int val = Mathf.RoundToInt(Mathf.Lerp(_initialValue, _finalValue, timeElapsed/_duration));
 			_label.text = val.ToString(_format);
 		}
 	}
