@@ -20,13 +20,13 @@ public class TutorialGuideManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Builds the component with new instead of AddComponent, so its serialized fields and Start
-	/// are never set up on that object.
+	/// Returns the component already placed in the scene, so its serialized fields and Start
+	/// are set up on that object.
 	/// </summary>
 	public static TutorialGuideManager getInstance ()
 	{
 		if (instanse == null) {
-			instanse = new TutorialGuideManager ();
+			instanse = FindObjectOfType<TutorialGuideManager> ();
 		}
 		return instanse;
 	}
@@ -73,6 +73,7 @@ public class TutorialGuideManager : MonoBehaviour {
 	{
 		gameScene.isTutorialGuideOpen = false;
 		tutorialGuideCOntainer.GetComponent<TweenPosition>().onFinished.Clear();
+		tutorialBubbleCOntainer.GetComponent<TweenScale>().onFinished.Clear();
 		tutorialBubbleCOntainer.GetComponent<TweenScale>().delay	=	0.0f;
 		// On close the bubble shrinks first and the guide follows 0.3 seconds later.
 		tutorialGuideCOntainer.GetComponent<TweenPosition>().delay	=	0.3f;
