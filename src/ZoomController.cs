@@ -197,7 +197,7 @@ public class ZoomController : MonoBehaviour
             {
                 zoomAmountNormalized = zoomNormalized = 1;
             }
-            transform.position = Vector3.Lerp(lerpStart, lerpEnd, zoomNormalized);
+            transform.position = Vector3.LerpUnclamped(lerpStart, lerpEnd, zoomNormalized);
             transform.rotation = Quaternion.Lerp(rotationStart, rotationEnd, zoomNormalized);
         }
         else
