@@ -163,9 +163,9 @@ namespace data
 						this.specieName = LocalizationManager.instance.GetDogSpecieNameBySpecie (Specie.ToString ());
 
 						if (this.specieName == string.Empty) {
-								// Unlike the other fallbacks there is no default here: a missing
-								// "specie_name" throws when localization returns empty.
-								this.specieName = jsonBirdData ["specie_name"].ToString ();
+								// Like the other fallbacks, a missing "specie_name" leaves this null
+								// when localization returns empty.
+								this.specieName = Util.OptString (jsonBirdData, "specie_name", null);
 						}
 						this.geneId = Util.OptInt (jsonBirdData, "gene", 0);
 						this.geneName = LocalizationManager.instance.GetGeneNameById (geneId);
