@@ -78,7 +78,7 @@ namespace data
 								// "gif" holds a JSON array encoded as text, so it is parsed a
 								// second time; a value that is not an array leaves urls null.
 								var urls = Json.Deserialize(shopJson["gif"].ToString()) as IList;
-								for (var i = 0; i < urls.Count; i++)
+								for (var i = 0; urls != null && i < urls.Count; i++)
 								{
 										Gif.Add(urls[i].ToString());
 								}
