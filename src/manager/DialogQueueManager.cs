@@ -16,6 +16,7 @@ namespace manager
     {
         private LinkedList<QueueData> dialogQueue;
         private Dialog currentDialog;
+        private Dialog shownQueueDialog;//queued dialog that is open now, null when none
         public static DialogQueueManager instance;
         /// <summary>
         /// The flag is cleared whenever a dialog is shown. The next queued dialog waits until
@@ -53,12 +54,16 @@ namespace manager
             // Only removed when the closed dialog is at the head of the queue, so closing a dialog
             // that was never queued leaves the queue unchanged.
             RemoveDialogFirst(closedDialog);
+            if (closedDialog.Equals(shownQueueDialog))
+            {
+                shownQueueDialog = null;
+            }
 
             if (!unBlockQueue)
             {
                 unBlockQueue = true;
             }
-            else
+            else if (shownQueueDialog == null)
             {
                 nextFromQueue = true;
             }
@@ -137,6 +142,7 @@ namespace manager
             {
                 var queueData = dialogQueue.First.Value;
 
+                shownQueueDialog = queueData.dialog;
                 queueData.dialog.Show();
                 currentDialog = queueData.dialog;
                 if (queueData.dialogData != null)
@@ -247,14 +253,11 @@ namespace manager
                   if (item.dialogData != null)
                   {
                     comma = ",";
-                    // The separator check compares the count of dialogs that carry rewards with
-                    // the count of all dialogs, so it only lines up when every queued dialog has
-                    // rewards.
-                    if (i == dialogQueue.Count - 1)
+                    // A separator goes before every group of rewards after the first one.
+                    if (i > 0)
                     {
-                        commaInSide = "";
+                        builder.Append(commaInSide);
                     }
-                    builder.Append(commaInSide);
                     i++;
 
                     for (var j = 0; j < item.dialogData.Count; j++)
