@@ -89,12 +89,12 @@ public class SocialAndTutorialTests : ServerTest
 		foreach (string friend in new[] { "Anna", "Max", "Sophie", "Leo", "Mia" })
 		{
 			FriendsTab(friend);
-			HostTests.Run("tap communityTabScript/gridView/friendItemPrefab(Clone)/giftBtn", "wait 0.5");
+			HostTests.Run("tap communityTabScript/gridView/friendItemPrefab(Clone)/giftBtn", "wait 2.5");
 		}
 		Assert.Contains("giftLimitLabel \"0/5\"", HostTests.Run("show friendsDialogScript/friendsTabScript"));
 		FriendsTab("Anna");
-		// The refusal tells when the day's gifting period ends.
-		Assert.Contains("Toast: You can leave a gift\nagain in 23:59:", HostTests.Run("tap communityTabScript/gridView/friendItemPrefab(Clone)/giftBtn", "wait 0.5"));
+		// The refusal tells when the day's gifting period ends, counted on through the 15 seconds the gifts took.
+		Assert.Contains("Toast: You can leave a gift\nagain in 23:59:4", HostTests.Run("tap communityTabScript/gridView/friendItemPrefab(Clone)/giftBtn", "wait 0.5"));
 		Assert.Equal(5, DataManager.GetInstanse().userData.giftBlockedFriends.Count);
 		string info = HostTests.Run("send friendsTabScript FriendInfoBtnClick", "wait 0.5", "show friendInfoDialog/infoText", "send friendsTabScript GiftInfoBtnClick", "wait 0.5", "show giftInfoDialog/descriptionLabel");
 		Assert.Contains("infoText \"Neighbors are other players:", info);

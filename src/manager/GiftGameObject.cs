@@ -153,6 +153,7 @@ namespace manager
             if (remainingTime > 0)
             {
                 remainingTime--;
+                DataManager.GetInstanse().userData.remainingTimeForGiftingPhase = remainingTime;
                 // The countdown is only shown while every slot is used; otherwise it is hidden.
                 if (DataManager.GetInstanse().userData.giftBlockedFriends.Count == limitCount)
                     GameScene.instance.friendsDialogScript.friendsTabScript.InitGiftTimerLimit(remainingTime);
