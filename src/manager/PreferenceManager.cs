@@ -601,7 +601,7 @@ namespace manager
 
 		public int GetFood()
 		{
-			return PlayerPrefs.GetInt(PREFERENCE_FOOD, -1);
+			return int.Parse(PlayerPrefs.GetString(PREFERENCE_FOOD, "-1"));
 		}
 
 		public void ClearUserData()
@@ -609,8 +609,8 @@ namespace manager
 			PlayerPrefs.SetInt(PREFERENCE_COINS, -1);
 			PlayerPrefs.SetInt(PREFERENCE_FEATHER, -1);
 			PlayerPrefs.SetString(PREFERENCE_EXPERIENCE, "-1");
-			// Food is stored here as a string while GetFood reads it with GetInt. PlayerPrefs
-			// keeps one type per key, so GetFood returns its default of -1 after this call.
+			// Food is stored here as a string, and GetFood parses it back, so GetFood returns -1
+			// after this call.
 			PlayerPrefs.SetString(PREFERENCE_FOOD, "-1");
 		}
 
