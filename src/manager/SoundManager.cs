@@ -236,9 +236,11 @@ namespace manager
 				for(int soundIterator = 0; soundIterator < preloadSounds.Count; soundIterator++)
 				{
 					AudioClip sound = (AudioClip)Resources.Load (getSoundFilePath(preloadSounds[soundIterator]));
-					// Add throws if playSound has already cached the same name, and a clip that
+					// Names that are already cached are kept as they are, and a clip that
 					// fails to load is stored as null.
-					soundMap.Add (preloadSounds[soundIterator], sound);
+					if (!soundMap.ContainsKey (preloadSounds[soundIterator])) {
+						soundMap.Add (preloadSounds[soundIterator], sound);
+					}
 				}
 				isLoaded =	true;
 			}
