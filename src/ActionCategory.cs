@@ -47,22 +47,22 @@ public class ActionCategory : IAction, IAnimAction
 		value = 0f;
 		for (int i = 0; i < childActions.Count; i++)
 		{
-			float num;
+			float childValue;
 			if (childActions[i] is AnimAction)
 			{
 				AnimAction animAction = childActions[i] as AnimAction;
 				// Actions that cannot run count as 0, so they never raise the category value.
-				num = ((!animAction.CanDo()) ? 0f : animAction.value);
+				childValue = ((!animAction.CanDo()) ? 0f : animAction.value);
 			}
 			else
 			{
 				ActionCategory actionCategory = childActions[i] as ActionCategory;
 				actionCategory.UpdateValue();
-				num = actionCategory.value;
+				childValue = actionCategory.value;
 			}
-			if (num > value)
+			if (childValue > value)
 			{
-				value = num;
+				value = childValue;
 			}
 		}
 	}
@@ -87,10 +87,10 @@ public class ActionCategory : IAction, IAnimAction
 				// run first.
 				if (i != j && (!(childActions[j] is AnimAction) || (childActions[j] as AnimAction).CanDo()))
 				{
-					float num = childActions[j].value;
-					if (num > max)
+					float siblingValue = childActions[j].value;
+					if (siblingValue > max)
 					{
-						max = num;
+						max = siblingValue;
 					}
 				}
 			}

@@ -53,20 +53,20 @@ public class DefaultAction : AnimAction
 			else
 			{
 				StartActionAnim();
-				float num = completeMinValue;
-				float num2 = completeMaxValue;
+				float minBound = completeMinValue;
+				float maxBound = completeMaxValue;
 				if (overrideMinMaxValues)
 				{
-					num = overrideMinValue;
-					num2 = overrideMaxValue;
+					minBound = overrideMinValue;
+					maxBound = overrideMaxValue;
 				}
 				// Zero or negative bounds set no timer or loop limit, so the animation runs until
 				// interrupted.
-				if (num > 0f && num2 > 0f)
+				if (minBound > 0f && maxBound > 0f)
 				{
 					if (actionCompleteType == ActionCompleteType.Time)
 					{
-						curTime = UnityEngine.Random.Range(num, num2);
+						curTime = UnityEngine.Random.Range(minBound, maxBound);
 						timerComplete = delegate
 						{
 							ActionComplete();
@@ -75,7 +75,7 @@ public class DefaultAction : AnimAction
 					else if (actionCompleteType == ActionCompleteType.Loop)
 					{
 						// +1 because the integer Random.Range excludes its max.
-						randomLoopCount = UnityEngine.Random.Range((int)num, (int)num2 + 1);
+						randomLoopCount = UnityEngine.Random.Range((int)minBound, (int)maxBound + 1);
 					}
 				}
 				dog.locomotion.Do(actionName, layerIndex, isFocusActive, isHeadActive, true, isTailActive, 0f, tailMinValue, 1f);

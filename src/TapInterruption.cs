@@ -146,8 +146,8 @@ public class TapInterruption : Interruption
 		// Camera position in the dog's local space; Atan2(x, z) gives its bearing in degrees, 0
 		// straight ahead and positive to the right.
 		Vector3 lhs = Quaternion.Inverse(dog.transform.rotation) * (Camera.main.transform.position - dog.transform.position);
-		float num = Mathf.Atan2(lhs.x, lhs.z) * 180f / (float)Math.PI;
-		if (num > 30f || num < -30f)
+		float cameraBearing = Mathf.Atan2(lhs.x, lhs.z) * 180f / (float)Math.PI;
+		if (cameraBearing > 30f || cameraBearing < -30f)
 		{
 			dog.ForceDoAction<TurnTapAction>(dog.locomotion.body_layer, subAction, new ActionParameters().Append(ActionParametersKeys.targetPoint, Camera.main.transform.position).Append(ActionParametersKeys.minCompleteValue, 1).Append(ActionParametersKeys.maxCompleteValue, 1));
 		}
@@ -165,9 +165,8 @@ public class TapInterruption : Interruption
 		{
 			return;
 		}
-		string text = gestureName;
 		// Ending the love gesture stops the open-ended TapLove animation and returns to "Tap".
-		if (text == "love" && subAction.actionName == "TapLove")
+		if (gestureName == "love" && subAction.actionName == "TapLove")
 		{
 			dog.ForceDoAction("Tap", dog.locomotion.body_layer, subAction, new ActionParameters().Append(ActionParametersKeys.minCompleteValue, -1).Append(ActionParametersKeys.maxCompleteValue, -1));
 		}
@@ -188,8 +187,8 @@ public class TapInterruption : Interruption
 		{
 		case "up":
 		{
-			int num = UnityEngine.Random.Range(0, 2);
-			switch (num)
+			int variant = UnityEngine.Random.Range(0, 2);
+			switch (variant)
 			{
 			case 0:
 				targetAnimName = "SwipeUp1";
@@ -211,15 +210,15 @@ public class TapInterruption : Interruption
 			break;
 		case "click":
 		{
-			int num = UnityEngine.Random.Range(0, 3);
-			switch (num)
+			int variant = UnityEngine.Random.Range(0, 3);
+			switch (variant)
 			{
 			case 0:
 				targetAnimName = "SwipeBark";
 				break;
 			case 1:
-				num = UnityEngine.Random.Range(0, 2);
-				switch (num)
+				variant = UnityEngine.Random.Range(0, 2);
+				switch (variant)
 				{
 				case 0:
 					targetAnimName = "SwipeTapLeft1";
@@ -230,8 +229,8 @@ public class TapInterruption : Interruption
 				}
 				break;
 			case 2:
-				num = UnityEngine.Random.Range(0, 2);
-				switch (num)
+				variant = UnityEngine.Random.Range(0, 2);
+				switch (variant)
 				{
 				case 0:
 					targetAnimName = "SwipeTapLeft2";
@@ -282,24 +281,24 @@ public class TapInterruption : Interruption
 			return;
 		}
 		// Between 3 and 6 smiles, each adding one step of mood progress.
-		int num = UnityEngine.Random.Range(3, 7);
+		int smileCount = UnityEngine.Random.Range(3, 7);
 		GameObject original = Resources.Load<GameObject>("Prefabs/HappySmile");
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < smileCount; i++)
 		{
 			GameObject gameObject = NGUITools.AddChild(InputController.GetInstance().uiCamera.gameObject, original);
 			MoodObject component = gameObject.GetComponent<MoodObject>();
 			Vector2 vector = new Vector2(Screen.width / 2, Screen.height / 2);
-			float num2 = UnityEngine.Random.Range(0f, 1.8f);
+			float delay = UnityEngine.Random.Range(0f, 1.8f);
 			// Each smile spawns within a tenth of the screen size of the centre, e.g. within ±192
 			// px horizontally on a 1920-wide screen.
 			vector.x += UnityEngine.Random.Range(-Screen.width / 10, Screen.width / 10);
 			vector.y += UnityEngine.Random.Range(-Screen.height / 10, Screen.height / 10);
 			Vector2 worldPos = InputController.GetInstance().uiCamera.ScreenToWorldPoint(vector);
-			component.Init(dog, worldPos, MoodObject.happySmileStr, num2);
+			component.Init(dog, worldPos, MoodObject.happySmileStr, delay);
 		}
 		if (!dog.dogData.hasMood)
 		{
-			dog.moodProgress += num;
+			dog.moodProgress += smileCount;
 			// Reaching stepsCount triggers the mood change; progress is cleared when the
 			// interruption ends.
 			if (dog.moodProgress >= DogMoodProgress.stepsCount)

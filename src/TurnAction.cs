@@ -45,19 +45,19 @@ public class TurnAction : AnimAction
 			// A target point wins over an angle when both are given.
 			if (parameters.ContainsKey(ActionParametersKeys.targetPoint))
 			{
-				object obj = parameters[ActionParametersKeys.targetPoint];
-				if (obj is Vector3)
+				object pointValue = parameters[ActionParametersKeys.targetPoint];
+				if (pointValue is Vector3)
 				{
-					targetPoint = (Vector3)obj;
+					targetPoint = (Vector3)pointValue;
 					isPointGiven = true;
 				}
 			}
 			else if (parameters.ContainsKey(ActionParametersKeys.angle))
 			{
-				object obj2 = parameters[ActionParametersKeys.angle];
-				if (obj2 is float)
+				object angleValue = parameters[ActionParametersKeys.angle];
+				if (angleValue is float)
 				{
-					targetDirection = Convert.ToSingle(obj2);
+					targetDirection = Convert.ToSingle(angleValue);
 					isDirectionGiven = true;
 				}
 			}
@@ -127,24 +127,24 @@ public class TurnAction : AnimAction
 	public virtual void TurnRandomDirection()
 	{
 		float direction = GetDirection(gameScene.transform.position);
-		float num = 0f;
+		float priorsSum = 0f;
 		for (int i = 0; i < cameraViewPriors.Length; i++)
 		{
-			num += cameraViewPriors[i];
+			priorsSum += cameraViewPriors[i];
 		}
-		float num2 = UnityEngine.Random.Range(0f, num);
-		float num3 = 0f;
+		float roll = UnityEngine.Random.Range(0f, priorsSum);
+		float bandLimit = 0f;
 		for (int j = 0; j < cameraViewPriors.Length; j++)
 		{
-			// Weighted pick: subtracting each weight walks num2 down until it falls inside a band.
-			if (num2 < cameraViewPriors[j])
+			// Weighted pick: subtracting each weight walks roll down until it falls inside a band.
+			if (roll < cameraViewPriors[j])
 			{
-				float num4 = cameraViewAngles[j] - num3;
-				num4 = UnityEngine.Random.Range(0f - num4, num4);
+				float offset = cameraViewAngles[j] - bandLimit;
+				offset = UnityEngine.Random.Range(-offset, offset);
 				// Moves the random offset out past the previous band limit, keeping its sign; e.g.
 				// band 2 with a raw 15 gives 20 + 15 = 35°.
-				num4 = Mathf.Sign(num4) * num3 + num4;
-				direction += num4;
+				offset = Mathf.Sign(offset) * bandLimit + offset;
+				direction += offset;
 				// Wraps into [-180, 180] so SetDirection gets a signed relative angle.
 				while (direction > 180f)
 				{
@@ -156,8 +156,8 @@ public class TurnAction : AnimAction
 				}
 				break;
 			}
-			num2 -= cameraViewPriors[j];
-			num3 = cameraViewAngles[j];
+			roll -= cameraViewPriors[j];
+			bandLimit = cameraViewAngles[j];
 		}
 		TurnStart(direction);
 	}

@@ -29,14 +29,14 @@ public class WatchAction : AnimAction
 	/// </summary>
 	public override bool CanDo(ActionParameters actionParameters = null)
 	{
-		bool flag = false;
+		bool force = false;
 		Type type = typeof(WatchableItem);
 		if (actionParameters != null)
 		{
 			Dictionary<ActionParametersKeys, object> parameters = actionParameters.GetParameters();
 			if (parameters.ContainsKey(ActionParametersKeys.isForce))
 			{
-				flag = Convert.ToBoolean(parameters[ActionParametersKeys.isForce]);
+				force = Convert.ToBoolean(parameters[ActionParametersKeys.isForce]);
 			}
 			if (parameters.ContainsKey(ActionParametersKeys.actionType))
 			{
@@ -49,16 +49,16 @@ public class WatchAction : AnimAction
 			DecorInteractionPoint freeWatchPoint = randomWatchableItemByType.GetFreeWatchPoint(dog);
 			if (freeWatchPoint != null)
 			{
-				if (!flag)
+				if (!force)
 				{
 					return Util.CanReachPosition(dog.transform.position, dog.agent.areaMask, freeWatchPoint.GetInteractionPosition(), dog.radius * 2f);
 				}
 				return true;
 			}
 		}
-		if (flag)
+		if (force)
 		{
-			return gameScene.GetRandomWatchableItemByType(type, dog, flag) != null;
+			return gameScene.GetRandomWatchableItemByType(type, dog, force) != null;
 		}
 		return false;
 	}
