@@ -605,8 +605,8 @@ public class AlmanacDialog : Dialog {
         {
             if (c == charSeparators[i])
             {
-                string str2 = str.Substring(word.Length + 1);
-                return TextArrayContainStr(arr, str2, wordIndex + 1);
+                string rest = str.Substring(word.Length + 1);
+                return TextArrayContainStr(arr, rest, wordIndex + 1);
             }
         }
 

@@ -48,22 +48,22 @@ public class ButtonStyleRed : MonoBehaviour
 	{
 		// Children are found by the exact names "Label" and "Background"; if either is renamed,
 		// that part is silently left unstyled.
-		Transform transform = base.transform.FindChild("Label");
-		if (transform != null)
+		Transform labelTransform = base.transform.FindChild("Label");
+		if (labelTransform != null)
 		{
-			UILabel component = transform.GetComponent<UILabel>();
-			if (component != null)
+			UILabel label = labelTransform.GetComponent<UILabel>();
+			if (label != null)
 			{
-				component.width = 140;
-				component.height = 46;
-				component.depth = 20;
-				component.effectStyle = UILabel.Effect.Shadow;
-				component.effectDistance = new Vector2(1f, 3f);
-				component.fontSize = 36;
-				component.effectColor = this.labelEffectColor;
+				label.width = 140;
+				label.height = 46;
+				label.depth = 20;
+				label.effectStyle = UILabel.Effect.Shadow;
+				label.effectDistance = new Vector2(1f, 3f);
+				label.fontSize = 36;
+				label.effectColor = this.labelEffectColor;
 				// The label is raised 6 units so the text sits centred above its 3-unit downward
 				// shadow.
-				component.transform.localPosition = new Vector3(0f, 6f, 0f);
+				label.transform.localPosition = new Vector3(0f, 6f, 0f);
 			}
 		}
 	}
@@ -72,23 +72,23 @@ public class ButtonStyleRed : MonoBehaviour
 	{
 		if (base.GetComponent<UIButton>() != null)
 		{
-			UIButton component = base.GetComponent<UIButton>();
-			component.defaultColor = Color.white;
-			component.hover = Color.white;
-			component.pressed = Color.white;
-			component.disabledColor = Color.white;
+			UIButton button = base.GetComponent<UIButton>();
+			button.defaultColor = Color.white;
+			button.hover = Color.white;
+			button.pressed = Color.white;
+			button.disabledColor = Color.white;
 		}
-		Transform transform = base.transform.FindChild("Background");
-		if (transform != null)
+		Transform backgroundTransform = base.transform.FindChild("Background");
+		if (backgroundTransform != null)
 		{
-			UISprite component2 = transform.GetComponent<UISprite>();
-			if (component2 != null)
+			UISprite backgroundSprite = backgroundTransform.GetComponent<UISprite>();
+			if (backgroundSprite != null)
 			{
-				component2.transform.localPosition = new Vector3(0f, 0f, 0f);
-				component2.width = 150;
-				component2.height = 60;
-				component2.spriteName = "btn_red";
-				component2.depth = 19;
+				backgroundSprite.transform.localPosition = new Vector3(0f, 0f, 0f);
+				backgroundSprite.width = 150;
+				backgroundSprite.height = 60;
+				backgroundSprite.spriteName = "btn_red";
+				backgroundSprite.depth = 19;
 			}
 		}
 	}

@@ -29,20 +29,20 @@ public class ButtonStyleRedBig : MonoBehaviour
 	public void InitLabelStyle()
 	{
 		// Lookup is by child name; a missing "Label" or UILabel is skipped without error.
-		Transform transform = base.transform.FindChild("Label");
-		if (transform != null)
+		Transform labelTransform = base.transform.FindChild("Label");
+		if (labelTransform != null)
 		{
-			UILabel component = transform.GetComponent<UILabel>();
-			if (component != null)
+			UILabel label = labelTransform.GetComponent<UILabel>();
+			if (label != null)
 			{
-				component.width = BigButtonsUtilConstants.labelWidth;
-				component.height = BigButtonsUtilConstants.labelHeight;
-				component.depth = BigButtonsUtilConstants.labelDepth;
-				component.effectStyle = UILabel.Effect.Shadow;
-				component.effectDistance = new Vector2(1f, 3f);
-				component.fontSize = BigButtonsUtilConstants.labelFontSize;
-				component.effectColor = ButtonStyleRedBig.labelEffectColor;
-				component.transform.localPosition = new Vector3(0f, 6f, 0f);
+				label.width = BigButtonsUtilConstants.labelWidth;
+				label.height = BigButtonsUtilConstants.labelHeight;
+				label.depth = BigButtonsUtilConstants.labelDepth;
+				label.effectStyle = UILabel.Effect.Shadow;
+				label.effectDistance = new Vector2(1f, 3f);
+				label.fontSize = BigButtonsUtilConstants.labelFontSize;
+				label.effectColor = ButtonStyleRedBig.labelEffectColor;
+				label.transform.localPosition = new Vector3(0f, 6f, 0f);
 			}
 		}
 	}
@@ -51,25 +51,25 @@ public class ButtonStyleRedBig : MonoBehaviour
 	{
 		if (base.GetComponent<UIButton>() != null)
 		{
-			UIButton component = base.GetComponent<UIButton>();
+			UIButton button = base.GetComponent<UIButton>();
 			// All four tint states are white, so the sprite shows its own colours and the button
 			// gives no colour feedback on hover or press.
-			component.defaultColor = Color.white;
-			component.hover = Color.white;
-			component.pressed = Color.white;
-			component.disabledColor = Color.white;
+			button.defaultColor = Color.white;
+			button.hover = Color.white;
+			button.pressed = Color.white;
+			button.disabledColor = Color.white;
 		}
-		Transform transform = base.transform.FindChild("Background");
-		if (transform != null)
+		Transform backgroundTransform = base.transform.FindChild("Background");
+		if (backgroundTransform != null)
 		{
-			UISprite component2 = transform.GetComponent<UISprite>();
-			if (component2 != null)
+			UISprite backgroundSprite = backgroundTransform.GetComponent<UISprite>();
+			if (backgroundSprite != null)
 			{
-				component2.transform.localPosition = new Vector3(0f, 0f, 0f);
-				component2.width = BigButtonsUtilConstants.buttonWidth;
-				component2.height = BigButtonsUtilConstants.buttonHeight;
-				component2.spriteName = ButtonStyleRedBig.buttonSpriteName;
-				component2.depth = BigButtonsUtilConstants.buttonDepth;
+				backgroundSprite.transform.localPosition = new Vector3(0f, 0f, 0f);
+				backgroundSprite.width = BigButtonsUtilConstants.buttonWidth;
+				backgroundSprite.height = BigButtonsUtilConstants.buttonHeight;
+				backgroundSprite.spriteName = ButtonStyleRedBig.buttonSpriteName;
+				backgroundSprite.depth = BigButtonsUtilConstants.buttonDepth;
 			}
 		}
 	}

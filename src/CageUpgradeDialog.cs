@@ -92,48 +92,48 @@ public class CageUpgradeDialog : Dialog
 			// The flag is cleared first so this runs only once per Show, even on the early return.
 			this.navigateAfterReposition = false;
 			int level = DataManager.GetInstanse().GetUserCurCage().level;
-			int num = -1;
-			int num2 = -1;
+			int currentIndex = -1;
+			int rowsAfterCurrent = -1;
 			// Visible rows as a fraction, e.g. 600/100 = 6.0 gives 6 full rows and a 0.0
 			// remainder.
-			float num3 = this.itemsPanel.GetViewSize().y / this.itemsGrid.cellHeight;
-			int num4 = (int)num3;
-			float num5 = num3 - (float)num4;
+			float visibleRows = this.itemsPanel.GetViewSize().y / this.itemsGrid.cellHeight;
+			int fullVisibleRows = (int)visibleRows;
+			float visibleRowFraction = visibleRows - fullVisibleRows;
 			for (int i = 0; i < this.cageLevelData.cageUpgradeList.Count; i++)
 			{
 				CageUpgrade cageUpgrade = this.cageLevelData.cageUpgradeList[i];
 				if (cageUpgrade.level == level)
 				{
-					num = i;
-					num2 = this.cageLevelData.cageUpgradeList.Count - i - 1;
+					currentIndex = i;
+					rowsAfterCurrent = this.cageLevelData.cageUpgradeList.Count - i - 1;
 					break;
 				}
 			}
 			// If the current level is not in the list, the scroll position is left as it is.
-			if (num == -1 || num2 == -1)
+			if (currentIndex == -1 || rowsAfterCurrent == -1)
 			{
 				return;
 			}
-			float num6 = 0f;
+			float scrollOffset = 0f;
 			// When the current level is among the last rows, scroll to the end instead, e.g. 10
 			// items and 6 visible gives (10-6)*100+50 = 450. Lists that fit in view are not
 			// scrolled.
-			if (num2 < num4 - 1)
+			if (rowsAfterCurrent < fullVisibleRows - 1)
 			{
-				if (this.cageUpgradeItems.Count > num4)
+				if (this.cageUpgradeItems.Count > fullVisibleRows)
 				{
-					num6 = ((float)this.cageUpgradeItems.Count - num3) * this.itemsGrid.cellHeight + this.gridOffset;
+					scrollOffset = (this.cageUpgradeItems.Count - visibleRows) * this.itemsGrid.cellHeight + this.gridOffset;
 				}
 			}
-			else if (num > 0)
+			else if (currentIndex > 0)
 			{
 				// Otherwise the current row is put at the top, less the fraction of a row that
 				// shows: index 3 with remainder 0.5 gives (3-0.5)*100+50 = 300.
-				num6 = ((float)num - num5) * this.itemsGrid.cellHeight + this.gridOffset;
+				scrollOffset = (currentIndex - visibleRowFraction) * this.itemsGrid.cellHeight + this.gridOffset;
 			}
 			// Moving the panel up and the clip offset down by the same amount scrolls the content
 			// while keeping the clip area fixed on screen.
-			this.itemsPanel.transform.localPosition = Vector3.up * num6;
-			this.itemsPanel.clipOffset = Vector2.down * num6;
+			this.itemsPanel.transform.localPosition = Vector3.up * scrollOffset;
+			this.itemsPanel.clipOffset = Vector2.down * scrollOffset;
 		}
 	}

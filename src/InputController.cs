@@ -337,8 +337,8 @@ public class InputController : MonoBehaviour
                         touchedColliders = new Collider2D[dialogList.Length];
                     }
                     Vector2 pos = uiCamera.ScreenToWorldPoint(touch.position);
-                    int num = Physics2D.OverlapPointNonAlloc(pos, touchedColliders);
-                    for (int i = 0; i < num; i++)
+                    int hitCount = Physics2D.OverlapPointNonAlloc(pos, touchedColliders);
+                    for (int i = 0; i < hitCount; i++)
                     {
                         Collider2D col = touchedColliders[i];
                         if (col.gameObject.GetComponent<Dialog>() != null)
@@ -357,7 +357,7 @@ public class InputController : MonoBehaviour
                     // hit collider receives OnLongTouch.
                     if (gameScene.friendsDialogScript.IsOpen)
                     {
-                        for (int i = 0; i < num; i++)
+                        for (int i = 0; i < hitCount; i++)
                         {
                             Collider2D col = touchedColliders[i];
                             if (touch.phase == TouchPhase.Stationary)
@@ -394,8 +394,8 @@ public class InputController : MonoBehaviour
                     {
                         touchedColliders = new Collider2D[dialogList.Length];
                     }
-                    int num = Physics2D.OverlapPointNonAlloc(pos, touchedColliders);
-                    for (int i = 0; i < num; i++)
+                    int hitCount = Physics2D.OverlapPointNonAlloc(pos, touchedColliders);
+                    for (int i = 0; i < hitCount; i++)
                     {
                         Collider2D col = touchedColliders[i];
                         // Chat and UI colliders stop the world touch, but ScreenTouchDownWithUI
@@ -597,8 +597,8 @@ public class InputController : MonoBehaviour
         {
             touchedColliders = new Collider2D[dialogList.Length];
         }
-        int num = Physics2D.OverlapPointNonAlloc(pos, touchedColliders);
-        for (int i = 0; i < num; i++)
+        int hitCount = Physics2D.OverlapPointNonAlloc(pos, touchedColliders);
+        for (int i = 0; i < hitCount; i++)
         {
             Collider2D col = touchedColliders[i];
             if (col.gameObject.tag.Equals("Chat Dialog") || col.gameObject.tag.Equals("UI") && !allowTouchUnderUI)
