@@ -150,7 +150,7 @@ public class BirdInfoDialog : Dialog
 		// labels and the image url unchanged from the previous use.
 		if (flingerItemData is ShopBirdData)
 		{
-			ShopBirdData shopBirdData = (ShopBirdData)(object)flingerItemData;
+			ShopBirdData shopBirdData = (ShopBirdData)flingerItemData;
 			Url = shopBirdData.Url;
 			Path = shopBirdData.Path;
 			dogGeneLabel.text = shopBirdData.geneName;
@@ -161,7 +161,7 @@ public class BirdInfoDialog : Dialog
 		}
 		else if (flingerItemData is BirdData)
 		{
-			BirdData birdData = (BirdData)(object)flingerItemData;
+			BirdData birdData = (BirdData)flingerItemData;
 			// An owned pet takes its image url and path from the shop entry for its birdId.
 			ShopBirdData birdById = manager.ShopDataManager.GetInstance().GetBirdById(birdData.birdId);
 			Url = birdById.Url;
@@ -172,7 +172,7 @@ public class BirdInfoDialog : Dialog
 			name.text = birdData.specieName;
 			title.text = birdData.title.ToUpper();
 		}
-		((Component)unlockDog).gameObject.SetActive(true);
+		unlockDog.gameObject.SetActive(true);
 		// The listener list is cleared before adding, so reopening the dialog does not stack
 		// purchase handlers.
 		unlockDog.onClick.Clear();
@@ -188,12 +188,12 @@ public class BirdInfoDialog : Dialog
 		InitImageLoad();
 		rewardsContainer.SetActive(false);
 		buttonsContainer.SetActive(false);
-		((Component)nurtureBtn).gameObject.SetActive(false);
-		((Component)labelWithoutCardIcon).gameObject.SetActive(false);
+		nurtureBtn.gameObject.SetActive(false);
+		labelWithoutCardIcon.gameObject.SetActive(false);
 		coinInfo.SetActive(false);
-		((Component)roomName).gameObject.SetActive(false);
-		((Component)cardsCountLabel).gameObject.SetActive(true);
-		((Component)cardIcon).gameObject.SetActive(true);
+		roomName.gameObject.SetActive(false);
+		cardsCountLabel.gameObject.SetActive(true);
+		cardIcon.gameObject.SetActive(true);
 		cardsCountLabel.text = StringsConstants.you_have_no_cards;
 	}
 
@@ -223,7 +223,7 @@ public class BirdInfoDialog : Dialog
 		petData = flingerItemData;
 		if (flingerItemData is ShopBirdData)
 		{
-			ShopBirdData shopBirdData = (ShopBirdData)(object)flingerItemData;
+			ShopBirdData shopBirdData = (ShopBirdData)flingerItemData;
 			Url = shopBirdData.Url;
 			Path = shopBirdData.Path;
 			description.text = shopBirdData.description;
@@ -235,7 +235,7 @@ public class BirdInfoDialog : Dialog
 		}
 		else if (flingerItemData is BirdData)
 		{
-			BirdData birdData = (BirdData)(object)flingerItemData;
+			BirdData birdData = (BirdData)flingerItemData;
 			ShopBirdData birdById = manager.ShopDataManager.GetInstance().GetBirdById(birdData.birdId);
 			Url = birdById.Url;
 			Path = birdById.Path;
@@ -254,7 +254,7 @@ public class BirdInfoDialog : Dialog
 		{
 			InitLockedView();
 		}
-		((Component)unlockDog).gameObject.SetActive(false);
+		unlockDog.gameObject.SetActive(false);
 		orLabel.text = StringsConstants.or_text;
 		breedingTipLabel.text = StringsConstants.breeding_tip;
 		SetGeneImage();
@@ -299,7 +299,7 @@ public class BirdInfoDialog : Dialog
 		{
 			QuestReward component = NGUITools.AddChild(unlockRewardGridView, unlockRewardPrefab).GetComponent<QuestReward>();
 			component.Init(data);
-			((Component)component).transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
+			component.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 			unlockRewardGridView.GetComponent<UIGrid>().Reposition();
 			// Destroyed items are never removed from this list, so it keeps growing with each
 			// locked view.
@@ -307,8 +307,8 @@ public class BirdInfoDialog : Dialog
 		}
 		catch (Exception ex)
 		{
-			Debug.Log((object)ex.Message);
-			Debug.Log((object)ex.StackTrace);
+			Debug.Log(ex.Message);
+			Debug.Log(ex.StackTrace);
 			throw ex;
 		}
 	}
@@ -326,26 +326,26 @@ public class BirdInfoDialog : Dialog
 	private void InitLockedView()
 	{
 		buttonsContainer.SetActive(false);
-		((Component)nurtureBtn).gameObject.SetActive(false);
-		((Component)labelWithoutCardIcon).gameObject.SetActive(true);
-		((Component)cardsCountLabel).gameObject.SetActive(false);
-		((Component)cardIcon).gameObject.SetActive(false);
+		nurtureBtn.gameObject.SetActive(false);
+		labelWithoutCardIcon.gameObject.SetActive(true);
+		cardsCountLabel.gameObject.SetActive(false);
+		cardIcon.gameObject.SetActive(false);
 		coinInfo.SetActive(false);
-		((Component)roomName).gameObject.SetActive(false);
+		roomName.gameObject.SetActive(false);
 		// Priority order: a pet that is being nurtured comes first, then an owned pet or a card
 		// with a zero count (no label), and otherwise the breed-to-unlock rewards.
 		Nest nest = manager.QuestsBreedManager.GetInstance().nest;
-		bool flag = DataManager.GetInstanse().GetDogsCountByID(petData.birdId) > 0;
+		bool hasLivingDog = DataManager.GetInstanse().GetDogsCountByID(petData.birdId) > 0;
 		CardData userCardById = DataManager.GetInstanse().userData.GetUserCardById(petData.cardId);
 		if (nest != null && nest.basketParrot != null && nest.basketParrot.birdId.Equals(petData.birdId))
 		{
 			rewardsContainer.SetActive(false);
 			labelWithoutCardIcon.text = StringsConstants.nurturing;
 		}
-		else if (flag || (userCardById != null && userCardById.count == 0))
+		else if (hasLivingDog || (userCardById != null && userCardById.count == 0))
 		{
 			rewardsContainer.SetActive(false);
-			((Component)labelWithoutCardIcon).gameObject.SetActive(false);
+			labelWithoutCardIcon.gameObject.SetActive(false);
 		}
 		else
 		{
@@ -390,26 +390,26 @@ public class BirdInfoDialog : Dialog
 		goToDogBtn.onClick.Clear();
 		nurtureBtn.onClick.Clear();
 		EnableButtons();
-		((Component)cardIcon).gameObject.SetActive(true);
-		((Component)nurtureBtn).gameObject.SetActive(false);
-		((Component)cardsCountLabel).gameObject.SetActive(true);
-		((Component)labelWithoutCardIcon).gameObject.SetActive(false);
+		cardIcon.gameObject.SetActive(true);
+		nurtureBtn.gameObject.SetActive(false);
+		cardsCountLabel.gameObject.SetActive(true);
+		labelWithoutCardIcon.gameObject.SetActive(false);
 		levelContainer.SetActive(false);
 		coinInfo.SetActive(true);
-		((Component)roomName).gameObject.SetActive(true);
+		roomName.gameObject.SetActive(true);
 		int dogsCountByID = DataManager.GetInstanse().GetDogsCountByID(petData.birdId);
 		// A zero count means no living pet of this kind. A card offers Nurture; with no card the
 		// label shows nurturing or sold.
 		if (dogsCountByID == 0)
 		{
 			coinInfo.SetActive(false);
-			((Component)roomName).gameObject.SetActive(false);
+			roomName.gameObject.SetActive(false);
 			CardData userCardById = DataManager.GetInstanse().userData.GetUserCardById(petData.cardId);
-			((Component)cardsCountLabel).gameObject.SetActive(false);
+			cardsCountLabel.gameObject.SetActive(false);
 			if (userCardById == null || userCardById.count == 0)
 			{
-				((Component)labelWithoutCardIcon).gameObject.SetActive(true);
-				if (petData is BirdData && ((BirdData)(object)petData).isBusket)
+				labelWithoutCardIcon.gameObject.SetActive(true);
+				if (petData is BirdData && ((BirdData)petData).isBusket)
 				{
 					labelWithoutCardIcon.text = StringsConstants.nurturing;
 				}
@@ -417,11 +417,11 @@ public class BirdInfoDialog : Dialog
 				{
 					labelWithoutCardIcon.text = StringsConstants.dog_has_been_sold;
 				}
-				((Component)cardIcon).gameObject.SetActive(false);
+				cardIcon.gameObject.SetActive(false);
 			}
 			else
 			{
-				((Component)nurtureBtn).gameObject.SetActive(true);
+				nurtureBtn.gameObject.SetActive(true);
 				nurtureLabel.text = StringsConstants.nurture;
 				EventDelegate.Add(nurtureBtn.onClick, delegate
 				{
@@ -431,7 +431,7 @@ public class BirdInfoDialog : Dialog
 						GameScene.instance.almanacDialog.Hide();
 					}
 					// A BirdData is mapped to the shop entry for its birdId before the card is used.
-					manager.ShopDataManager.GetInstance().UseCreatureCard((petData is BirdData) ? manager.ShopDataManager.GetInstance().GetBirdById(((BirdData)(object)petData).birdId) : (ShopBirdData)(object)petData);
+					manager.ShopDataManager.GetInstance().UseCreatureCard((petData is BirdData) ? manager.ShopDataManager.GetInstance().GetBirdById(((BirdData)petData).birdId) : (ShopBirdData)petData);
 				});
 			}
 			DisableButtons();
@@ -452,33 +452,33 @@ public class BirdInfoDialog : Dialog
 			if (petData is BirdData)
 			{
 				levelContainer.SetActive(true);
-				dogLevelValue.text = ((BirdData)(object)petData).level;
+				dogLevelValue.text = ((BirdData)petData).level;
 				dogLevelText.text = StringsConstants.level;
 				// Breeding, questing and nurturing are checked in that order, and each one
 				// disables move and go-to. Only an idle pet gets their click handlers.
-				if (((BirdData)(object)petData).isBreeding)
+				if (((BirdData)petData).isBreeding)
 				{
 					DisableButtons();
-					((Component)cardsCountLabel).gameObject.SetActive(false);
-					((Component)labelWithoutCardIcon).gameObject.SetActive(true);
+					cardsCountLabel.gameObject.SetActive(false);
+					labelWithoutCardIcon.gameObject.SetActive(true);
 					labelWithoutCardIcon.text = StringsConstants.breeding;
-					((Component)cardIcon).gameObject.SetActive(false);
+					cardIcon.gameObject.SetActive(false);
 				}
-				else if (((BirdData)(object)petData).inQuest)
+				else if (((BirdData)petData).inQuest)
 				{
 					DisableButtons();
-					((Component)cardsCountLabel).gameObject.SetActive(false);
-					((Component)labelWithoutCardIcon).gameObject.SetActive(true);
+					cardsCountLabel.gameObject.SetActive(false);
+					labelWithoutCardIcon.gameObject.SetActive(true);
 					labelWithoutCardIcon.text = StringsConstants.in_quest;
-					((Component)cardIcon).gameObject.SetActive(false);
+					cardIcon.gameObject.SetActive(false);
 				}
-				else if (((BirdData)(object)petData).isBusket)
+				else if (((BirdData)petData).isBusket)
 				{
 					DisableButtons();
-					((Component)cardsCountLabel).gameObject.SetActive(false);
-					((Component)labelWithoutCardIcon).gameObject.SetActive(true);
+					cardsCountLabel.gameObject.SetActive(false);
+					labelWithoutCardIcon.gameObject.SetActive(true);
 					labelWithoutCardIcon.text = StringsConstants.nurturing;
-					((Component)cardIcon).gameObject.SetActive(false);
+					cardIcon.gameObject.SetActive(false);
 				}
 				else
 				{
@@ -488,10 +488,10 @@ public class BirdInfoDialog : Dialog
 					EventDelegate.Add(goToDogBtn.onClick, GoToDog);
 				}
 				coinInfo.SetActive(true);
-				((Component)roomName).gameObject.SetActive(true);
+				roomName.gameObject.SetActive(true);
 				coinsLabel.text = GetCoinLabelValue();
 				// cageId is compared as a string. A null cage throws on the name.
-				CageData cageByUserCageId = DataManager.GetInstanse().GetCageByUserCageId(((BirdData)(object)petData).cageId.ToString());
+				CageData cageByUserCageId = DataManager.GetInstanse().GetCageByUserCageId(((BirdData)petData).cageId.ToString());
 				roomName.text = cageByUserCageId.name;
 			}
 			goToShopLabel.text = StringsConstants.shop_title;
@@ -511,7 +511,7 @@ public class BirdInfoDialog : Dialog
 			BirdData birdData = (BirdData)petData;
 			// The economy type selects a dictionary keyed by level, and the PetLevelData for the
 			// pet's level is read from it.
-			PetLevelData petLevelData = ((IDictionary)DataManager.GetInstanse().userData.configData.petLevelProperties[birdData.economyType])[(object)birdData.level] as PetLevelData;
+			PetLevelData petLevelData = ((IDictionary)DataManager.GetInstanse().userData.configData.petLevelProperties[birdData.economyType])[birdData.level] as PetLevelData;
 			return (int)petLevelData.GetMaxClaimCoin(birdData.rarityID, birdData.level) + " / " + util.Util.convertTimeInSecondsToString(petLevelData.earnTime * 60);
 		}
 		return string.Empty;
@@ -554,7 +554,7 @@ public class BirdInfoDialog : Dialog
 			Hide();
 		}
 		GameScene.instance.cagesSwitchDialogScript.Show();
-		GameScene.instance.cagesSwitchDialogScript.InitSwitchCageView(DataManager.GetInstanse().userData.cages, DataManager.GetInstanse().GetUserCurCage().index, (BirdData)(object)petData, DataManager.GetInstanse().userData.configData.cageLevelsList.Count, true, false, false);
+		GameScene.instance.cagesSwitchDialogScript.InitSwitchCageView(DataManager.GetInstanse().userData.cages, DataManager.GetInstanse().GetUserCurCage().index, (BirdData)petData, DataManager.GetInstanse().userData.configData.cageLevelsList.Count, true, false, false);
 	}
 
 	private void GoToDog()
@@ -566,7 +566,7 @@ public class BirdInfoDialog : Dialog
 			{
 				GameScene.instance.almanacDialog.Hide();
 			}
-			BirdData birdData = (BirdData)(object)petData;
+			BirdData birdData = (BirdData)petData;
 			// A pet in another cage needs a cage switch. reopenFlag and the selected id let its
 			// info dialog open after the switch.
 			if (!birdData.cageId.ToString().Equals(DataManager.GetInstanse().userData.cageData.userCageId))
@@ -595,29 +595,23 @@ public class BirdInfoDialog : Dialog
 
 	public void SetBreedingTip()
 	{
-		int num = 0;
-		int geneId_parent = 0;
-		int geneId_parent2 = 0;
+		int geneId = 0;
 		if (petData is BirdData)
 		{
 			BirdData birdData = (BirdData)petData;
-			geneId_parent = birdData.fatherGeneId;
-			geneId_parent2 = birdData.motherGeneId;
-			num = birdData.geneId;
+			geneId = birdData.geneId;
 		}
 		else if (petData is ShopBirdData)
 		{
 			ShopBirdData shopBirdData = (ShopBirdData)petData;
-			geneId_parent = shopBirdData.fatherGeneId;
-			geneId_parent2 = shopBirdData.motherGeneId;
-			num = shopBirdData.geneId;
+			geneId = shopBirdData.geneId;
 		}
 		// GetParentGenes must give at least two couples, or indexing [1] throws. The sprite names
 		// use the pattern "gene_<id>".
-		tipFirstCoupleLeft.spriteName = "gene_" + util.Util.GetParentGenes(num.ToString())[0].fathergeneID;
-		tipFirstCoupleRight.spriteName = "gene_" + util.Util.GetParentGenes(num.ToString())[0].mothergeneID;
-		tipSecondCoupleLeft.spriteName = "gene_" + util.Util.GetParentGenes(num.ToString())[1].fathergeneID;
-		tipSecondCoupleRight.spriteName = "gene_" + util.Util.GetParentGenes(num.ToString())[1].mothergeneID;
+		tipFirstCoupleLeft.spriteName = "gene_" + util.Util.GetParentGenes(geneId.ToString())[0].fathergeneID;
+		tipFirstCoupleRight.spriteName = "gene_" + util.Util.GetParentGenes(geneId.ToString())[0].mothergeneID;
+		tipSecondCoupleLeft.spriteName = "gene_" + util.Util.GetParentGenes(geneId.ToString())[1].fathergeneID;
+		tipSecondCoupleRight.spriteName = "gene_" + util.Util.GetParentGenes(geneId.ToString())[1].mothergeneID;
 	}
 
 	public void InitImageLoad()
@@ -636,14 +630,14 @@ public class BirdInfoDialog : Dialog
 	/// </summary>
 	public void ImgDownloadComplete(string path)
 	{
-		string text = null;
-		string text2 = null;
+		string expectedFile = null;
+		string downloadedFile = null;
 		if (downloadImageUrl != null && path != null)
 		{
-			text = downloadImageUrl.Substring(downloadImageUrl.LastIndexOf("/"));
-			text2 = path.Substring(path.LastIndexOf("/"));
+			expectedFile = downloadImageUrl.Substring(downloadImageUrl.LastIndexOf("/"));
+			downloadedFile = path.Substring(path.LastIndexOf("/"));
 		}
-		if (text == null || text2 == null || !text.Equals(text2))
+		if (expectedFile == null || downloadedFile == null || !expectedFile.Equals(downloadedFile))
 		{
 			return;
 		}
@@ -662,37 +656,37 @@ public class BirdInfoDialog : Dialog
 
 	public void SetWidgetsColorsAndDataByRarityId()
 	{
-		int num = 0;
+		int rarityId = 0;
 		if (petData is BirdData)
 		{
-			num = ((BirdData)petData).rarityID;
+			rarityId = ((BirdData)petData).rarityID;
 		}
 		else if (petData is ShopBirdData)
 		{
-			num = ((ShopBirdData)petData).RarityId;
+			rarityId = ((ShopBirdData)petData).RarityId;
 		}
 		// Rarity runs from 1 to 5. Any other value keeps the colours from the previous pet.
-		if (num == 1)
+		if (rarityId == 1)
 		{
 			nameBg.color = commonColor;
 			name.color = TitleCommonColor;
 		}
-		else if (num == 2)
+		else if (rarityId == 2)
 		{
 			nameBg.color = uncommonColor;
 			name.color = TitleUncommonColor;
 		}
-		if (num == 3)
+		if (rarityId == 3)
 		{
 			nameBg.color = rareColor;
 			name.color = TitleRareColor;
 		}
-		if (num == 4)
+		if (rarityId == 4)
 		{
 			nameBg.color = epicColor;
 			name.color = TitleEpicColor;
 		}
-		if (num == 5)
+		if (rarityId == 5)
 		{
 			nameBg.color = legendaryColor;
 			name.color = TitleLegendaryColor;

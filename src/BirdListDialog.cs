@@ -73,11 +73,11 @@ public class BirdListDialog : Dialog
 		{
 			if (DataManager.GetInstanse().birdObjects.Count > 0)
 			{
-				((Component)noBirdsLabel).gameObject.SetActive(false);
+				noBirdsLabel.gameObject.SetActive(false);
 			}
 			else
 			{
-				((Component)noBirdsLabel).gameObject.SetActive(true);
+				noBirdsLabel.gameObject.SetActive(true);
 			}
 		}
 	}
@@ -116,7 +116,7 @@ public class BirdListDialog : Dialog
 		{
 			BirdListItem component = NGUITools.AddChild(gridView, birdListItemPrefab).GetComponent<BirdListItem>();
 			component.InitBirdListItem(birdController);
-			GameObject gameObject = ((Component)component).gameObject;
+			GameObject gameObject = component.gameObject;
 			// The name is the species padded to 5 digits followed by a 5-digit running counter,
 			// for example species 12 with counter 3 gives "0001200003". The Alphabetic grid
 			// sorting then groups items by species in creation order. A species that is not
@@ -127,8 +127,8 @@ public class BirdListDialog : Dialog
 		}
 		catch (Exception ex)
 		{
-			Debug.Log((object)ex.Message);
-			Debug.Log((object)ex.StackTrace);
+			Debug.Log(ex.Message);
+			Debug.Log(ex.StackTrace);
 			throw ex;
 		}
 		gridView.GetComponent<UIGrid>().Reposition();
@@ -147,7 +147,7 @@ public class BirdListDialog : Dialog
 			if (birdListItem.birdController.dogData.userBirdId.Equals(bc.dogData.userBirdId))
 			{
 				birdListItemList.Remove(birdListItem);
-				NGUITools.Destroy(((Component)birdListItem).gameObject);
+				NGUITools.Destroy(birdListItem.gameObject);
 				uiGrid.Reposition();
 				// The scroll panel is invalidated so the clipped view redraws without the
 				// destroyed item.

@@ -54,8 +54,8 @@ public class BoostInfo : MonoBehaviour
 			}
 			catch (Exception ex)
 			{
-				Debug.Log((object)ex.Message);
-				Debug.Log((object)ex.StackTrace);
+				Debug.Log(ex.Message);
+				Debug.Log(ex.StackTrace);
 				throw ex;
 			}
 		}
