@@ -235,10 +235,10 @@ namespace manager
 			{
 				for(int soundIterator = 0; soundIterator < preloadSounds.Count; soundIterator++)
 				{
-					AudioClip sound = (AudioClip)Resources.Load (getSoundFilePath(preloadSounds[soundIterator]));
-					// Names that are already cached are kept as they are, and a clip that
-					// fails to load is stored as null.
+					// Names that are already cached are kept as they are and not loaded again, and
+					// a clip that fails to load is stored as null.
 					if (!soundMap.ContainsKey (preloadSounds[soundIterator])) {
+						AudioClip sound = (AudioClip)Resources.Load (getSoundFilePath(preloadSounds[soundIterator]));
 						soundMap.Add (preloadSounds[soundIterator], sound);
 					}
 				}
