@@ -431,7 +431,7 @@ public class BirdInfoDialog : Dialog
 						GameScene.instance.almanacDialog.Hide();
 					}
 					// A BirdData is mapped to the shop entry for its birdId before the card is used.
-					manager.ShopDataManager.GetInstance().UseCreatureCard((petData is BirdData) ? manager.ShopDataManager.GetInstance().GetBirdById(((BirdData)petData).birdId) : (ShopBirdData)petData);
+					manager.ShopDataManager.GetInstance().UseCreatureCard((petData is BirdData) ? manager.ShopDataManager.GetInstance().GetBirdById(petData.birdId) : (ShopBirdData)petData);
 				});
 			}
 			DisableButtons();
