@@ -1123,9 +1123,8 @@ public class AnalyticsBaseManager : MonoBehaviour
                     new data.AnalyticsParameterData("card_name", cardData.cardName)
             };
 
-            // This method logs under the breed-end event name and category, not under the pick-dog
-            // one, with the card id as the value.
-            eventParrams = InitBaseParamsAndMerge(EVENT_CREATURE_BREED_END, cardData.id, parameters);
+            // The card id is the event's value.
+            eventParrams = InitBaseParamsAndMerge(EVENT_PICK_DOG, cardData.id, parameters);
         }
         catch (Exception e)
         {
