@@ -174,17 +174,13 @@ public class AnalyticsUnityManager : AnalyticsBaseManager
         return eventParameters;
     }
 
-    /// <summary>
-    /// This method calls base.LogCardBuyEvent but sends the result as EVENT_CARD_SELL.
-    /// LogCardBuyEvent below does the reverse.
-    /// </summary>
     public override AnalyticsParameterData[] LogCardSellEvent(CardData cardData, int sellPriceTokens)
     {
 
         AnalyticsParameterData[] eventParameters = null;
         try
         {
-            eventParameters = base.LogCardBuyEvent(cardData, sellPriceTokens);
+            eventParameters = base.LogCardSellEvent(cardData, sellPriceTokens);
             Analytics.CustomEvent(EVENT_CARD_SELL, CreateUnityParametrs(eventParameters));
         }
         catch (Exception e)
@@ -199,7 +195,7 @@ public class AnalyticsUnityManager : AnalyticsBaseManager
         AnalyticsParameterData[] eventParameters = null;
         try
         {
-            eventParameters = base.LogCardSellEvent(cardData, priceTokens);
+            eventParameters = base.LogCardBuyEvent(cardData, priceTokens);
             Analytics.CustomEvent(EVENT_CARD_BUY, CreateUnityParametrs(eventParameters));
         }
         catch (Exception e)
