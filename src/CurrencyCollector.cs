@@ -121,12 +121,12 @@ public class CurrencyCollector : MonoBehaviour {
         globalData.sendingWalletBudget = (int)walletBudget;
 
         walletBudget = 0;
+        // The stored amount is cleared too, so a later InitCurrencyCollector does not reload the
+        // claimed coins.
+        globalData.collectedAmount = 0;
 
         if (globalData is BirdData)
         {
-            // Only BirdData also clears the stored amount, so a later InitCurrencyCollector does
-            // not reload the claimed coins.
-            globalData.collectedAmount = 0;
             manager.GoalManager.getInstance().ClaimCoin(globalData.sendingWalletBudget, ((BirdData)globalData).geneId);
             AnalyticsManager.instance.LogEventCreatureCoinCollect((BirdData)globalData,globalData.sendingWalletBudget);
         }
