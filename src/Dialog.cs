@@ -77,10 +77,6 @@ public class Dialog : MonoBehaviour {
         }
         manager.AssetManager.GetInstance().ClearDownloadDataList();
         ClickSound();
-        IsReady = false;
-        // Starts almost at zero so TweenDialog can grow it; exactly zero scale can cause problems
-        // with scaling and layout.
-        transform.localScale = new Vector3(0.001f, 0.001f, 0.001f);
         // Showing an open modal dialog again does nothing; a non-modal one is closed and opened
         // fresh.
         if (IsOpen) {
@@ -90,6 +86,10 @@ public class Dialog : MonoBehaviour {
                 Hide();
             }
         }
+        IsReady = false;
+        // Starts almost at zero so TweenDialog can grow it; exactly zero scale can cause problems
+        // with scaling and layout.
+        transform.localScale = new Vector3(0.001f, 0.001f, 0.001f);
         if (onDialogOpened != null) {
             onDialogOpened.Invoke();
         }
