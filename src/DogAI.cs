@@ -1337,7 +1337,7 @@ public class DogAI : Egg
 		return null;
 	}
 
-	public Interruption GetInterruptionByName(int layerIndex = -1)
+	public Interruption GetInterruptionByName(string name, int layerIndex = -1)
 	{
 		if (layerIndex == -1)
 		{
