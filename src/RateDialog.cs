@@ -165,8 +165,8 @@ public class RateDialog : Dialog
 	}
 
 	/// <summary>
-	/// The dialog hides and the loading screen covers the wait; only a success callback is
-	/// attached, so the loading screen is cleared only on success.
+	/// The dialog hides and the loading screen covers the wait; a failed request only clears the
+	/// loading screen.
 	/// </summary>
 	public void RateApp()
 	{
@@ -174,6 +174,7 @@ public class RateDialog : Dialog
 		DialogManager.GetInstance().ShowLoadingScreen();
 		HttpClientManager.RequestObject requestObject = new HttpClientManager.RequestObject();
 		requestObject.onSuccess += RateComplete;
+		requestObject.onError += RequestFailed;
 		HttpClientManager.getInstance().CheckReviewState(UtilConstants.APP_RATED, requestObject);
 	}
 
@@ -209,6 +210,7 @@ public class RateDialog : Dialog
 		DialogManager.GetInstance().ShowLoadingScreen();
 		HttpClientManager.RequestObject requestObject = new HttpClientManager.RequestObject();
 		requestObject.onSuccess += NeverAskComplete;
+		requestObject.onError += RequestFailed;
 		HttpClientManager.getInstance().CheckReviewState(UtilConstants.NEVER_SHOW_RATE, requestObject);
 	}
 
@@ -218,6 +220,14 @@ public class RateDialog : Dialog
 		{
 			DialogManager.GetInstance().HideLoadingScreen();
 			DataManager.GetInstanse().userData.appRateState = UtilConstants.NEVER_SHOW_RATE;
+		});
+	}
+
+	public void RequestFailed(string errorMessage)
+	{
+		gameScene.RunOnMainThread(delegate
+		{
+			DialogManager.GetInstance().HideLoadingScreen();
 		});
 	}
 }

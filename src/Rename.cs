@@ -59,6 +59,14 @@ public class Rename : Dialog
 			DialogManager.GetInstance().ShowLoadingScreen();
 			HttpClientManager.RequestObject requestObject = new HttpClientManager.RequestObject();
 			requestObject.onSuccess += HandleSetUserName;
+			// A failed request clears the loading screen; the dialog stays open for another try.
+			requestObject.onError += delegate
+			{
+				gameScene.RunOnMainThread(delegate
+				{
+					DialogManager.GetInstance().HideLoadingScreen();
+				});
+			};
 			HttpClientManager.getInstance().RenameUser(curName, requestObject);
 		}
 		else
