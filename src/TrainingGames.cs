@@ -80,10 +80,10 @@ public class TrainingGames : MonoBehaviour
         gameCount++;
         if (gameCount >= GAME_MAX_COUNT)
         {
+            gameCount = 0;
         }
         else
         {
-            gameCount = 0;
             ShowGuesturesContainer();
         }
     }
