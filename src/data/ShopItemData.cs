@@ -67,9 +67,8 @@ namespace data
 						IsAnimated = Util.OptInt(shopJson, "is_animate", 0) == 1;
 						IsInteraction = Util.OptInt(shopJson, "is_interaction", 0) == 1;
 						IsWallItem = Util.OptString(shopJson, "position_type", string.Empty).Equals("backwall");
-						// This checks the same "backwall" value as IsWallItem, so both flags are
-						// always equal.
-						IsDecorCarpet = Util.OptString(shopJson, "position_type", string.Empty).Equals("backwall");
+						// A carpet is the item the shop's carpet tab lists: decoration, subcategory carpet.
+						IsDecorCarpet = (Category + "_" + SubCategory).Equals(ShopDataManager.CATEGORY_DECOR_CARPET);
 						IsFeed=Type.Equals ("food")? true : false;
 						IsTypeNest=Type.Equals ("nest")? true : false;
 						IsTypeTV=Type.Equals ("tv")? true : false;
