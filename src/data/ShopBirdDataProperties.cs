@@ -10,12 +10,11 @@ namespace data
 		/// <summary>
 		/// Body-part values of a shop dog read from the "body_properties" object.
 		/// </summary>
-		public class ShopBirdDataProperties : MonoBehaviour
+		public class ShopBirdDataProperties
 		{
 
 				/// <summary>
-				/// This type derives from MonoBehaviour but is created with new; any parse error is
-				/// logged and the remaining properties stay 0.
+				/// Any parse error is logged and the remaining properties stay 0.
 				/// </summary>
 				public ShopBirdDataProperties (IDictionary propertiesJSON)
 				{
