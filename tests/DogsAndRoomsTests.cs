@@ -220,8 +220,13 @@ public class DogsAndRoomsTests : ServerTest
 		Assert.Null(GameScene.instance.GetItemById("3"));
 		Assert.Equal(2, DataManager.GetInstanse().userData.cages[1].itemDataList.Count + DataManager.GetInstanse().userData.cages[1].birdDataList.Count);
 
+		// The Attic's level is not reached; the question asked over that message shows whole.
+		Assert.Contains("description \"You will be able to buy this room at Level 3.\"", HostTests.Run("send GameScene InitCageCells", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 2/cageBtn", "wait 0.5", "show alertDialogScript"));
+		HostTests.Run("tap cagesDialogScript/uiGrid/Cage 1/setDefaultBtn", "wait 0.5");
+		Assert.True(GameScene.instance.alertDialogScript.IsReady);
+		Assert.Equal(Vector3.one, GameScene.instance.alertDialogScript.transform.localScale);
 		// Set as the 1st room, the Garden comes first in the move list and Banjo moves into it.
-		HostTests.Run("send GameScene InitCageCells", "wait 0.5", "tap cagesDialogScript/uiGrid/Cage 1/setDefaultBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 1", "back", "wait 0.5");
+		HostTests.Run("tap alertDialogScript/okButton", "wait 1", "back", "wait 0.5");
 		HostTests.Run("tap " + Dog("Banjo").name, "wait 0.5", "tap dogInfoNewDialog/moveBtn", "wait 0.5", "tap alertDialogScript/okButton", "wait 0.5", "tap cagesSwitchDialogScript/uiGrid/Cage 0/cageBtn", "wait 1");
 		Assert.Empty(DataManager.GetInstanse().birdObjects);
 		Assert.Equal(2, DataManager.GetInstanse().userData.cages[0].birdDataList.Count);

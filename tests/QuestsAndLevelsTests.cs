@@ -27,6 +27,9 @@ public class QuestsAndLevelsTests : ServerTest
 	static readonly string[] FirstStoryQuest = { "send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/questGridView/gene1", "tap questStoryDialog/startBtn", "wait 0.5",
 		"send GameScene QuestsBtnClick", "wait 0.5", "tap questStoryDialog/storyQuestSpeedUpBtn", "wait 0.5", "tap questStoryDialog/claimBtn", "wait 1" };
 
+	// The quest's level up to level 7 brings the rate dialog.
+	static readonly string[] ToTheRateDialog = { "tap goalCompleteDialogScript/okBtn", "wait 0.5", "tap questCompleteDialogScript/okBtn", "wait 0.5", "tap levelUpDialogScript/okButton", "wait 0.5" };
+
 	// The program starts again; the game's singletons start over, as in a new process.
 
 	// A player whose tutorial is behind him, with the stored level and experience.
@@ -111,7 +114,7 @@ public class QuestsAndLevelsTests : ServerTest
 	public void AtTheRateLevelFiveStarsOpenTheStoreAndFewerOpenSupport()
 	{
 		StartPastTheTutorial(6, 3900);
-		string rate = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "tap questCompleteDialogScript/okBtn", "wait 0.5", "tap levelUpDialogScript/okButton", "wait 0.5", "show rateDialogScript");
+		string rate = HostTests.Run(FirstStoryQuest) + HostTests.Run(ToTheRateDialog) + HostTests.Run("show rateDialogScript");
 		Assert.Contains("levelLabel \"7\"", HostTests.Run("show GameScene/levelLabel"));
 		Assert.Contains("star5", rate);
 		// Three stars hand the rating to support.
@@ -119,9 +122,19 @@ public class QuestsAndLevelsTests : ServerTest
 		Assert.True(GameScene.instance.supportDialog.IsOpen);
 		Assert.Equal(3, GameScene.instance.rateDialogScript.starBtnSprites.Count(star => star.gameObject.activeSelf));
 
-		// Another player gives five: the store page opens and the server keeps the review state.
+		// Another gives five with the server down: the loading screen goes and nothing is rated.
 		StartPastTheTutorial(6, 3900);
-		string store = HostTests.Run(FirstStoryQuest) + HostTests.Run("tap goalCompleteDialogScript/okBtn", "wait 0.5", "tap questCompleteDialogScript/okBtn", "wait 0.5", "tap levelUpDialogScript/okButton", "wait 0.5", "tap rateDialogScript/star5", "tap rateDialogScript/sendBtn", "wait 1");
+		HostTests.Run(FirstStoryQuest);
+		HostTests.Run(ToTheRateDialog);
+		GameServer.Stop();
+		HostTests.Run("tap rateDialogScript/star5", "tap rateDialogScript/sendBtn", "wait 1");
+		Assert.False(GameScene.instance.loadingDialogDynamic.isOpen);
+		Assert.Equal(UtilConstants.APP_CAN_RATE, DataManager.GetInstanse().userData.appRateState);
+		GameServer.Start(new Uri(Environment.GetEnvironmentVariable("GAME_SERVER_URL")).Port);
+
+		// A third gives five: the store page opens and the server keeps the review state.
+		StartPastTheTutorial(6, 3900);
+		string store = HostTests.Run(FirstStoryQuest) + HostTests.Run(ToTheRateDialog) + HostTests.Run("tap rateDialogScript/star5", "tap rateDialogScript/sendBtn", "wait 1");
 		Assert.Contains("OpenURL ", store);
 		Assert.Contains("[analytics] unity CustomEvent rate_button_click ", store);
 		Assert.Equal(UtilConstants.APP_RATED, DataManager.GetInstanse().userData.appRateState);

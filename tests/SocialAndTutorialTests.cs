@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using data;
 using Facebook.Unity;
@@ -26,6 +27,12 @@ public class SocialAndTutorialTests : ServerTest
 		string empty = HostTests.Run("send GameScene/menuDialogScript FriendsBtnClick", "wait 0.5", "send renameUserScript RenameUser", "wait 0.5");
 		Assert.Contains("Toast: You have to write something", empty);
 		Assert.False(GameScene.instance.friendsDialogScript.IsOpen);
+		// With the server down the rename fails: the loading screen goes, the dialog stays for another try.
+		GameServer.Stop();
+		HostTests.Run("type renameUserScript/input Kim", "send renameUserScript RenameUser", "wait 1");
+		Assert.False(GameScene.instance.loadingDialogDynamic.isOpen);
+		Assert.True(GameScene.instance.renameUserScript.IsOpen);
+		GameServer.Start(new Uri(Environment.GetEnvironmentVariable("GAME_SERVER_URL")).Port);
 
 		string profile = HostTests.Run("type renameUserScript/input Kim", "send renameUserScript RenameUser", "wait 1", "show friendsDialogScript/profileTabScript");
 		Assert.True(GameScene.instance.friendsDialogScript.IsOpen);
